@@ -1,0 +1,142 @@
+using Client;
+using GameServer;
+using GameServer.Model;
+using GameServer.ShareModel;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class BatchSellController : MonoBehaviour
+{
+    public List<UILabel> BtnLabels;
+    private List<string> EquipmentStrings;
+    private List<string> UpanishadStrings;
+    public BatchSellController()
+    {
+        // Index 0 is the panel title and index 1 is the description; OnEnable reads both.
+        EquipmentStrings = new List<string>() {
+            "批量卖出",
+            "已强化的装备不会自动卖出"
+        };
+        UpanishadStrings = new List<string>() {
+            "批量领悟",
+            "已升级的奥义不会自动领悟"
+        };
+    }
+
+    private void Awake()
+    {
+        // Registers SellItemByQuality by name with one int parameter so the server's reply can
+        // call it. The name and parameter types must match the method below.
+        Client.Env.TheU3DClient.RegisterInvokeInstance(null, this, "SellItemByQuality", new System.Type[] { typeof(int) });
+    }
+
+    [GameLib.GameService.CommandID(0x14), GameLib.GameService.MethodType(GameLib.GameService.MethodTypeEnum.Empty)]
+    public void SellItemByQuality(int Money)
+    {
+        if (Money > 0)
+        {
+            WindowsManager.ShowMessage.Show(string.Concat(new object[]
+            {
+                "获得",
+                Money,
+                (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment ? "贝里" : "奥义")
+            }), null);
+        }
+        OnClickClose();
+    }
+
+    /// <summary>
+    /// Runs each time the panel is shown, so the counts reflect the warehouse at that moment.
+    /// </summary>
+    private void OnEnable()
+    {
+        ((Transform)base.transform.FindChild("LabelTitle")).GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[0] : this.UpanishadStrings[0]);
+        ((Transform)base.transform.FindChild("LabelDesc")).GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[1] : this.UpanishadStrings[1]);
+        string str = (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? "装备" : "奥义";
+        ((Component)BtnLabels[0].transform.parent).gameObject.SetActive(WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment);
+        // Stays null unless Type is Equipment or Internal; the tier queries below need one of
+        // those two.
+        List<Sys_User_Equipment> source = null;
+        if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment)
+        {
+            // Only items with sub_id 0 are counted. An item whose sue_equip_type is exactly 10820
+            // fits neither list.
+            source = (from c in GameRoleData.RoleData.roleInfo.Sys_User_Equipments
+                      where c.sub_id == 0L && c.sue_equip_type < 10820
+                      select c).ToList<Sys_User_Equipment>();
+        }
+        else if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Internal)
+        {
+            source = (from c in GameRoleData.RoleData.roleInfo.Sys_User_Equipments
+                      where c.sub_id == 0L && c.sue_equip_type > 10820
+                      select c).ToList<Sys_User_Equipment>();
+        }
+        List<Sys_User_Equipment> list2 = (from c in source
+                                          where c.sue_quality == 10502
+                                          select c).ToList<Sys_User_Equipment>();
+        List<Sys_User_Equipment> list3 = (from c in source
+                                          where c.sue_quality == 10503
+                                          select c).ToList<Sys_User_Equipment>();
+        List<Sys_User_Equipment> list4 = (from c in source
+                                          where c.sue_quality == 10504
+                                          select c).ToList<Sys_User_Equipment>();
+        List<Sys_User_Equipment> list5 = (from c in source
+                                          where c.sue_quality == 10505
+                                          select c).ToList<Sys_User_Equipment>();
+        Debug.Log(list2.Count + "," + list3.Count + "," + list4.Count + "," + list5.Count);
+        this.BtnLabels[0].text = GameLanguage.QualityText[10502] + str + "*" + ((list2 == null) ? 0 : list2.Count);
+        this.BtnLabels[1].text = GameLanguage.QualityText[10503] + str + "*" + ((list3 == null) ? 0 : list3.Count);
+        this.BtnLabels[2].text = GameLanguage.QualityText[10504] + str + "*" + ((list4 == null) ? 0 : list4.Count);
+        this.BtnLabels[3].text = GameLanguage.QualityText[10505] + str + "*" + ((list5 == null) ? 0 : list5.Count);
+        if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment)
+        {
+            ((Transform)this.BtnLabels[0].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
+            ((Transform)this.BtnLabels[1].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
+            ((Transform)this.BtnLabels[2].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
+            ((Transform)this.BtnLabels[3].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
+        }
+        else
+        {
+            ((Transform)this.BtnLabels[0].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
+            ((Transform)this.BtnLabels[1].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
+            ((Transform)this.BtnLabels[2].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
+            ((Transform)this.BtnLabels[3].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
+        }
+    }
+
+    /// <summary>
+    /// Buttons map to tiers in reverse of label order. Btn0 shows the 10502 count and sends Fourth,
+    /// and Btn3 shows 10505 and sends First.
+    /// </summary>
+    private void OnClickSell(GameObject go)
+    {
+        Quality none = Quality.None;
+        if (go.name == "Btn0")
+        {
+            none = Quality.Fourth;
+        }
+        else if (go.name == "Btn1")
+        {
+            none = Quality.Third;
+        }
+        else if (go.name == "Btn2")
+        {
+            none = Quality.Second;
+        }
+        else if (go.name == "Btn3")
+        {
+            none = Quality.First;
+        }
+        // Any other button name leaves None, and nothing is sent.
+        if (none != Quality.None)
+        {
+            CommonMethod.SendMsg(GameServer.IService.ServerCommand.SellItemByQuality, new object[] { WarehouseTypeController.mInstance.Type, none }, true);
+        }
+    }
+
+    private void OnClickClose()
+    {
+        base.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using GameServer.Model;
+
+/// <summary>
+/// Static facade over one active panel; every Open overload dereferences mInstance, so calling any
+/// of them before OnEnable has run throws.
+/// </summary>
+public class ItemDetailsController : MonoBehaviour
+{
+	public static ItemDetailsController mInstance;
+
+	public EquipmentDetails equipmentDetails;
+	public GoodsDetails goodsDetails;
+	public BabyDetails babyDetails;
+
+    void OnEnable()
+    {
+        mInstance = this;
+    }
+
+    /// <summary>
+    /// Unity never calls a method named Disable, so mInstance is not cleared when the panel is
+    /// disabled.
+    /// </summary>
+    void Disable()
+    {
+        mInstance = null;
+    }
+
+    public static void Open(GameServer.Model.Sys_User_Equipment data, bool showChange = false)
+    {
+        mInstance.equipmentDetails.UpdateUserEquipmentInfo(data, showChange);
+    }
+
+    public static void Open(GameServer.Model.Sys_User_Item data)
+    {
+        mInstance.goodsDetails.UpdateUserItemInfo(data);
+    }
+
+    public static void Open(GameServer.Model.Sys_User_Baby data)
+    {
+		mInstance.babyDetails.UpdateBabyInfo(data);
+    }
+
+    public static void Open(Sys_User_Internal_Item data)
+    {
+        mInstance.equipmentDetails.UpdateVisitUpanishadInfo(data);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The component has no behaviour. OnEnable is empty, so enabling it changes nothing.
+/// </summary>
+public class PayInfoMgr : MonoBehaviour {
+
+	void OnEnable () 
+    {
+	}
+}
