@@ -9,9 +9,10 @@ using Client;
 using GameLib.GameService;
 using GameServer.Model;
 using GameServer.BaseModel;
-using Client.GameRoleData;
-using Client.GameBaseData;
+using static Client.GameRoleData;
+using static Client.GameBaseData;
 using GameServer.IService;
+using ShareModel = GameServer.ShareModel;
 #endregion
 
 public class ActivityUIMgr : MonoBehaviour
@@ -95,7 +96,7 @@ public class ActivityUIMgr : MonoBehaviour
 
 	public void RefreshActTypeUI()
 	{
-		sysActList = (from c in RoleData.roleInfo.Sys_Activitys where c.sa_type == (int)CustomSystemType.SumConsume || c.sa_type == (int)CustomSystemType.SumRecharge || c.sa_type == (int)CustomSystemType.FirstRecharge || c.sa_type == (int)CustomSystemType.DiscountStore || c.sa_type == (int)CustomSystemType.InvitePlayers || c.sa_type == (int)CustomSystemType.NewDisCount || c.sa_type == (int)CustomSystemType.AdventureDiscount select c).ToList();
+		sysActList = (from c in RoleData.roleInfo.Sys_Activitys where c.sa_type == (int)ShareModel.ActivityType.Sum_Consume || c.sa_type == (int)ShareModel.ActivityType.Sum_Recharge || c.sa_type == (int)ShareModel.ActivityType.First_Recharge || c.sa_type == (int)ShareModel.ActivityType.ActivityStore || c.sa_type == (int)ShareModel.ActivityType.Invite_Players || c.sa_type == (int)ShareModel.ActivityType.NewDisCount || c.sa_type == (int)ShareModel.ActivityType.AdventureDiscount select c).ToList();
 		var actQueue = new Queue<Sys_Activity>(sysActList);
 
 		// Reuses existing rows for as many activities as there are and destroys the extra rows.
@@ -180,29 +181,29 @@ public class ActivityUIMgr : MonoBehaviour
 	/// </summary>
 	private void OpenActivityUI(Sys_Activity mSysAct)
 	{
-		if (mSysAct.sa_type == (int)CustomSystemType.SumConsume)
+		if (mSysAct.sa_type == (int)ShareModel.ActivityType.Sum_Consume)
 		{
 			OpenSumConsumeUI(sysActList[current]);
 			gos[6].SetActive(true);
 		}
-		else if (mSysAct.sa_type == (int)CustomSystemType.NewDisCount || mSysAct.sa_type == (int)CustomSystemType.AdventureDiscount)
+		else if (mSysAct.sa_type == (int)ShareModel.ActivityType.NewDisCount || mSysAct.sa_type == (int)ShareModel.ActivityType.AdventureDiscount)
 		{
 			OpenSumConsumeUI(sysActList[current]);
 			gos[6].SetActive(false);
 		}
-		else if (mSysAct.sa_type == (int)CustomSystemType.SumRecharge)
+		else if (mSysAct.sa_type == (int)ShareModel.ActivityType.Sum_Recharge)
 		{
 			OpenSumRechargeUI(sysActList[current]);
 		}
-		else if (mSysAct.sa_type == (int)CustomSystemType.FirstRecharge)
+		else if (mSysAct.sa_type == (int)ShareModel.ActivityType.First_Recharge)
 		{
 			OpenFirstRechargeUI(sysActList[current]);
 		}
-		else if (mSysAct.sa_type == (int)CustomSystemType.InvitePlayers)
+		else if (mSysAct.sa_type == (int)ShareModel.ActivityType.Invite_Players)
 		{
 			OpenInvitePlayersUI(sysActList[current]);
 		}
-		else if (mSysAct.sa_type == (int)CustomSystemType.DiscountStore)
+		else if (mSysAct.sa_type == (int)ShareModel.ActivityType.ActivityStore)
 		{
 			CommonMethod.SendMsg(ServerCommand.GetActivityStoreRecord, new object[] { mSysAct.sa_id });
 		}
@@ -467,7 +468,7 @@ public class ActivityUIMgr : MonoBehaviour
 				string[] rewardInfo = rewardArray[i].Split(',');
 
 				//baby
-				if (int.Parse(rewardInfo[1]) == (int)CostType.Baby)
+				if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Baby)
 				{
 					Base_Baby tempBaby = BaseDatas.Base_Babys.Find(c => c.bb_id == int.Parse(rewardInfo[0]));
 
@@ -480,7 +481,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = Item.GetQualityColor(tempBaby.bb_quality) + tempBaby.bb_name;
 				}
 				//money
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Money)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Coin)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "money";
@@ -490,7 +491,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "贝里";
 				}
 				//gold
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Gold)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Gold)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "gold";
@@ -500,7 +501,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "宝石";
 				}
 				//item
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Item)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Item)
 				{
 					Base_Item tempItem = BaseDatas.Base_Items.Find(c => c.bi_id == int.Parse(rewardInfo[0]));
 
@@ -548,7 +549,7 @@ public class ActivityUIMgr : MonoBehaviour
 				string[] rewardInfo = rewardArray[i].Split(',');
 
 				//baby
-				if (int.Parse(rewardInfo[1]) == (int)CostType.Baby)
+				if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Baby)
 				{
 					Base_Baby tempBaby = BaseDatas.Base_Babys.Find(c => c.bb_id == int.Parse(rewardInfo[0]));
 
@@ -558,7 +559,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = Item.GetQualityColor(tempBaby.bb_quality) + tempBaby.bb_name;
 				}
 				//money
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Money)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Coin)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "money";
@@ -568,7 +569,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "贝里";
 				}
 				//gold
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Gold)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Gold)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "gold";
@@ -578,7 +579,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "宝石";
 				}
 				//item
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Item)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Item)
 				{
 					Base_Item tempItem = BaseDatas.Base_Items.Find(c => c.bi_id == int.Parse(rewardInfo[0]));
 
@@ -625,7 +626,7 @@ public class ActivityUIMgr : MonoBehaviour
 				string[] rewardInfo = rewardArray[i].Split(',');
 
 				//baby
-				if (int.Parse(rewardInfo[1]) == (int)CostType.Baby)
+				if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Baby)
 				{
 					Base_Baby tempBaby = BaseDatas.Base_Babys.Find(c => c.bb_id == int.Parse(rewardInfo[0]));
 
@@ -635,7 +636,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = Item.GetQualityColor(tempBaby.bb_quality) + tempBaby.bb_name;
 				}
 				//money
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Money)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Coin)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "money";
@@ -645,7 +646,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "贝里";
 				}
 				//gold
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Gold)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Gold)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "gold";
@@ -655,7 +656,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "宝石";
 				}
 				//item
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Item)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Item)
 				{
 					Base_Item tempItem = BaseDatas.Base_Items.Find(c => c.bi_id == int.Parse(rewardInfo[0]));
 
@@ -736,7 +737,7 @@ public class ActivityUIMgr : MonoBehaviour
 				UISprite icon = mRewardItem.FindChild("Sprite1").GetComponent<UISprite>();
 
 				//baby
-				if (int.Parse(rewardInfo[1]) == (int)CostType.Baby)
+				if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Baby)
 				{
 					Base_Baby tempBaby = BaseDatas.Base_Babys.Find(c => c.bb_id == int.Parse(rewardInfo[0]));
 
@@ -746,7 +747,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = Item.GetQualityColor(tempBaby.bb_quality) + tempBaby.bb_name;
 				}
 				//money
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Money)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Coin)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "money";
@@ -756,7 +757,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "贝里";
 				}
 				//gold
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Gold)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.DataType.Gold)
 				{
 					icon.atlas = Resources.Load("Atlas/Common/UI/UI_1") as UIAtlas;
 					icon.spriteName = "gold";
@@ -766,7 +767,7 @@ public class ActivityUIMgr : MonoBehaviour
 					mRewardItem.FindChild("Label0").GetComponent<UILabel>().text = "宝石";
 				}
 				//item
-				else if (int.Parse(rewardInfo[1]) == (int)CostType.Item)
+				else if (int.Parse(rewardInfo[1]) == (int)ShareModel.GameItemType.Item)
 				{
 					Base_Item tempItem = BaseDatas.Base_Items.Find(c => c.bi_id == int.Parse(rewardInfo[0]));
 
@@ -802,9 +803,9 @@ public class ActivityUIMgr : MonoBehaviour
 			// button is disabled. If it is finished but unclaimed, the button claims. Otherwise
 			// the button opens the invite-code panel, and the label is resized for the longer
 			// text.
-			if (mTempUser != null && mTempUser.sua_is_over == (sbyte)YesOrNo.Yes)
+			if (mTempUser != null && mTempUser.sua_is_over == (sbyte)ShareModel.YesOrNo.Yes)
 			{
-				if (mTempUser.sua_is_get_reward == (sbyte)YesOrNo.Yes)
+				if (mTempUser.sua_is_get_reward == (sbyte)ShareModel.YesOrNo.Yes)
 				{
 					mButton.isEnabled = false;
 					mButtonLabel.spacingX = 5;
@@ -871,9 +872,9 @@ public class ActivityUIMgr : MonoBehaviour
 		mButton.onClick.Clear();
 		mButton.onClick.Add(mBtnEvent);
 
-		if (mUserReward != null && mUserReward.sua_is_over == (sbyte)YesOrNo.Yes)
+		if (mUserReward != null && mUserReward.sua_is_over == (sbyte)ShareModel.YesOrNo.Yes)
 		{
-			if (mUserReward.sua_is_get_reward == (sbyte)YesOrNo.Yes)
+			if (mUserReward.sua_is_get_reward == (sbyte)ShareModel.YesOrNo.Yes)
 			{
 				mButton.isEnabled = false;
 				mButtonLabel.text = "已领取";

@@ -111,10 +111,10 @@ public class BabyCultureController : MonoBehaviour
     void UpdateInfo()
     {
         babyObject.UserBaby = mUserBaby;
-        LabelHP.text = GameLanguage.AttributeText[(int)AttributesID.HP];
-        LabelATC.text = GameLanguage.AttributeText[(int)AttributesID.ATC];
-        LabelDEF.text = GameLanguage.AttributeText[(int)AttributesID.DEF];
-        LabelINP.text = GameLanguage.AttributeText[(int)AttributesID.INP];
+        LabelHP.text = GameLanguage.AttributeText[(int)AttributeType.HP];
+        LabelATC.text = GameLanguage.AttributeText[(int)AttributeType.ATC];
+        LabelDEF.text = GameLanguage.AttributeText[(int)AttributeType.DEF];
+        LabelINP.text = GameLanguage.AttributeText[(int)AttributeType.INP];
 
         LabelHP.transform.FindChild("CurrValue").GetComponent<UILabel>().text = (mUserBaby.sub_HP + mUserBaby.sub_extra_HP).ToString();
         LabelATC.transform.FindChild("CurrValue").GetComponent<UILabel>().text = (mUserBaby.sub_ATC + mUserBaby.sub_extra_ATC).ToString();
@@ -142,12 +142,12 @@ public class BabyCultureController : MonoBehaviour
 
     void UpdateMoney()
     {
-        CommonMethod.SetMoneyValue((int)ItemType.Money, "贝里:" + CommonMethod.SwapNum(Client.GameRoleData.RoleData.PlayerMoney), MoneyIcon, LabelMoney);
-        CommonMethod.SetMoneyValue((int)ItemType.Ingot, "宝石:" + CommonMethod.SwapNum(Client.GameRoleData.RoleData.PlayerIngot), IngotIcon, LabelIngot);
+        CommonMethod.SetMoneyValue((int)DataType.Coin, "贝里:" + CommonMethod.SwapNum(Client.GameRoleData.RoleData.PlayerMoney), MoneyIcon, LabelMoney);
+        CommonMethod.SetMoneyValue((int)DataType.Gold, "宝石:" + CommonMethod.SwapNum(Client.GameRoleData.RoleData.PlayerIngot), IngotIcon, LabelIngot);
     }
     void UpdateItem()
     {
-        Base_Item baseItem = Client.GameBaseData.BaseDatas.Base_Items.FirstOrDefault(c => c.bi_type == (int)ItemTypeStr.PeiYangGuo);
+        Base_Item baseItem = Client.GameBaseData.BaseDatas.Base_Items.FirstOrDefault(c => c.bi_type == (int)ItemType.CultureDan);
         Sys_User_Item userItem = Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == baseItem.bi_id);
         // Shows 0 when the player holds none of this item.
         nItemNum = userItem == null ? 0 : userItem.sui_num;
@@ -178,7 +178,7 @@ public class BabyCultureController : MonoBehaviour
         List<Base_Material_Cost> baseMaterialCost = Client.GameBaseData.BaseDatas.Base_Material_Costs.Where(c => c.bmc_material_group_id == culture.bmc_material_group_id).ToList();
         foreach (Base_Material_Cost c in baseMaterialCost)
         {
-            if (c.bmc_material_type == (int)ItemType.Money || c.bmc_material_type == (int)ItemType.Ingot)
+            if (c.bmc_material_type == (int)DataType.Coin || c.bmc_material_type == (int)DataType.Gold)
             {
                 if (!CommonMethod.HaveEnoughMoney(c.bmc_material_type, c.bmc_material_num * num))
                 {
@@ -188,7 +188,7 @@ public class BabyCultureController : MonoBehaviour
             else
             {
                 // Non-currency materials are checked against nItemNum, the held count of the
-                // PeiYangGuo item.
+                // CultureDan item.
                 if (nItemNum < c.bmc_material_num * num)
                 {
                     WindowsManager.ShowMessage.Show("培养果实不足.");

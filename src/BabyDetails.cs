@@ -1,11 +1,8 @@
-using ConsoleApplication2;
 using GameServer;
 using GameServer.BaseModel;
 using GameServer.IService;
 using GameServer.Model;
-using GameServer.Service.CoreBus.Public;
 using GameServer.Service.Fight.RoleDatas;
-using GameServer.Service.Fight.Skill;
 using GameServer.ShareModel;
 using System;
 using System.Collections.Generic;
@@ -73,14 +70,14 @@ public class BabyDetails : MonoBehaviour
         LabelName.text = Item.GetQualityColor(mUserBaby.sub_quality) + baseBaby.bb_name + "(" + baseBaby.bb_grow_type + ")";
         // Stored HP, ATC, INP and DEF add the extra part, for example 500 + 120 shows 620. HIT,
         // CRI, AGL and TGN have no extra field.
-        LabelHP.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_HP] + ":" + (wearBaby == null ? (data.sub_HP + data.sub_extra_HP).ToString() : wearBaby.fightAttribute.base_attribute.ba_HP.ToString());
-        LabelATC.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_ATC] + ":" + (wearBaby == null ? (data.sub_ATC + data.sub_extra_ATC).ToString() : wearBaby.fightAttribute.base_attribute.ba_ATC.ToString());
-        LabelINP.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_INP] + ":" + (wearBaby == null ? (data.sub_INP + data.sub_extra_INP).ToString() : wearBaby.fightAttribute.base_attribute.ba_INP.ToString());
-        LabelDEF.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_DEF] + ":" + (wearBaby == null ? (data.sub_DEF + data.sub_extra_DEF).ToString() : wearBaby.fightAttribute.base_attribute.ba_DEF.ToString());
-        LabelHIT.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_HIT] + ":" + (wearBaby == null ? data.sub_HIT.ToString() : wearBaby.fightAttribute.base_attribute.ba_HIT.ToString());
-        LabelCRI.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_CRI] + ":" + (wearBaby == null ? data.sub_CRI.ToString() : wearBaby.fightAttribute.base_attribute.ba_CRI.ToString());
-        LabelAGL.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_AGL] + ":" + (wearBaby == null ? data.sub_AGL.ToString() : wearBaby.fightAttribute.base_attribute.ba_AGL.ToString());
-        LabelTGN.text = GameLanguage.AttributeText[(Int32)JXBase_Attribute.ba_TGN] + ":" + (wearBaby == null ? data.sub_TGN.ToString() : wearBaby.fightAttribute.base_attribute.ba_TGN.ToString());
+        LabelHP.text = GameLanguage.AttributeText[(Int32)AttributeType.HP] + ":" + (wearBaby == null ? (data.sub_HP + data.sub_extra_HP).ToString() : wearBaby.fightAttribute.base_attribute.ba_HP.ToString());
+        LabelATC.text = GameLanguage.AttributeText[(Int32)AttributeType.ATC] + ":" + (wearBaby == null ? (data.sub_ATC + data.sub_extra_ATC).ToString() : wearBaby.fightAttribute.base_attribute.ba_ATC.ToString());
+        LabelINP.text = GameLanguage.AttributeText[(Int32)AttributeType.INP] + ":" + (wearBaby == null ? (data.sub_INP + data.sub_extra_INP).ToString() : wearBaby.fightAttribute.base_attribute.ba_INP.ToString());
+        LabelDEF.text = GameLanguage.AttributeText[(Int32)AttributeType.DEF] + ":" + (wearBaby == null ? (data.sub_DEF + data.sub_extra_DEF).ToString() : wearBaby.fightAttribute.base_attribute.ba_DEF.ToString());
+        LabelHIT.text = GameLanguage.AttributeText[(Int32)AttributeType.HIT] + ":" + (wearBaby == null ? data.sub_HIT.ToString() : wearBaby.fightAttribute.base_attribute.ba_HIT.ToString());
+        LabelCRI.text = GameLanguage.AttributeText[(Int32)AttributeType.CRI] + ":" + (wearBaby == null ? data.sub_CRI.ToString() : wearBaby.fightAttribute.base_attribute.ba_CRI.ToString());
+        LabelAGL.text = GameLanguage.AttributeText[(Int32)AttributeType.AGL] + ":" + (wearBaby == null ? data.sub_AGL.ToString() : wearBaby.fightAttribute.base_attribute.ba_AGL.ToString());
+        LabelTGN.text = GameLanguage.AttributeText[(Int32)AttributeType.TGN] + ":" + (wearBaby == null ? data.sub_TGN.ToString() : wearBaby.fightAttribute.base_attribute.ba_TGN.ToString());
 
         Fates.GetComponent<UIScrollView>().ResetPosition();
 

@@ -112,10 +112,10 @@ public class BabyLevelUpController : MonoBehaviour
         ExpProgress.fillAmount = (float)babyObject.UserBaby.sub_exp / needExp;
 
         //属性增加 Base_Baby_Culture
-        LabelHP.text = GameLanguage.AttributeText[(int)AttributesID.HP] + ": " + (babyObject.UserBaby.sub_HP + babyObject.UserBaby.sub_extra_HP);
-        LabelATC.text = GameLanguage.AttributeText[(int)AttributesID.ATC] + ": " + (babyObject.UserBaby.sub_ATC + babyObject.UserBaby.sub_extra_ATC);
-        LabelDEF.text = GameLanguage.AttributeText[(int)AttributesID.DEF] + ": " + (babyObject.UserBaby.sub_DEF + babyObject.UserBaby.sub_extra_DEF);
-        LabelINP.text = GameLanguage.AttributeText[(int)AttributesID.INP] + ": " + (babyObject.UserBaby.sub_INP + babyObject.UserBaby.sub_extra_INP);
+        LabelHP.text = GameLanguage.AttributeText[(int)AttributeType.HP] + ": " + (babyObject.UserBaby.sub_HP + babyObject.UserBaby.sub_extra_HP);
+        LabelATC.text = GameLanguage.AttributeText[(int)AttributeType.ATC] + ": " + (babyObject.UserBaby.sub_ATC + babyObject.UserBaby.sub_extra_ATC);
+        LabelDEF.text = GameLanguage.AttributeText[(int)AttributeType.DEF] + ": " + (babyObject.UserBaby.sub_DEF + babyObject.UserBaby.sub_extra_DEF);
+        LabelINP.text = GameLanguage.AttributeText[(int)AttributeType.INP] + ": " + (babyObject.UserBaby.sub_INP + babyObject.UserBaby.sub_extra_INP);
         Base_Baby_Growth baby_Growth = Client.GameBaseData.BaseDatas.Base_Baby_Growths.FirstOrDefault(c => c.bb_id == babyObject.BaseBaby.bb_id && c.bbg_quality == babyObject.UserBaby.sub_quality && c.bbg_star == babyObject.UserBaby.sub_star);
         // With no growth row for this quality and star, every stat shows as full.
         if (baby_Growth == null)

@@ -219,16 +219,16 @@ public class BattleController : MonoBehaviour
             // A bs_id of -1 marks a plain attack; any other value names a skill.
             if (fightData.bs_id == -1)
             {
-                string battleInfo = "," + fightData.nickname + "[-]";
+                string battleInfo = "," + nameData[(fightData.index == 1 ? "1" : "0") + fightData.attackerPos.ToString()] + "[-]";
                 battleInfoLabel.Add("[ffffff]" + battleInfo + "[-][ffffff]开展了攻击。[-]");
 
-                Transform item = transform.FindChild((fightData.index == 1 ? "Right" : "Left") + "/" + fightData.actionPos);
+                Transform item = transform.FindChild((fightData.index == 1 ? "Right" : "Left") + "/" + fightData.attackerPos);
                 AttackAniMgr itemMgr = item.GetComponent<AttackAniMgr>();
                 itemMgr.PlayAttackAni(item.localPosition, false,false);
                 while (itemMgr.isPlaying)
                     yield return new WaitForEndOfFrame();
 
-                foreach (HurtData hurtData in fightData.actionData)
+                foreach (HurtData hurtData in fightData.hurtDatas)
                 {
                     string strJiangong = "攻击";
                     if (hurtData.hurt_state == HurtState.Dodge)
@@ -243,30 +243,20 @@ public class BattleController : MonoBehaviour
             }
             else
             {
-                string battleInfo = "," + fightData.nickname+"[-]";
-                Bases_Sill bs = fightData.skill;
-                Client.GameRoleData rd = Client.GameRoleData.RoleData;
+                string battleInfo = "," + nameData[(fightData.index == 1 ? "1" : "0") + fightData.attackerPos.ToString()]+"[-]";
                 // Throws if the bs_id is missing from the base skill list.
                 Base_Skill skill = GameBaseData.baseDatas.Base_Skills.Find(c => c.bs_id == fightData.bs_id);
-                // "God" skills are logged without naming the casting equipment.
-                if (skill.bs_caster.Equals("God", System.StringComparison.OrdinalIgnoreCase))
-                {
-                    battleInfoLabel.Add("[ffffff]" + battleInfo + "[-][ffffff]施展了[-][ff0000]" + bs.bs_name + "[-][ffffff]技能。[-]");
-                }
-                else
-                {
-                    battleInfoLabel.Add("[ffffff]" + battleInfo + "[-][ffffff]的[ff00ff](" + rd.GetCurrentEquModel(skill.bs_caster) + ")[-][ffffff]施展了[-][ff0000]" + bs.bs_name + "[-][ffffff]技能。[-]");
-                }
-                battleInfoLabel.Add(WindowsTip.OpenColorWords("攻击力x" + skill.bs_probability + "[-]" + "，技能附加伤害为" + bs.bs_injure));
+                battleInfoLabel.Add("[ffffff]" + battleInfo + "[-][ffffff]施展了[-][ff0000]" + skill.bs_name + "[-][ffffff]技能。[-]");
+                battleInfoLabel.Add("[ffffff]攻击力x" + skill.bs_main_hurt + "[-]" + "，技能附加伤害为" + skill.bs_spurt_hurt);
                 
                 //播放技能动画
-                Transform item = transform.FindChild((fightData.index == 1 ? "Right" : "Left") + "/" + fightData.actionPos);
+                Transform item = transform.FindChild((fightData.index == 1 ? "Right" : "Left") + "/" + fightData.attackerPos);
                 AttackAniMgr itemMgr = item.GetComponent<AttackAniMgr>();
                 itemMgr.PlayAttackAni(item.localPosition, true,false);
                 while (itemMgr.isPlaying)
                     yield return new WaitForEndOfFrame();
 
-                foreach (HurtData hurtData in fightData.actionData)
+                foreach (HurtData hurtData in fightData.hurtDatas)
                 {
                     string strJiangong = "攻击";
                     if (hurtData.hurt_state == HurtState.Dodge)
@@ -279,44 +269,20 @@ public class BattleController : MonoBehaviour
             }
         }
         // Drops are logged only after a win; a loss adds one line and no drops.
-        if (mFightResult == FightResult.WIN)
+        if (mFightResult == FightResult.Win)
         {
             battleInfoLabel.Add("[ffffff]您已经打败了对手。[-]");
             foreach (ItemValue itemValue in itemValues)
             {
                 //显示  新获得
-                switch (itemValue.itemType)
+                // Zero amounts are not logged.
+                if (itemValue.nValue > 0)
                 {
-                    case ItemType.Money:
-                        foreach (Money money in itemValue.moneys)
-                        {
-                            // Zero amounts are not logged.
-                            if (money.num > 0)
-                            {
-                                battleInfoLabel.Add("[ffffff]怪物掉落[-][fca906]" + money.num + "[-][ffff00]" + CommonMethod.GetMoneyType(money.moneyType) + "[-]");
-                            }
-                        }
-                        break;
-                    case ItemType.Equipment:
-                        Dictionary<string, int> equipments = itemValue.equipments;
-                        foreach (string equipment in equipments.Keys)
-                        {
-                            battleInfoLabel.Add("[ffffff]怪物掉落[-][fca906]" + equipments[equipment] + "个[-][" + CommonMethod.GetEquipNameHexColor(ManagerEquipData.GetBase_EquipmentByName(equipment).be_Init_Quality) + "]" + equipment + "[-]");
-                        }
-                        break;
-                    case ItemType.Prop:
-                        foreach (KeyValuePair<string, int> item in itemValue.props)
-                        {
-                            if (item.Value > 0)
-                            {
-                                battleInfoLabel.Add("[ffffff]怪物掉落[-][fca906]" + item.Value + "[-][ffffff]个[-][" + CommonMethod.GetItemNameHexColor(ManagerItemData.GetItemQuality(item.Key)) + "]" + item.Key + "[-]");
-                            }
-                        }
-                        break;
+                    battleInfoLabel.Add("[ffffff]怪物掉落[-]" + Item.GetItemName(itemValue, false, true));
                 }
             }
         }
-        else if (mFightResult == FightResult.LOSE)
+        else if (mFightResult == FightResult.Lose)
             battleInfoLabel.Add("[ffffff]您被打败了！[-]");
     }
 

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameLib.GameService;
-using Client.GameRoleData;
-using Client.GameBaseData;
-using Client.Env;
+using static Client.Env;
 using GameServer.Model;
 using System.Linq;
 using GameServer.BaseModel;
@@ -58,13 +56,13 @@ public class BattleCopyController : MonoBehaviour {
     [MethodType(MethodTypeEnum.Notification)]
     public void BuyBossFightCount(Sys_User_Daily_Notes mSysUserDailyNotes)
     {
-        RoleData.roleInfo.Sys_User_Daily_Notes = mSysUserDailyNotes;
+        Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes = mSysUserDailyNotes;
         UpdateInfo();
     }
 
     private void OnClickToggle3()
     {
-        if (RoleData.PlayerLevel < 20)
+        if (Client.GameRoleData.RoleData.PlayerLevel < 20)
         {
             WindowsManager.ShowMessage.Show("20级开发此功能");
         }
@@ -79,7 +77,7 @@ public class BattleCopyController : MonoBehaviour {
 
         // Below level 20 the third tab loses its toggle behaviour and gets a click message that
         // only shows the level notice; at 20 or above both toggle components are re-enabled.
-        if (RoleData.PlayerLevel < 20)
+        if (Client.GameRoleData.RoleData.PlayerLevel < 20)
         {
             Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
             tran1.GetComponent<UIToggle>().enabled = false;
@@ -106,16 +104,16 @@ public class BattleCopyController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Remaining boss fights = the VIP level's BossFightCount minus fights used today, e.g. 10 - 3
-	/// = 7. The label is left unchanged when no NormalCopyBossCount row exists for the VIP level.
+	/// Remaining boss fights = the VIP level's DailyBossFight minus fights used today, e.g. 10 - 3
+	/// = 7. The label is left unchanged when no BuyBossFight row exists for the VIP level.
 	/// </summary>
 	public void UpdateInfo(){
-		vipReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.NormalCopyBossCount).FirstOrDefault();
-        Base_Vip_Reward AllCount = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.BossFightCount).FirstOrDefault();
+		vipReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.BuyBossFight).FirstOrDefault();
+        Base_Vip_Reward AllCount = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
         if (vipReward != null)
         {
             nNum = AllCount.bvr_count -
-                RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fight_boss_count;
+                Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fight_boss_count;
             labelNum.text = nNum.ToString();
         }
 	}
@@ -131,7 +129,7 @@ public class BattleCopyController : MonoBehaviour {
 		
         List<Base_Copy_Group> base_copy_group_datas = Client.GameBaseData.baseDatas.Base_Copy_Groups.Where(c => c.bcg_type == nCopyType).OrderBy(c=>c.bcg_id).ToList();
 		
-		List<Sys_User_Copy_Group> role_datas = RoleData.roleInfo.Sys_User_Copy_Groups
+		List<Sys_User_Copy_Group> role_datas = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups
 			.Where(c => base_copy_group_datas.Exists(d => d.bcg_id == c.bcg_id)).ToList();
 
 		UIGrid grid = CopyList.GetComponent<UIGrid>();
@@ -155,7 +153,7 @@ public class BattleCopyController : MonoBehaviour {
 
             if (nCopyType == 1)
             {
-                Transform arrow = t.FindChild("ItemBOSS/Icon/GuideArrow_" + (int)GuideShow.GuideSkillStrength);
+                Transform arrow = t.FindChild("ItemBOSS/Icon/GuideArrow_" + 401);
                 if (arrow != null)
                 {
                     arrow.gameObject.SetActive(true);
@@ -163,7 +161,7 @@ public class BattleCopyController : MonoBehaviour {
             }
             else
             {
-                Transform arrow = t.FindChild("ItemBOSS/Icon/GuideArrow_" + (int)GuideShow.GuideSkillStrength);
+                Transform arrow = t.FindChild("ItemBOSS/Icon/GuideArrow_" + 401);
                 if (arrow != null)
                 {
                     arrow.gameObject.SetActive(false);
@@ -210,7 +208,7 @@ public class BattleCopyController : MonoBehaviour {
 
         if (nCopyType == 1)
         {
-            WindowsManager.CheckNewPlayerGuide((int)GuideShow.GuideSkillStrength);
+            WindowsManager.CheckNewPlayerGuide(401);
         }
 	}
 	
@@ -234,14 +232,14 @@ public class BattleCopyController : MonoBehaviour {
 	/// </summary>
 	private void OnClickBuyCount(){
 		string str = "是否花费";
-        Base_Price basePrice = Client.GameBaseData.BaseDatas.Base_Prices.Where(c => c.bp_type == (int)PriceType.buy_fight_boss_count && c.bp_count == RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count + 1).FirstOrDefault();
-		// Purchases left = the NormalCopyBossCount reward minus purchases made today, e.g. 5 - 2 =
+        Base_Price basePrice = Client.GameBaseData.BaseDatas.Base_Prices.Where(c => c.bp_type == (int)BasePriceType.BuyBossFight && c.bp_count == Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count + 1).FirstOrDefault();
+		// Purchases left = the BuyBossFight reward minus purchases made today, e.g. 5 - 2 =
 		// 3.
-		int boss_Count = vipReward.bvr_count - RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count;
+		int boss_Count = vipReward.bvr_count - Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count;
         if (boss_Count > 0 && basePrice != null)
         {
-            str += "[fe2a2a]" + basePrice.bp_money + (basePrice.bp_money_type == (int)BeriType.Money ? "贝里" : "宝石") + "[-]购买一次[fe2a2a]副本BOSS[-]挑战次数?";
-            str += "\n\n(您是VIP" + RoleData.PlayerVIP + ",今日剩余购买次数" + boss_Count + "次)";
+            str += "[fe2a2a]" + basePrice.bp_money + (basePrice.bp_money_type == (int)DataType.Coin ? "贝里" : "宝石") + "[-]购买一次[fe2a2a]副本BOSS[-]挑战次数?";
+            str += "\n\n(您是VIP" + Client.GameRoleData.RoleData.PlayerVIP + ",今日剩余购买次数" + boss_Count + "次)";
 
             WindowsManager.PopUpPanel.Open(str, BuyCount, true);
         }

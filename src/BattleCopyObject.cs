@@ -1,5 +1,4 @@
-using Client.GameRoleData;
-using Client.Env;
+using static Client.Env;
 using GameLib.GameService;
 using GameServer.BaseModel;
 using GameServer.IService;
@@ -98,7 +97,7 @@ public class BattleCopyObject : MonoBehaviour
 
 
             //每张副本还可挑战次数
-            Sys_User_Copy_Group base_copy_group = RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
+            Sys_User_Copy_Group base_copy_group = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
             // Appends today's remaining fights, the daily limit minus fights used, e.g. 5 - 2
             // shows 3.
             LabelCopyDescribe.text += (mData.bcg_limit_daily_fight_count - base_copy_group.sucg_daily_fight_count);
@@ -113,12 +112,12 @@ public class BattleCopyObject : MonoBehaviour
 
 
             //每张副本还可挑战次数
-            Sys_User_Copy_Group base_copy_group = RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
+            Sys_User_Copy_Group base_copy_group = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
             LabelCopyDescribe.text += (mData.bcg_limit_daily_fight_count - base_copy_group.sucg_daily_fight_count);
         }
 
         // Marks the group the player is currently staying in.
-        int curbcg_id = RoleData.roleInfo.Sys_User_Fight_Notes.sufn_cur_bcg_id;
+        int curbcg_id = Client.GameRoleData.RoleData.roleInfo.Sys_User_Fight_Notes.sufn_cur_bcg_id;
         if (curbcg_id == data.bcg_id)
         {
             //显示停留在此例
@@ -195,12 +194,12 @@ public class BattleCopyObject : MonoBehaviour
     {
         if (success)
         {
-            WindowsManager.OpenWindow((int)WindowsId.Battle);
+            WindowsManager.OpenWindow((int)WindowsType.Venture);
 
             //存储所点击的副本
             if (isSelBCG == true)
             {
-                RoleData.roleInfo.Sys_User_Fight_Notes.sufn_cur_bcg_id = selBCGID;
+                Client.GameRoleData.RoleData.roleInfo.Sys_User_Fight_Notes.sufn_cur_bcg_id = selBCGID;
             }
         }
     }

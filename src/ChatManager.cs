@@ -6,6 +6,7 @@ using GameServer.ShareModel;
 using GameServer.Model;
 using GameServer.IService;
 using Client;
+using GameLib.GameService;
 
 /// <summary>
 /// Keeps the last LimitNum chat messages and a queue of system announcements scrolled across
@@ -63,7 +64,7 @@ public class ChatManager : MonoBehaviour
     /// </summary>
     /// <param name="mChatInfo"></param>
     [MethodType(GameLib.GameService.MethodTypeEnum.Notify)]
-    [CommandID((int)ServerCommand.SendToClient)]
+    [CommandID((int)ClientCommand.ReceiveChatMessage)]
     public void ReceiveChatMessage(ChatInfo mChatInfo)
     {
         AddChatMessage(mChatInfo);
@@ -75,7 +76,7 @@ public class ChatManager : MonoBehaviour
     public static List<string> SysMessage = new List<string>();
     private bool IsShowingSys;
     [MethodType(GameLib.GameService.MethodTypeEnum.Notify)]
-    [CommandID((int)ServerCommand.SysMsgToClient)]
+    [CommandID((int)ClientCommand.ReceiveSystemMessage)]
     public void ReceiveSystemMessage(string mStr)
     {
         SysMessage.Add(mStr);

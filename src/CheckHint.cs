@@ -110,7 +110,7 @@ public class CheckHint : MonoBehaviour
         }
         WareHouseHint.transform.localScale = flag ? Vector3.one : Vector3.zero;
     }
-    private void CheckMyBabyHint()
+    public static void CheckMyBabyHint()
     {
         // Only equipment not worn by any baby (sub_id 0) counts as a candidate.
         var mSysUserEquipments = GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where((c)=>c.sub_id==0).ToList();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GameFramework.GameStructure;
 using GameLib.GameService;
 using GameServer.IService;
 using GameServer.Model;
@@ -215,14 +214,14 @@ public class EquipmentDetails:MonoBehaviour
             {
                 EquipmentQualityUpController.mUserEquipment = mUserEquipment;
                 EquipmentQualityUpController.ShowChangeButton = false;
-                WindowsManager.SetWindow(EnumWindow.EquipmentQualityUp);
+                WindowsManager.SetWindow((int)WindowsType.EquipmentQualityUp);
                 gameObject.SetActive(false);
             }
             else
             {
                 UpanishadLevelUpController.mUserEquipment = mUserEquipment;
                 UpanishadLevelUpController.ShowChangeButton = false;
-                WindowsManager.SetWindow(EnumWindow.LevelUp);
+                WindowsManager.SetWindow((int)WindowsType.UpanishadLevelUp);
                 gameObject.SetActive(false);
             }
         }
@@ -290,7 +289,7 @@ public class EquipmentDetails:MonoBehaviour
         SelectEquipmentController.mUserBaby = mUserBaby;
         SelectEquipmentController.mUserEquipment = mUserEquipment;
         SelectEquipmentController.nEquipmentType = mUserEquipment.sue_equip_type;
-        WindowsManager.SetWindow(EnumWindow.SelectEquipment);
+        WindowsManager.SetWindow((int)WindowsType.SelectEquipment);
         gameObject.SetActive(false);
     }
 }

@@ -1,3 +1,4 @@
+using LitJson;
 /// <summary>
 /// Non-generic form of the exporter callback. It takes the value as object, so one table can hold
 /// exporters for many types.

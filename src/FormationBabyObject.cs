@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using GameServer.ShareModel;
-using ProtoBuf;
-using GameServer.ShareCommonData;
 using GameServer.IService;
 
 public class FormationBabyObject : MonoBehaviour

@@ -1,6 +1,4 @@
-using Client.Env;
-using Client.GameBaseData;
-using Client.GameRoleData;
+using static Client.Env;
 using GameLib.GameService;
 using GameServer.IService;
 using UnityEngine;
@@ -65,9 +63,9 @@ public class GameCountController : MonoBehaviour {
 
 
 
-        int level = RoleData.roleInfo.Sys_User.su_level + 1;
-        int Exp = RoleData.roleInfo.Sys_User.su_exp;
-        Base_User_Level_Up Base_User_Level_Up = Client.GameBaseData.baseDatas.Base_User_Level_Ups.Find(c => c.bulu_level == RoleData.roleInfo.Sys_User.su_level);
+        int level = Client.GameRoleData.RoleData.roleInfo.Sys_User.su_level + 1;
+        int Exp = Client.GameRoleData.RoleData.roleInfo.Sys_User.su_exp;
+        Base_User_Level_Up Base_User_Level_Up = Client.GameBaseData.baseDatas.Base_User_Level_Ups.Find(c => c.bulu_level == Client.GameRoleData.RoleData.roleInfo.Sys_User.su_level);
         UILabel labelLevel = transform.FindChild("LabelLevel").GetComponent<UILabel>();
         labelLevel.text = level.ToString();
 

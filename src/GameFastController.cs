@@ -1,11 +1,9 @@
-using Client.GameBaseData;
-using Client.GameRoleData;
 using GameLib.GameService;
 using GameServer.BaseModel;
 using System.Linq;
 using UnityEngine;
 using GameServer.ShareModel;
-using Client.Env;
+using static Client.Env;
 using GameServer.IService;
 
 /// <summary>
@@ -30,9 +28,9 @@ public class GameFastController : MonoBehaviour
         int Fastvip = Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fast_fight_count;
 
 
-        // Quick fights left = the VIP level's FastBossCount minus quick fights used today, floored
+        // Quick fights left = the VIP level's DailyFastFight minus quick fights used today, floored
         // at 0.
-        Base_Vip_Reward base_vip_reward = Client.GameBaseData.baseDatas.Base_Vip_Rewards.Where(c => c.bvr_type == (int)VipRewardType.FastBossCount && c.vip_level == Curvip).OrderByDescending(x => x.vip_level).FirstOrDefault();
+        Base_Vip_Reward base_vip_reward = Client.GameBaseData.baseDatas.Base_Vip_Rewards.Where(c => c.bvr_type == (int)VipRewardType.DailyFastFight && c.vip_level == Curvip).OrderByDescending(x => x.vip_level).FirstOrDefault();
         int FastvipCount = base_vip_reward.bvr_count - Fastvip;
         if (FastvipCount < 0) FastvipCount = 0;
 
@@ -46,7 +44,7 @@ public class GameFastController : MonoBehaviour
             canFight = true;
             // The price row matched is the one for the next quick fight, used today plus one.
             Fastvip++;
-            Base_Price base_price = Client.GameBaseData.baseDatas.Base_Prices.Where(c => c.bp_type == (int)PriceType.fast_fight_boss && c.bp_count == Fastvip).OrderByDescending(x => x.bp_count).FirstOrDefault();
+            Base_Price base_price = Client.GameBaseData.baseDatas.Base_Prices.Where(c => c.bp_type == (int)BasePriceType.FastFight && c.bp_count == Fastvip).OrderByDescending(x => x.bp_count).FirstOrDefault();
             labelZhuanShiValue.text = base_price.bp_money.ToString();
             
         }

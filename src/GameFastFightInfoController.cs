@@ -1,5 +1,4 @@
 using GameServer.ShareModel;
-using Client.GameRoleData;
 using GameLib.GameService;
 using System.Collections;
 using System.Collections.Generic;
@@ -87,7 +86,7 @@ public class GameFastFightInfoController : MonoBehaviour
         StopCoroutine("WaitingFightInfo");
         if (Items != null)
         {
-            RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fast_fight_count++;
+            Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fast_fight_count++;
             string strFastFightInfo = "[ffffff]此次战斗" + System.Environment.NewLine;
             strFastFightInfo += CommonMethod.GetFightItemInfo(Items);
             strFastFightInfo += "[-]";

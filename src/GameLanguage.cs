@@ -60,11 +60,11 @@ public class GameLanguage
     /// </summary>
     public static Dictionary<int, string> QualityText = new Dictionary<int, string>()
     {       
-        {(int)SpecialItemType.期待, "D级"},
-        {(int)SpecialItemType.繁华, "C级"},
-        {(int)SpecialItemType.轰轰, "B级"},
-        {(int)SpecialItemType.烈烈, "A级"},
-        {(int)SpecialItemType.辉煌, "S级"},
+        {(int)Quality.Fourth, "D级"},
+        {(int)Quality.Third, "C级"},
+        {(int)Quality.Second, "B级"},
+        {(int)Quality.First, "A级"},
+        {(int)Quality.Super, "S级"},
     };
 
     /// <summary>
@@ -72,67 +72,67 @@ public class GameLanguage
     /// </summary>
     public static Dictionary<int,string> UpanishadTypeText = new Dictionary<int, string>()
     {
-        { (int)SpecialItemType.血, "生命型" },
-        { (int)SpecialItemType.攻, "攻击型" },
-        { (int)SpecialItemType.精, "精神型" },
-        { (int)SpecialItemType.防, "防御型" },
-        { (int)SpecialItemType.命, "命中型" },
-        { (int)SpecialItemType.闪, "闪避型" },
-        { (int)SpecialItemType.暴, "暴击型" },
-        { (int)SpecialItemType.韧, "韧性型" },
+        { (int)EquipType.Internal_HP, "生命型" },
+        { (int)EquipType.Internal_ATC, "攻击型" },
+        { (int)EquipType.Internal_INP, "精神型" },
+        { (int)EquipType.Internal_DEF, "防御型" },
+        { (int)EquipType.Internal_HIT, "命中型" },
+        { (int)EquipType.Internal_AGL, "闪避型" },
+        { (int)EquipType.Internal_CRI, "暴击型" },
+        { (int)EquipType.Internal_TGN, "韧性型" },
     };
    /// <summary>
    /// 奥义类型简写
    /// </summary>
     public static Dictionary<int, string> ShortUpanishadTypeText = new Dictionary<int, string>()
     {
-        { (int)SpecialItemType.血, "[7e30ab]血" },
-        { (int)SpecialItemType.攻, "[316c19]攻" },
-        { (int)SpecialItemType.精, "[7a7a7a]精" },
-        { (int)SpecialItemType.防, "[243a70]防" },
-        { (int)SpecialItemType.命, "[243a70]命" },
-        { (int)SpecialItemType.闪, "[7e30ab]闪" },
-        { (int)SpecialItemType.暴, "[316c19]暴" },
-        { (int)SpecialItemType.韧, "[7a7a7a]韧" },
+        { (int)EquipType.Internal_HP, "[7e30ab]血" },
+        { (int)EquipType.Internal_ATC, "[316c19]攻" },
+        { (int)EquipType.Internal_INP, "[7a7a7a]精" },
+        { (int)EquipType.Internal_DEF, "[243a70]防" },
+        { (int)EquipType.Internal_HIT, "[243a70]命" },
+        { (int)EquipType.Internal_AGL, "[7e30ab]闪" },
+        { (int)EquipType.Internal_CRI, "[316c19]暴" },
+        { (int)EquipType.Internal_TGN, "[7a7a7a]韧" },
     };
    /// <summary>
    /// 装备类型
    /// </summary>
     public static Dictionary<int, string> EquipmentTypeText = new Dictionary<int, string>()
     {
-        { (int)SpecialItemType.无类型, "无类型"},
-        {(int)SpecialItemType.剑系, "剑系"},
-        {(int)SpecialItemType.刀系, "刀系"},
-        {(int)SpecialItemType.棍系, "棍系"},
-        {(int)SpecialItemType.特殊系, "特殊系"},
-        {(int)SpecialItemType.布衣系, "布衣系"},
-        {(int)SpecialItemType.铠甲系, "铠甲系"},
-        {(int)SpecialItemType.戒指系, "戒指系"},
-        {(int)SpecialItemType.项链系, "项链系"},
-        {(int)SpecialItemType.宝物系, "宝物系"},
-        {(int)SpecialItemType.头盔系, "头盔系"},
-        {(int)SpecialItemType.生命型, "生命型"},
-        {(int)SpecialItemType.攻击型, "攻击型"},
-        {(int)SpecialItemType.精神型, "精神型"},
-        {(int)SpecialItemType.防御型, "防御型"},
-        {(int)SpecialItemType.命中型, "命中型"},
-        {(int)SpecialItemType.闪避型, "闪避型"},
-        {(int)SpecialItemType.暴击型, "暴击型"},
-        {(int)SpecialItemType.韧性型, "韧性型"},
+        { (int)SeriesType.None, "无类型"},
+        {(int)SeriesType.Sword, "剑系"},
+        {(int)SeriesType.Knife, "刀系"},
+        {(int)SeriesType.Stick, "棍系"},
+        {(int)SeriesType.Super, "特殊系"},
+        {(int)SeriesType.Cloth, "布衣系"},
+        {(int)SeriesType.Armour, "铠甲系"},
+        {(int)SeriesType.Ring, "戒指系"},
+        {(int)SeriesType.Necklace, "项链系"},
+        {(int)SeriesType.Treasure, "宝物系"},
+        {(int)SeriesType.Helmet, "头盔系"},
+        {(int)SeriesType.Series_HP, "生命型"},
+        {(int)SeriesType.Series_ATC, "攻击型"},
+        {(int)SeriesType.Series_INP, "精神型"},
+        {(int)SeriesType.Series_DEF, "防御型"},
+        {(int)SeriesType.Series_HIT, "命中型"},
+        {(int)SeriesType.Series_AGL, "闪避型"},
+        {(int)SeriesType.Series_CRI, "暴击型"},
+        {(int)SeriesType.Series_TGN, "韧性型"},
     };
     /// <summary>
     /// 属性
     /// </summary>
     public static Dictionary<int, string> AttributeText = new Dictionary<int, string>()
     {
-        {(int)AttributeType.生命, "生命"},
-        {(int)AttributeType.攻击, "攻击"},
-        {(int)AttributeType.精神, "精神"},
-        {(int)AttributeType.防御, "防御"},
-        {(int)AttributeType.命中, "命中"},
-        {(int)AttributeType.闪避, "闪避"},
-        {(int)AttributeType.暴击, "暴击"},
-        {(int)AttributeType.韧性, "韧性"},
+        {(int)AttributeType.HP, "生命"},
+        {(int)AttributeType.ATC, "攻击"},
+        {(int)AttributeType.INP, "精神"},
+        {(int)AttributeType.DEF, "防御"},
+        {(int)AttributeType.HIT, "命中"},
+        {(int)AttributeType.AGL, "闪避"},
+        {(int)AttributeType.CRI, "暴击"},
+        {(int)AttributeType.TGN, "韧性"},
     };
 
     /// <summary>
@@ -140,23 +140,23 @@ public class GameLanguage
     /// </summary>
     public static Dictionary<int, string> EquipmentPosText = new Dictionary<int, string>()
     {
-        {(int)SpecialItemType.武器, "武器"},
-        {(int)SpecialItemType.头盔, "头盔"},
-        {(int)SpecialItemType.衣服, "衣服"},
-        {(int)SpecialItemType.饰品, "饰品"},
+        {(int)EquipType.Weapons, "武器"},
+        {(int)EquipType.Helmet, "头盔"},
+        {(int)EquipType.Clothes, "衣服"},
+        {(int)EquipType.Ornaments, "饰品"},
     };
     /// <summary>
     /// 阵型
     /// </summary>
     public static Dictionary<int, string> FormationPosText = new Dictionary<int, string>()
     {
-        { (int)FormationByteFlags.None, "无"},
-        { (int)FormationByteFlags.Front1, "前"},
-        { (int)FormationByteFlags.Front2, "中"},
-        { (int)FormationByteFlags.Front3, "中"},
-        { (int)FormationByteFlags.Front4, "中"},
-        { (int)FormationByteFlags.Rear1, "尾"},
-        { (int)FormationByteFlags.Rear2, "尾"},
-        { (int)FormationByteFlags.Rear3, "尾"},
+        { (int)FormationPos.Pos0, "无"},
+        { (int)FormationPos.Pos1, "前"},
+        { (int)FormationPos.Pos2, "中"},
+        { (int)FormationPos.Pos3, "中"},
+        { (int)FormationPos.Pos4, "中"},
+        { (int)FormationPos.Pos5, "尾"},
+        { (int)FormationPos.Pos6, "尾"},
+        { (int)FormationPos.Pos7, "尾"},
     };
 }

@@ -11,6 +11,7 @@ using System.Net;
 using GameLib.GameService;
 using GameServer.IService;
 using GameServer.BaseModel;
+using LitJson;
 
 /// <summary>
 /// Main screen controller: player info labels, change notifications, server push handlers and the

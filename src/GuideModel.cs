@@ -1,5 +1,4 @@
 using GameServer.BaseModel;
-using GameServer.Service.Fight.BabyDatas;
 using GameServer.Service.Fight.RoleDatas;
 using System;
 using UnityEngine;

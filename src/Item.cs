@@ -632,9 +632,3 @@ public class Item : MonoBehaviour
         return str;
     }
 }
-public enum ShowLevelType
-{
-    disable,
-    InFrontName,
-    InNewLine
-}

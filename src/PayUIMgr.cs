@@ -6,7 +6,6 @@ using GameServer.IService;
 using GameServer.Model;
 using GameServer.ShareModel;
 using GameLib.GameService;
-using GameServer.Other;
 
 /// <summary>
 /// Store page for premium currency and the monthly card. The gos array order is fixed: 0 main
@@ -74,7 +73,7 @@ public class PayUIMgr : MonoBehaviour {
   /// 刷新首充礼包信息
   /// </summary>
   public void RefreshFirstRechargeUI() {
-    Sys_Activity activity = GameRoleData.RoleData.roleInfo.Sys_Activitys.Find(c => c.sa_type == (int)Sys_Activity.EType.初次充值);
+    Sys_Activity activity = GameRoleData.RoleData.roleInfo.Sys_Activitys.Find(c => c.sa_type == (int)ActivityType.First_Recharge);
     Sys_Activity_Reward activity_Reward = GameRoleData.RoleData.roleInfo.Sys_Activity_Rewards.Find(c => c.sa_id == activity.sa_id);
     // Rewards are stored as "id,type,value" entries separated by ';'. Slots beyond the entry count
     // are hidden.
@@ -107,7 +106,7 @@ public class PayUIMgr : MonoBehaviour {
   /// 显示已购买
   /// </summary>
   public void RefreshMonthCardUI() {
-    monthCard = GameBaseData.BaseDatas.Base_Recharges.Find(c => c.br_type == (int)Base_Recharge.ERechargeType.月卡);
+    monthCard = GameBaseData.BaseDatas.Base_Recharges.Find(c => c.br_type == (int)RechargeType.MonthCard);
     labels[3].text = monthCard.br_name;
     labels[4].text = monthCard.br_gold.ToString();
     labels[5].text = monthCard.br_desc;
@@ -127,7 +126,7 @@ public class PayUIMgr : MonoBehaviour {
   /// 刷新普通充值订单
   /// </summary>
   public void RefreshRechargeUI() {
-    normalRecharges = GameBaseData.BaseDatas.Base_Recharges.FindAll(c => c.br_type == (int)Base_Recharge.ERechargeType.普通充值);
+    normalRecharges = GameBaseData.BaseDatas.Base_Recharges.FindAll(c => c.br_type == (int)RechargeType.NormalRecharge);
     for (int i = 0; i < rechargeItems.Count; i++) {
       if (i < normalRecharges.Count) {
         // Sprite2 stays visible only for tiers this user has never recharged.
@@ -197,7 +196,7 @@ public class PayUIMgr : MonoBehaviour {
     LoginScript.ShowSDKPayPage();
   }
 
-  [MethodType(MethodTypeEnum.Normal), CommandID(ServerCommand.UpdateSysUserRecharge)]
+  [MethodType(MethodTypeEnum.Normal), CommandID(ClientCommand.UpdateSysUserRecharges)]
   public void UpdateSysUserRecharges(Sys_User_Recharge mSysUserRecharge) {
     // The record is added before refreshing, so the recharge list sees the newly charged tier.
     GameRoleData.roleData.roleInfo.Sys_User_Recharges.Add(mSysUserRecharge);

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using GameServer.ShareModel;
 using GameServer.IService;
 using System;
-using GameServer.Other;
 
 public class RankController : MonoBehaviour {
   public Transform RankList;

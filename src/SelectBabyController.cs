@@ -4,9 +4,7 @@ using GameServer.Model;
 using System.Collections.Generic;
 using GameServer.BaseModel;
 using Client;
-using Client.GameRoleData;
 using GameServer.IService;
-using Client.GameAiData;
 using GameServer.ShareModel;
 
 /// <summary>
@@ -68,11 +66,11 @@ public class SelectBabyController : MonoBehaviour
         // 10501 means no quality filter: every unplaced companion is listed.
         if (CurrQuality == 10501)
         {
-            items = RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0).OrderByDescending(c => c.sub_FC).ToList();
+            items = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0).OrderByDescending(c => c.sub_FC).ToList();
         }
         else
         {
-            items = RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0 && c.sub_quality == CurrQuality).OrderByDescending(c => c.sub_FC).ToList();
+            items = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0 && c.sub_quality == CurrQuality).OrderByDescending(c => c.sub_FC).ToList();
         }
         for (int i = 0; i < items.Count; i++)
         {

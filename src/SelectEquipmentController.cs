@@ -4,7 +4,7 @@ using GameServer.Model;
 using System.Collections.Generic;
 using GameServer.BaseModel;
 using Client;
-using Client.GameRoleData;
+using static Client.GameRoleData;
 using GameLib.GameService;
 using GameServer.IService;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using GameServer;
-using GameServer.Log;
 using GameServer.ShareModel;
 using GameServer.Model;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
-using GameLib.Net;
 using GameServer.IService;
 using Client;
 using GameServer.ShareModel;
-using GameServer.Common;
 using GameServer.Model;
 using GameLib.GameService;
 using GameServer.BaseModel;

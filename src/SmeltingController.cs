@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using GameLib.Net;
 using GameServer.IService;
 using Client;
 using GameServer.ShareModel;
-using GameServer.Common;
 using GameServer.Model;
 using GameLib.GameService;
 using GameServer.BaseModel;

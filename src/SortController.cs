@@ -1,5 +1,4 @@
 using Client;
-using GameLib.Log;
 using GameServer;
 using GameServer.Model;
 using GameServer.ShareModel;

@@ -2,11 +2,9 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using GameLib.Net;
 using GameServer.IService;
 using Client;
 using GameServer.ShareModel;
-using GameServer.Common;
 using GameServer.Model;
 using GameLib.GameService;
 using GameServer.BaseModel;
@@ -187,11 +185,11 @@ public class StoreController : MonoBehaviour {
         {
             Base_Item_Store baseItemStore = GameBaseData.BaseDatas.Base_Item_Stores.FirstOrDefault(c => c.bis_id == itemStore.bis_id);
             // Prices are summed per currency; other price types are not counted.
-            if (baseItemStore.bis_price_type == (int)PriceType.Bales)
+            if (baseItemStore.bis_price_type == (int)DataType.Coin)
             {
                 sumGoldCoin += baseItemStore.bis_price;
             }
-            else if (baseItemStore.bis_price_type == (int)PriceType.Diamond)
+            else if (baseItemStore.bis_price_type == (int)DataType.Gold)
             {
                 sumIngot += baseItemStore.bis_price;
             }
@@ -217,7 +215,7 @@ public class StoreController : MonoBehaviour {
         }
 
         // Both currencies must cover the whole list before anything is sent.
-        if (!CommonMethod.HaveEnoughMoney((int)PriceType.Bales, sumGoldCoin) || !CommonMethod.HaveEnoughMoney((int)PriceType.Diamond, sumIngot))
+        if (!CommonMethod.HaveEnoughMoney((int)DataType.Coin, sumGoldCoin) || !CommonMethod.HaveEnoughMoney((int)DataType.Gold, sumIngot))
         {
             return;
         }
@@ -253,7 +251,7 @@ public class StoreController : MonoBehaviour {
         if (baseMoneyTree == null) return;
 
         CommonMethod.SetMoneyIcon(baseMoneyTree.bmt_price_type, MoneyIcon);
-        Base_Vip_Reward vipReward = GameBaseData.BaseDatas.Base_Vip_Rewards.FirstOrDefault(c => c.bvr_type == ((int)VipType.MoneyTree) && c.vip_level == GameRoleData.RoleData.PlayerVIP);
+        Base_Vip_Reward vipReward = GameBaseData.BaseDatas.Base_Vip_Rewards.FirstOrDefault(c => c.bvr_type == ((int)VipRewardType.MoneyTreeCount) && c.vip_level == GameRoleData.RoleData.PlayerVIP);
         // Remaining buys are the VIP allowance minus buys made today; with no VIP row it is 0 and
         // the buy button is hidden.
         int count = vipReward == null ? 0 : vipReward.bvr_count - GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_money_tree_count;
@@ -291,7 +289,7 @@ public class StoreController : MonoBehaviour {
 
     void OnClickPay()
     {
-        WindowsManager.OpenWindow(WindowsID.UIMainPlayerStoreShopWindow);
+        WindowsManager.OpenWindow((int)WindowsType.Pay);
     }
 
 }

@@ -32,10 +32,11 @@ public class URLHelper
     public static string UCSDKPayURL = "http://203.0.113.10:10901/PayCallback.aspx";
     /// <summary>当前渠道的包名（只有UC渠道需要）</summary>
     public static string UCPkgName = "com.example.game.uc";
+    public static string HUAWEIPkgName = "com.example.game.huawei";
 
     public static void Setup()
     {
-        URL = "http://203.0.113.10:7092/";
+        URL = System.Environment.GetEnvironmentVariable("LOGIN_SERVER_URL") ?? "http://203.0.113.10:7092/";
         URLJoint();
     }
 

@@ -6,8 +6,7 @@ using GameServer.BaseModel;
 using GameServer.Model;
 using GameServer.ShareModel;
 using GameServer.IService;
-using WindowsManager;
-using CoroutineManger;
+using static WindowsManager;
 
 public class UnionBaseMgr : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using Client;
 using GameServer.BaseModel;
 using GameServer.Model;
 using GameServer.IService;
-using WindowsManager;
 
 public class UnionCreatMgr : MonoBehaviour {
 
@@ -29,7 +28,7 @@ public class UnionCreatMgr : MonoBehaviour {
     {
         if (string.IsNullOrEmpty(inputName))
         {
-            ShowMessage.Show("联盟名不能为空");
+            WindowsManager.ShowMessage.Show("联盟名不能为空");
             return;
         }
         // Nothing is sent unless the player can afford the cost.

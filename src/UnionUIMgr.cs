@@ -104,7 +104,7 @@ public class UnionUIMgr : MonoBehaviour, IUnionUIMgr {
     }
 
     void IUnionUIMgr.LeaveUnion() {
-        WindowsManager.OpenWindow(WindowID.WindowID_Main);
+        WindowsManager.OpenWindow((int)WindowsType.Home);
     }
 
 }

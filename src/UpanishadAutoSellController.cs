@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameServer.IService;
 using GameServer.Model;
-using Common;
 using GameServer.ShareModel;
 public class UpanishadAutoSellController : MonoBehaviour {
     Quality currQuality = Quality.None;

@@ -1,7 +1,6 @@
 using GameServer.ShareModel;
 using UnityEngine;
 using GameServer.IService;
-using Common;
 using GameServer.Model;
 
 public class UpanishadAutoVisitController : MonoBehaviour {

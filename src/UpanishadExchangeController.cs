@@ -6,7 +6,6 @@ using System.Linq;
 using GameServer.BaseModel;
 using GameLib.GameService;
 using GameServer.IService;
-using GameServer.ServerClass;
 using GameServer.Model;
 
 /// <summary>

@@ -3,8 +3,8 @@ using System.Linq;
 using GameServer.Model;
 using GameServer.BaseModel;
 using Client;
-using Client.GameRoleData;
-using Client.GameBaseData;
+using static Client.GameRoleData;
+using static Client.GameBaseData;
 using GameLib.GameService;
 using GameServer.IService;
 

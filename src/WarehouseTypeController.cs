@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Client;
 using System.Linq;
 using GameServer.Model;
-using GameServer.Controller;
 using GameServer.BaseModel;
 using GameServer.ShareModel;
 

@@ -397,7 +397,7 @@ public class WindowsManager{
 	/// showing does, so a locked panel stays hidden and the player gets the level message. Unknown
 	/// types are ignored.
 	/// </summary>
-	public static void SetWindow(int type,bool active){
+	public static void SetWindow(int type,bool active = true){
 		if(active){
 			if(!CheckWindowCanOpen(type)){
 				return;

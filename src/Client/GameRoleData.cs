@@ -151,7 +151,7 @@ namespace Client
             }
         }
 
-        [CommandID((int)ServerCommand.UpdateUserInfo_DataType_ExchangeValue)]
+        [CommandID((int)ClientCommand.UpdateSysUserDataValue)]
         [MethodType(MethodTypeEnum.ClientOnly)]
         public void UpdateSysUserDataValue(DataType nType, List<long> Values)
         {
@@ -251,7 +251,7 @@ namespace Client
         }
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_EquipmentType)]
+        [CommandID((int)ClientCommand.UpdateSysUserEquipment)]
         public void UpdateSysUserEquipment(List<Sys_User_Equipment> mSysUserEquipments, List<Sys_User_Equipment_Extra_Attribute> mSysUserEquipmentsExtraAttribute)
         {
             // Upsert by sue_id. A matching entry is removed and the new one appended, so the list
@@ -300,7 +300,7 @@ namespace Client
         }
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_BabyType)]
+        [CommandID((int)ClientCommand.UpdateSysUserBaby)]
         public void UpdateSysUserBaby(List<Sys_User_Baby> mSysUserBaby)
         {
             foreach (Sys_User_Baby item in mSysUserBaby)
@@ -327,7 +327,7 @@ namespace Client
         }
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_ItemType)]
+        [CommandID((int)ClientCommand.UpdateSysUserItem)]
         public void UpdateSysUserItem(List<Sys_User_Item> mSysUserItem)
         {
             foreach (Sys_User_Item item in mSysUserItem)
@@ -356,7 +356,7 @@ namespace Client
         }
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_ItemStoreType)]
+        [CommandID((int)ClientCommand.UpdateSysUserItemStore)]
         public void UpdateSysUserItemStore(List<Sys_User_Item_Store> mSysUserItemStore, int ReplaceID)
         {
             // A negative ReplaceID means upsert by suis_id. Otherwise every entry with that bs_id
@@ -397,7 +397,7 @@ namespace Client
         }
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_StoreType)]
+        [CommandID((int)ClientCommand.UpdateSysUserStore)]
         public void UpdateSysUserStore(List<Sys_User_Store> mSysUserStore)
         {
             foreach (Sys_User_Store item in mSysUserStore)
@@ -423,7 +423,7 @@ namespace Client
         /// 更新日志（现在只涉及战役）
         /// </summary>
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_DailyNoteType)]
+        [CommandID((int)ClientCommand.UpdateSysUserDailyNotes)]
         public void UpdateSysUserDailyNotes(Sys_User_Daily_Notes mSysUserDailyNotes)
         {
             RoleData.roleInfo.Sys_User_Daily_Notes = mSysUserDailyNotes;
@@ -435,7 +435,7 @@ namespace Client
 
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_CopyGroupType)]
+        [CommandID((int)ClientCommand.UpdateSysUserCopyGroup)]
         public void UpdateSysUserCopyGroup(List<Sys_User_Copy_Group> mSysUserCopyGroup)
         {
             foreach (Sys_User_Copy_Group item in mSysUserCopyGroup)
@@ -458,7 +458,7 @@ namespace Client
 
         #endregion
 
-        [CommandID((int)ServerCommand.Refresh)]
+        [CommandID((int)ClientCommand.RefreshStore)]
         [MethodType(MethodTypeEnum.ClientOnly)]
         public void RefreshStore(RefreshType mRefreshType)
         {
@@ -468,7 +468,7 @@ namespace Client
 
 
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_EmailType)]
+        [CommandID((int)ClientCommand.UpdateSysUserEmail)]
         public void UpdateSysUserEmail(List<Sys_User_Email> mSysUserEmail)
         {
             // Upsert by suem_id. Mail is never removed here.
@@ -488,7 +488,7 @@ namespace Client
         /// 更新战斗记录
         /// </summary>
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_FightNoteType)]
+        [CommandID((int)ClientCommand.UpdateSysUserFightNote)]
         public void UpdateSysUserFightNote(Sys_User_Fight_Notes mSysUserFightNote)
         {
             RoleData.roleInfo.Sys_User_Fight_Notes = mSysUserFightNote;
@@ -499,7 +499,7 @@ namespace Client
         /// </summary>
         /// <param name="mSysUserActivitys"></param>
         [MethodType(MethodTypeEnum.ClientOnly)]
-        [CommandID((int)ServerCommand.UpdateUserInfo_ActivityType)]
+        [CommandID((int)ClientCommand.UpdateSysUserActivitys)]
         public void UpdateSysUserActivitys(List<Sys_User_Activity> mSysUserActivitys)
         {
             foreach (Sys_User_Activity item in mSysUserActivitys)

@@ -34,7 +34,7 @@ namespace Client {
       }
     }
 
-    [CommandID(ServerCommand.UpdateSysUserTask), MethodType(MethodTypeEnum.Normal)]
+    [CommandID(ClientCommand.UpdateSysUserTask), MethodType(MethodTypeEnum.Normal)]
     public void UpdateSysUserTask(Sys_User_Task mSysUserTaskList) {
       // Any old copy is removed first. Tasks whose reward is already claimed are removed and not
       // added back.

@@ -1,5 +1,4 @@
 using GameLib.GameService;
-using GameLib.Net;
 using GameServer.IService;
 using GameServer.ShareModel;
 using GameServer.Model;
@@ -210,7 +209,7 @@ namespace Client{
 			}
 		}
 		//刷新联盟信息
-		[CommandID((short)ServerCommand.UpdateSysUnion)]
+		[CommandID((short)ClientCommand.UpdateSysUnion)]
 		[MethodType(MethodTypeEnum.NotReturnCommand)]
 		public void UpdateSysUnion(Sys_Union mSysUnion){
 			// This is a server push with no reply, so no UI refresh happens here; screens show the

@@ -119,7 +119,9 @@ namespace GameServer.ShareModel
         //船员
         Baby = 10903,
         //内功
-        Internal = 10904
+        Internal = 10904,
+        Elixir = 10905,
+        SkillBookBaby = 10906
     }
 
     /// <summary>
@@ -395,7 +397,9 @@ namespace GameServer.ShareModel
         /// <summary>
         /// 活动商店
         /// </summary>
-        ActivityStore = 11408
+        ActivityStore = 11408,
+        NewDisCount = 11409,
+        AdventureDiscount = 11410
     }
 
     /// <summary>
@@ -667,4 +671,6 @@ namespace GameServer.ShareModel
         /// </summary>
         OpenSys = 0
     }
+
+    public enum YesOrNo { No = 0, Yes = 1 }
 }

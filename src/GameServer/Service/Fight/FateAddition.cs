@@ -73,7 +73,7 @@ namespace GameServer.Service.Fight
             }
         }
 
-        static bool CheckBattleTogether(List<Sys_User_Baby> sys_user_babys, string bf_value)
+        public static bool CheckBattleTogether(List<Sys_User_Baby> sys_user_babys, string bf_value)
         {
             // bf_value is a comma-separated id list, with empty entries skipped. A non-numeric
             // entry makes int.Parse throw, and an empty list returns true.
@@ -99,7 +99,7 @@ namespace GameServer.Service.Fight
             return true;
         }
 
-        static bool CheckUseEquipment(List<Sys_User_Equipment> sys_user_equipments, string bf_value)
+        public static bool CheckUseEquipment(List<Sys_User_Equipment> sys_user_equipments, string bf_value)
         {
             List<string> needEquipmentStrings = bf_value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             foreach (string needEquipmentString in needEquipmentStrings)
@@ -127,7 +127,7 @@ namespace GameServer.Service.Fight
             return true;
         }
 
-        static bool CheckUseEquipmentSeries(List<Sys_User_Equipment> sys_user_equipments, string bf_value)
+        public static bool CheckUseEquipmentSeries(List<Sys_User_Equipment> sys_user_equipments, string bf_value)
         {
             List<string> needEquipmentStrings = bf_value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             foreach (string needEquipmentString in needEquipmentStrings)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using GameServer.BaseModel;
-using GameServer.CoreHotfix;
 
 
 
