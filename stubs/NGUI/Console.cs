@@ -1,6 +1,5 @@
 // Stand-in for the NGUI toolkit written from the game's callers: NGUI's side of the engine stand-in's console
 // (the current button while a line clicks, the `input` line, and what `show` prints for each widget).
-using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -17,8 +16,8 @@ static class NGUIConsole
         Engine.RegisterState(typeof(UISprite), c => ((UISprite)c).spriteName);
         Engine.RegisterState(typeof(UIInput), c => Quote(((UIInput)c).value));
         Engine.RegisterState(typeof(UIToggle), c => ((UIToggle)c).value ? "on" : "off");
-        Engine.RegisterState(typeof(UIButton), c => ((UIButton)c).isEnabled ? "" : "disabled");
-        Engine.RegisterState(typeof(UITextList), c => string.Join(" | ", ((UITextList)c).lines));
+        Engine.RegisterState(typeof(UIButton), c => ((UIButton)c).isEnabled ? "enabled" : "disabled");
+        Engine.RegisterState(typeof(UITextList), c => LastLines(((UITextList)c).lines));
     }
 
     // A console click makes the object the current button, as a touch would.
@@ -37,6 +36,12 @@ static class NGUIConsole
         GameObject go = Engine.SplitPath(args, out text);
         if (go == null) Engine.Output("no object " + args);
         else go.GetComponent<UIInput>().Submit(text);
+    }
+
+    static string LastLines(System.Collections.Generic.List<string> lines)
+    {
+        int n = System.Math.Min(5, lines.Count);
+        return string.Join(" | ", lines.GetRange(lines.Count - n, n));
     }
 
     static string Quote(string s)

@@ -119,11 +119,20 @@ namespace UnityEngine
     {
     }
 
-    // No projection: screen and world coordinates are the same.
+    // NGUI's camera: orthographic, size 1, at the origin (the screen is two world units high).
     public class Camera : Behaviour
     {
-        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position;
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float half = Screen.height / 2f;
+            return new Vector3((position.x - Screen.width / 2f) / half, (position.y - half) / half, position.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            float half = Screen.height / 2f;
+            return new Vector3(position.x * half + Screen.width / 2f, position.y * half + half, position.z);
+        }
     }
 
     public class AudioSource : Behaviour

@@ -49,6 +49,7 @@ namespace UnityEngine
         }
 
         // What Resources.Load(path) holds: the builder shapes the blank prefab once, when first loaded.
+        // A script's GameObject field named *Prefab gets such a prefab too, path "<Script>.<field>".
         public static void RegisterPrefab(string path, Action<GameObject> build)
         {
             prefabs[path] = build;
@@ -357,7 +358,7 @@ namespace UnityEngine
             if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract)
                 return null;
             if (type == typeof(GameObject))
-                return Child(owner.go, name);
+                return name.Contains("Prefab") ? Prefab(owner.GetType().Name + "." + name, name) : Child(owner.go, name);
             if (!typeof(Component).IsAssignableFrom(type))
             {
                 var asset = (Object)Activator.CreateInstance(type, true);
@@ -532,8 +533,18 @@ namespace UnityEngine
                 ((Behaviour)dst).mEnabled = b.mEnabled;
             for (var t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                    if (!typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly)
+                    if (!f.IsInitOnly && Serialized(f.FieldType))
                         f.SetValue(dst, Remap(f.GetValue(src), map));
+        }
+
+        // The kinds of field a Unity scene or prefab keeps.
+        private static bool Serialized(Type t)
+        {
+            if (t.IsArray)
+                return Serialized(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                return Serialized(t.GetGenericArguments()[0]);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType && t.Namespace == "UnityEngine";
         }
 
         private static object Remap(object v, Dictionary<Object, Object> map)
@@ -559,9 +570,9 @@ namespace UnityEngine
 
         // ---- Resources ----
 
-        internal static GameObject Prefab(string path)
+        internal static GameObject Prefab(string path, string name)
         {
-            var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false);
+            var go = new GameObject(name, false);
             go.asset = true;
             Action<GameObject> build;
             if (prefabs.TryGetValue(path, out build))

@@ -24,7 +24,7 @@ namespace UnityEngine
             {
                 Object prefab;
                 if (!loaded.TryGetValue((path, typeof(GameObject)), out prefab))
-                    loaded[(path, typeof(GameObject))] = prefab = Engine.Prefab(path);
+                    loaded[(path, typeof(GameObject))] = prefab = Engine.Prefab(path, path.Substring(path.LastIndexOf('/') + 1));
                 var go = (GameObject)prefab;
                 o = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.Find(type) ?? Engine.Add(go, type);
             }
