@@ -7,7 +7,7 @@ using GameServer.ShareModel;
 
 namespace Servers
 {
-    class Commands
+    partial class Commands
     {
         readonly World world;
         readonly Account account;

@@ -82,9 +82,9 @@ namespace Servers
             switch (q["action"])
             {
                 case "getgameversion":
-                    // The major version of Client.Env.LocalGameVersion ("1.0.0") but not that version: a first
+                    // The major version of Client.Env.LocalGameVersion but not that version: a first
                     // start downloads the tables.
-                    return World.Bytes(new GameModel { GameVersion = "1.0.1", FtpAddress = Url + "TTGL_BaseData.data" });
+                    return World.Bytes(new GameModel { GameVersion = Client.Env.LocalGameVersion + ".1", FtpAddress = Url + "TTGL_BaseData.data" });
                 case "regist":
                     return Text(world.Register(name, q["password"]) ? "123456" : "账号已存在");
                 case "login":

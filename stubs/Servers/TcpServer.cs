@@ -65,7 +65,7 @@ namespace Servers
 
     class Session
     {
-        public const byte LoginKind = 0, CallKind = 1, ReplyKind = 2, PushKind = 3;
+        public const byte LoginKind = 0, ReplyKind = 2, PushKind = 3;
         static readonly Dictionary<int, MethodInfo> serverMethods = typeof(IServerService).GetMethods()
             .ToDictionary(m => m.GetCustomAttribute<CommandIDAttribute>().ID);
 

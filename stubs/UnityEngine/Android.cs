@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Android bridge, written from the game's callers: calls print what they were
-// asked and return defaults; getPackageName answers ANDROID_PACKAGE (else DefaultPackageName).
+// Stand-in for the Unity engine's Android bridge, written from the game's callers: calls print and return defaults.
 using System;
 using System.Linq;
 
@@ -22,6 +21,7 @@ namespace UnityEngine
             Engine.Print("android " + className + "." + methodName + "(" + string.Join(", ", args.Select(a => a?.ToString())) + ")");
         }
 
+        // getPackageName answers ANDROID_PACKAGE, else DefaultPackageName.
         public T Call<T>(string methodName, params object[] args)
         {
             Call(methodName, args);

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's player loop, scene graph and script messages, written from the game's callers.
-// The hooks here (RegisterScene, RegisterPrefab, RegisterCount, Unwired, Step, RunUntil) are for the Player and the tests.
+// Stand-in for the Unity engine's player loop, scene graph and script messages (with hooks for the Player and tests), written from the game's callers.
 using System;
 using System.Collections;
 using System.Collections.Generic;

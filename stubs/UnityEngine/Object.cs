@@ -1,8 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Object), written from the game's callers.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {

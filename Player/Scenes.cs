@@ -1,0 +1,43 @@
+// The start: what the scenes "Login" and "MainGame" and the window prefabs hold, as the Unity editor
+// would have wired them. Everything else is made by the engine stand-in's leniency.
+using UnityEngine;
+
+namespace Player
+{
+    public static class Scenes
+    {
+        public static void Register()
+        {
+            AndroidJavaObject.DefaultPackageName = URLHelper.HUAWEIPkgName;
+            // The button rows find the scene's LoginScript themselves.
+            Engine.Unwired(typeof(ServerPrefab), "loginScript");
+
+            Engine.RegisterScene("Login", () =>
+            {
+                Object.DontDestroyOnLoad(Root("LoadingController").AddComponent<LoadingController>());
+                Object.DontDestroyOnLoad(Root("AudioManager").AddComponent<AudioManager>());
+                GameObject scene = Root("SceneController");
+                scene.AddComponent<Camera>();
+                scene.AddComponent<LoginScript>();
+            });
+
+            Engine.RegisterScene("MainGame", () =>
+            {
+                Root("UI Root").AddComponent<Camera>();
+                GameObject popUps = GameObject.Find("UI Root/PopUpCamera");
+                popUps.transform.Find("PopUp").gameObject.AddComponent<PopUpController>();
+                popUps.transform.Find("ShowMessage").gameObject.AddComponent<ShowMessage>();
+                GameObject home = GameObject.Find("UI Root/UICamera/UI/Home");
+                // The FC label starts at 0, as GameManager's animation reads it as a number.
+                home.AddComponent<GameManager>().PlayerFC.text = "0";
+                home.AddComponent<CheckHint>();
+                home.AddComponent<ChatManager>();
+            });
+        }
+
+        static GameObject Root(string name)
+        {
+            return new GameObject(name);
+        }
+    }
+}

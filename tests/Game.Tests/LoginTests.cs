@@ -1,0 +1,100 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Harness;
+
+namespace Game.Tests
+{
+    // The Login scene: start-up, account, sign-in, server choice and entering the game (J01-J06).
+    public class LoginTests
+    {
+        [Fact]
+        public void FirstStartDownloadsTheTablesAndTheNextStartReadsTheCache()
+        {
+            Start();
+            Assert.True(Said("正在更新文件..."));
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "TTGL_BaseData.data")));
+            Assert.NotEmpty(Client.GameBaseData.BaseDatas.Base_User_Level_Ups);
+            Assert.Equal("进入游戏...", Text("SceneController/LoadTip"));
+            Assert.Equal("本地服", Text("SceneController/lastServerName"));
+
+            Client.GameBaseData.baseDatas = null;
+            Restart();
+            Assert.True(Said("读取配置文件..."));
+            Assert.False(Said("正在更新文件..."));
+            Assert.NotNull(Client.GameBaseData.BaseDatas);
+        }
+
+        [Fact]
+        public void RegisterRefusesBadInputAndTakenNames()
+        {
+            Start();
+            Click("SceneController LoginScript.OpenRegistPanel");
+            Assert.True(Active("SceneController/RegistPanel"));
+            Type("SceneController/registName", "abc");
+            Click("SceneController LoginScript.OnClickRegist");
+            Assert.True(Said("账号为4-20位数字与字母的组合!"));
+            Type("SceneController/registName", "newcomer");
+            Type("SceneController/registPwd1", "123");
+            Click("SceneController LoginScript.OnClickRegist");
+            Assert.True(Said("密码必须为6-20位数字与字母的组合!"));
+            Type("SceneController/registPwd1", "secret1");
+            Type("SceneController/registPwd2", "secret2");
+            Click("SceneController LoginScript.OnClickRegist");
+            Assert.True(Said("两次密码不正确,请重新输入!"));
+
+            Type("SceneController/registPwd2", "secret1");
+            Click("SceneController LoginScript.OnClickRegist");
+            Until(() => Said("注册成功"));
+            Assert.True(Active("SceneController/LoginPanel"));
+            Assert.Equal("newcomer", Engine.Lookup("SceneController/loginName", false).GetComponent<UIInput>().value);
+
+            Click("SceneController LoginScript.OnClickRegist");
+            Until(() => Said("账号已存在"));
+        }
+
+        [Fact]
+        public void LoginNeedsThePasswordOfTheAccount()
+        {
+            Start();
+            string name = EnterGame();
+            Restart();
+            Click("SceneController LoginScript.OpenLoginPanel");
+            Assert.True(Active("SceneController/LoginPanel"));
+            Type("SceneController/loginName", name);
+            Type("SceneController/loginPwd", "");
+            Click("SceneController LoginScript.OnClickLogin");
+            Assert.True(Said("请输入密码!"));
+            Type("SceneController/loginPwd", "wrong12");
+            Click("SceneController LoginScript.OnClickLogin");
+            Until(() => Said("密码错误"));
+            Type("SceneController/loginPwd", "secret1");
+            Click("SceneController LoginScript.OnClickLogin");
+            Until(() => Said("登陆成功"));
+            Assert.Equal(name, Text("SceneController/UserName"));
+        }
+
+        [Fact]
+        public void EnteringWithoutLoginAsksForIt()
+        {
+            Start();
+            Click("SceneController LoginScript.OnEnterGame");
+            Assert.True(Said("请先登录!"));
+            Assert.True(Active("SceneController/LoginPanel"));
+            Assert.Equal("Login", Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void ChoosingAServerFromTheListEntersTheGameThere()
+        {
+            Start();
+            string name = EnterGame();
+            Restart();
+            Click("SceneController LoginScript.ServerListRequest");
+            Until(() => Active("SceneController/ServerListPanel/ServerList/00001"));
+            Click("SceneController/ServerListPanel/ServerList/00001 ServerPrefab.OnClick");
+            Until(() => Application.loadedLevelName == "MainGame" && Text("UI Root/UICamera/UI/Home/PlayerName") == name);
+            Assert.NotNull(World.FindPlayer(name));
+        }
+    }
+}
