@@ -4,13 +4,29 @@ using UnityEngine;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
+        // What each area's window prefabs hold (Scenes.<Area>.cs).
+        static partial void RegisterCrew();
+        static partial void RegisterGear();
+        static partial void RegisterStore();
+        static partial void RegisterUpanishad();
+        static partial void RegisterAdventure();
+        static partial void RegisterSocial();
+        static partial void RegisterPayAndUnion();
+
         public static void Register()
         {
             AndroidJavaObject.DefaultPackageName = URLHelper.HUAWEIPkgName;
             // The button rows find the scene's LoginScript themselves.
             Engine.Unwired(typeof(ServerPrefab), "loginScript");
+            RegisterCrew();
+            RegisterGear();
+            RegisterStore();
+            RegisterUpanishad();
+            RegisterAdventure();
+            RegisterSocial();
+            RegisterPayAndUnion();
 
             Engine.RegisterScene("Login", () =>
             {

@@ -35,14 +35,14 @@ namespace Game.Tests
         }
 
         // Quits and starts the game again, keeping the data folder (what a player does by reopening the app).
-        public static void Restart()
+        public static void Restart(Func<bool> ready = null)
         {
             Engine.Quit();
             LoginScript.isReconnect = -1;
             Engine.Errors.Clear();
             Output.Clear();
             Application.LoadLevel("Login");
-            Until(() => Active("SceneController/MainPanel") && !Active("SceneController/LoadingPanel"));
+            Until(ready ?? (() => Active("SceneController/MainPanel") && !Active("SceneController/LoadingPanel")));
         }
 
         // Registers a new account, logs in and enters the game on the stand-in server; returns the name.
@@ -94,6 +94,12 @@ namespace Game.Tests
         {
             GameObject go = Engine.Lookup(path, false);
             return go != null && go.activeInHierarchy;
+        }
+
+        // Whether the game printed this line (Debug.Log, the channel SDK, the Android bridge).
+        public static bool Logged(string line)
+        {
+            lock (Output) return Output.Contains(line);
         }
 
         // Whether the screen printed a label line with this text (a toast, a pop-up, a field).

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -82,6 +83,24 @@ namespace Game.Tests
             Assert.True(Said("请先登录!"));
             Assert.True(Active("SceneController/LoginPanel"));
             Assert.Equal("Login", Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void UcPackageSignsInThroughTheChannelSdk()
+        {
+            Start();
+            Environment.SetEnvironmentVariable("ANDROID_PACKAGE", URLHelper.UCPkgName);
+            try
+            {
+                Restart(() => Said("进入游戏..."));
+                Assert.Contains(Output, l => l.StartsWith("log UCGameSdk.initSDK"));
+                Click("SceneController LoginScript.OpenLoginPanel");
+                Assert.True(Logged("log UCGameSdk.login") && Logged("log UCGameSdk.createFloatButton"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ANDROID_PACKAGE", null);
+            }
         }
 
         [Fact]
