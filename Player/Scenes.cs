@@ -44,9 +44,15 @@ namespace Player
                 popUps.transform.Find("PopUp").gameObject.AddComponent<PopUpController>();
                 popUps.transform.Find("ShowMessage").gameObject.AddComponent<ShowMessage>();
                 GameObject home = GameObject.Find("UI Root/UICamera/UI/Home");
+                // GameManager and CheckHint stay active while a window hides Home (they pump the connection, feed
+                // the windows' delegates and keep the badges); the player labels are Home's.
+                GameManager gm = home.transform.parent.gameObject.AddComponent<GameManager>();
+                home.transform.parent.gameObject.AddComponent<CheckHint>();
+                foreach (Component c in new Component[] { gm.PlayerAvatar, gm.AvatarBG, gm.PlayerName, gm.PlayerMoney, gm.PlayerIngot, gm.PlayerLevel, gm.PlayerExp, gm.PlayerFC, gm.ExpProgress })
+                    c.transform.parent = home.transform;
+                gm.LOGO.transform.parent = home.transform;
                 // The FC label starts at 0, as GameManager's animation reads it as a number.
-                home.AddComponent<GameManager>().PlayerFC.text = "0";
-                home.AddComponent<CheckHint>();
+                gm.PlayerFC.text = "0";
                 home.AddComponent<ChatManager>();
             });
         }

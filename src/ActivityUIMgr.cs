@@ -40,6 +40,7 @@ public class ActivityUIMgr : MonoBehaviour
 		Env.TheU3DClient.RegisterInvokeInstance(null, this, "GetActivityReward", new Type[] { typeof(Sys_User_Activity) });
 		Env.TheU3DClient.RegisterInvokeInstance(null, this, "InputInviteCode", new Type[] { typeof(bool) });
 		Env.TheU3DClient.RegisterInvokeInstance(null, this, "GetActivityStoreRecord", new Type[] { typeof(List<Sys_User_Activity_Store>) });
+		Env.TheU3DClient.RegisterInvokeInstance(null, this, "BuyActivityStoreItem", new Type[] { typeof(Sys_User_Activity_Store) });
 		RefreshActTypeUI();
 	}
 

@@ -198,13 +198,13 @@ public class BattleController : MonoBehaviour
 
                 yield return new WaitForSeconds(0.5f);
                 ClientStatus cs = Env.TheU3DClient.Run();
-                // The client keeps running every frame; the loop only ends on a disconnect when
-                // isReconnect is -1, after which the next battle is requested.
+                // Waits until the client is connected and not reconnecting, then asks for the next
+                // battle.
                 while (true)
                 {
                     yield return new WaitForEndOfFrame();
                     cs = Env.TheU3DClient.Run();
-                    if (cs == ClientStatus.Disconnect&&LoginScript.isReconnect==-1)
+                    if ((cs == ClientStatus.ConnectedServer || cs == ClientStatus.Success) && LoginScript.isReconnect == -1)
                         break;
                 }
                 BattleSend();

@@ -509,7 +509,7 @@ public class MyBabyController : MonoBehaviour
     void OnClickFormation()
     {
         string strPath = formationType == FormationType.Fight ? "Formation" : "HelpFightDetails";
-        Transform tf = OtherFunction.FindChild("str");
+        Transform tf = OtherFunction.FindChild(strPath);
         if (tf == null)
         {
             tf = CommonMethod.CreatePrefab("Prefabs/MyBaby/" + strPath, OtherFunction);

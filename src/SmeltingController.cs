@@ -79,6 +79,9 @@ public class SmeltingController : WindowObject {
         // redraw shows the new total.
         GameRoleData.RoleData.roleInfo.Sys_User_Fusion.suf_fusion_value = nValue;
         WindowsManager.ShowMessage.ShowItemList(mItemValue);
+        // No push removes them, so the fused equipment or crew leave the role's lists here.
+        GameRoleData.RoleData.roleInfo.Sys_User_Equipments.RemoveAll(c => ItemValueList.Exists(v => v.nType == (int)GameItemType.Equipment && v.nUserID == c.sue_id));
+        GameRoleData.RoleData.roleInfo.Sys_User_Babys.RemoveAll(c => ItemValueList.Exists(v => v.nType == (int)GameItemType.Baby && v.nUserID == c.sub_id));
 
         // Fused items are gone, so the selection is emptied, which also redraws the panel.
         ItemValueList = new List<ItemValue>();

@@ -78,6 +78,7 @@ public class VisitController : MonoBehaviour
         // The cached record is swapped only after the gain was computed. UpdateMasterList reads
         // bio_id from it, so the swap must come first.
         Client.GameRoleData.RoleData.roleInfo.Sys_User_Internals = mSysUserInternal;
+        UpdateMoney();
         UpdateMasterList();
         if (AutoVisitPanel.activeSelf)
         {

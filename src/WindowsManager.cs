@@ -482,13 +482,13 @@ public class WindowsManager{
 			UpanishadLevelUpPanel.SetActive(active);
 			break;
 		case Config.WindowsTypes.OutLineFightInfoPanel:
-			OutLineFightInfoPanel.SetActive(true);
+			OutLineFightInfoPanel.SetActive(active);
 			break;
 		case Config.WindowsTypes.SelectBabyPanel:
-			SelectBabyPanel.SetActive(true);
+			SelectBabyPanel.SetActive(active);
 			break;
 		case Config.WindowsTypes.SelectEquipmentPanel:
-			SelectEquipmentPanel.SetActive(true);
+			SelectEquipmentPanel.SetActive(active);
 			break;
 		default:
 			break;

@@ -18,6 +18,8 @@ static class NGUIConsole
         Engine.RegisterState(typeof(UIToggle), c => ((UIToggle)c).value ? "on" : "off");
         Engine.RegisterState(typeof(UIButton), c => ((UIButton)c).isEnabled ? "enabled" : "disabled");
         Engine.RegisterState(typeof(UITextList), c => LastLines(((UITextList)c).lines));
+        // Instantiate copies a widget's callbacks, aimed at the copy's scripts.
+        Engine.RegisterCopy(typeof(EventDelegate), (d, remap) => new EventDelegate((MonoBehaviour)remap(((EventDelegate)d).target), ((EventDelegate)d).methodName));
     }
 
     // A console click makes the object the current button, as a touch would.

@@ -11,5 +11,7 @@ public class UITextList : MonoBehaviour
     {
         lines.Add(text);
         if (lines.Count > MaxLines) lines.RemoveAt(0);
+        // The list's label shows the new line.
+        Engine.Label(this, text);
     }
 }

@@ -47,7 +47,20 @@ public class UILabel : UIWidget
             }
             width = longest * (fontSize + spacingX);
             height = lines.Length * fontSize;
+            hidden = !gameObject.activeInHierarchy;
             Engine.Label(this, value);
+        }
+    }
+
+    // A text set while hidden is printed when the label comes into view (e.g. a reused toast).
+    bool hidden;
+
+    void OnEnable()
+    {
+        if (hidden)
+        {
+            hidden = false;
+            Engine.Label(this, mText);
         }
     }
 }

@@ -34,20 +34,5 @@ namespace Servers
             nowTime = DateTime.Now;
             return LoginType.Login;
         }
-
-        // No month card is bought.
-        public bool GetMonthCard(out int lastDays)
-        {
-            lastDays = 0;
-            return false;
-        }
-
-        // No offline fighting: a null list closes the client's popup.
-        public List<ItemValue> GetOffLineFight(out int time_second, out int fightCount, out int winCount, out string bcg_name)
-        {
-            time_second = fightCount = winCount = 0;
-            bcg_name = string.Empty;
-            return null;
-        }
     }
 }

@@ -119,6 +119,7 @@ namespace Servers
                 }
             }
             r.Sys_User.su_name = a.Name;
+            r.Sys_User.su_invite_code = a.LoginID.ToString();
             foreach (Sys_User_Baby baby in r.Sys_User_Babys)
             {
                 List<BabyEquipState> slots = Data.BaseData.Base_Babys.First(c => c.bb_id == baby.bb_id).bb_equipment

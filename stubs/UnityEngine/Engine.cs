@@ -27,6 +27,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         private static readonly Dictionary<(Type, string), int> counts = new Dictionary<(Type, string), int>();
         private static readonly HashSet<(Type, string)> unwired = new HashSet<(Type, string)>();
+        private static readonly Dictionary<Type, Func<object, Func<object, object>, object>> copiers = new Dictionary<Type, Func<object, Func<object, object>, object>>();
         private static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
         private static readonly Stack<Type> filling = new Stack<Type>();
         private static readonly List<(string, AsyncOperation)> pendingLoads = new List<(string, AsyncOperation)>();
@@ -64,6 +65,13 @@ namespace UnityEngine
         public static void Unwired(Type type, string field)
         {
             unwired.Add((type, field));
+        }
+
+        // How Instantiate copies a serialized plain class (such as NGUI's EventDelegate), given the value and
+        // the remapping of the Unity objects it refers to.
+        public static void RegisterCopy(Type type, Func<object, Func<object, object>, object> copy)
+        {
+            copiers[type] = copy;
         }
 
         // One frame: Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, Destroy, scene loads.
@@ -425,10 +433,18 @@ namespace UnityEngine
             return t;
         }
 
-        // The object at a slash path from the scene roots (an active root preferred), optionally creating it.
+        // The object at a slash path from the scene roots (an active one preferred, as a touch or GameObject.Find
+        // picks among same-named objects, e.g. list rows), optionally creating it.
         public static GameObject Lookup(string path, bool create)
         {
             path = path.Trim().TrimStart('/');
+            string[] parts = path.Split('/');
+            foreach (var r in roots)
+            {
+                var active = r.mName == parts[0] ? ActiveAt(r.transform, parts, 1) : null;
+                if (active is not null)
+                    return active.go;
+            }
             int slash = path.IndexOf('/');
             string first = slash < 0 ? path : path.Substring(0, slash);
             GameObject root = null;
@@ -442,6 +458,22 @@ namespace UnityEngine
                 root = new GameObject(first);
             }
             return slash < 0 ? root : Path(root.transform, path.Substring(slash + 1), create)?.go;
+        }
+
+        private static Transform ActiveAt(Transform t, string[] parts, int i)
+        {
+            if (!t.go.mActive)
+                return null;
+            if (i == parts.Length)
+                return t;
+            foreach (var c in t.children)
+                if (c.go.mName == parts[i])
+                {
+                    var found = ActiveAt(c, parts, i + 1);
+                    if (found is not null)
+                        return found;
+                }
+            return null;
         }
 
         internal static GameObject FindActiveByName(GameObject go, string name)
@@ -543,13 +575,16 @@ namespace UnityEngine
                 return Serialized(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
                 return Serialized(t.GetGenericArguments()[0]);
-            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType && t.Namespace == "UnityEngine";
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType && t.Namespace == "UnityEngine"
+                || copiers.ContainsKey(t);
         }
 
         private static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o)
                 return map.TryGetValue(o, out var m) ? m : o;
+            if (v is not null && copiers.TryGetValue(v.GetType(), out var copier))
+                return copier(v, x => Remap(x, map));
             if (v is Array a)
             {
                 var copy = (Array)a.Clone();

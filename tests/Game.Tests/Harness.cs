@@ -39,9 +39,14 @@ namespace Game.Tests
         {
             Engine.Quit();
             LoginScript.isReconnect = -1;
+            PayUIMgr.monthCardDay = 0;
             Engine.Errors.Clear();
             Output.Clear();
             Application.LoadLevel("Login");
+            // A new process starts without the singletons whose replies were bound to the last connection
+            // (reset once the old scene, whose windows still use them on closing, is gone).
+            typeof(Client.RewardInfoMgr).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(Client.UnionInfoMgr).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Until(ready ?? (() => Active("SceneController/MainPanel") && !Active("SceneController/LoadingPanel")));
         }
 

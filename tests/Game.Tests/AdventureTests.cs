@@ -1,0 +1,188 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Harness;
+
+namespace Game.Tests
+{
+    // Adventure and battle (J35-J42): the idle fight, the world map, copies, boss attempts, quick fight,
+    // statistics, settings and the offline gains.
+    public class AdventureTests
+    {
+        const string Home = "UI Root/UICamera/UI/Home/", V = "UI Root/WindowCamera/VenturePanel/";
+        const string Map = "UI Root/WindowCamera/WorldMapPanel/CopyPanel/", Pop = "UI Root/PopUpCamera/PopUp/PopUpLabel";
+
+        static void OpenVenture()
+        {
+            Click(Home + "Buttons/303_Venture GameManager.OnClickButtomButtons");
+        }
+
+        static void OpenMap()
+        {
+            OpenVenture();
+            Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Until(() => Text(Map + "CopyList/Copy00/LabelCopyName") != null);
+        }
+
+        static int Count(string text)
+        {
+            lock (Output) return Output.Count(l => l.EndsWith(" = " + text));
+        }
+
+        [Fact]
+        public void IdleFightPlaysOneFightAfterAnother()
+        {
+            Start();
+            EnterGame();
+            OpenVenture();
+            const string Met = "[ffffff]您遇到了[-][21ee34] LV.1 新手海域 敌人数:2[-]";
+            Until(() => Said(Met));
+            Until(() => Said("[ffffff]怪物掉落[-][21ee34]贝里*10[-]"), 600);
+            Assert.Equal("10010", Text(Home + "PlayerMoney"));
+            Until(() => Said("[ffffff]您已经打败了对手。[-]") && Text(V + "FightFlagNum") == "1", 600);
+            Until(() => Count(Met) == 2, 600);
+
+            Click(V + "ButtonTip BattleController.OnButtonTipClick");
+            Assert.StartsWith("此副本推荐战斗力为100，达到5000战斗力可", Text(V + "Dialog/GameTip/LabelTip"));
+            Click(V + "ButtonType BattleController.OnButtonBattleTypeClick");
+            Assert.False(Active(V + "ButtonTip"));
+        }
+
+        [Fact]
+        public void WorldMapMovesTheIdleFightOrChallengesTheBoss()
+        {
+            Start();
+            EnterGame();
+            OpenMap();
+            Assert.Equal("新手海域", Text(Map + "CopyList/Copy00/LabelCopyName"));
+            Assert.Equal("3", Text(Map + "labelNum"));
+            Click(Map + "CopyList/Copy00 BattleCopyObject.OnCopyBGClick");
+            Until(() => WindowsManager.WindowsType == WindowsType.Venture);
+
+            Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Click(Map + "CopyList/Copy00/ItemBOSS/Icon BattleCopyObject.OnBossIconClick");
+            Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(V + "Flag/LabelName") == "海盗船长");
+            Assert.Equal("2", Text(Map + "labelNum"));
+            Until(() => Said("[ffffff]您遇到了[-][21ee34] LV.5 海盗船长 敌人数:1[-]"), 2000);
+            Until(() => Said("[ffffff]您被打败了！[-]"), 1000);
+            Assert.False(Active(V + "Flag"));
+        }
+
+        [Fact]
+        public void DailyCopiesByDifficultyAndChallengesFromLevel20()
+        {
+            Start();
+            EnterGame();
+            OpenMap();
+            Click("UI Root/WindowCamera/WorldMapPanel/CheckBox/Toggle3");
+            Assert.True(Said("20级开发此功能"));
+
+            Click("UI Root/WindowCamera/WorldMapPanel/CheckBox/Toggle2");
+            Until(() => Text(Map + "CopyList/Copy00/LabelCopyDescribe") == "今日剩余次数:5");
+            Click(Map + "CopyList/Copy00 BattleCopyObject.OnCopyBGClick");
+            Assert.Equal("5级可挑战", Text(Map + "selectDifficult/Buttons/102/LabelCondition"));
+            Click(Map + "selectDifficult/Buttons/102");
+            Assert.True(Active(Map + "selectDifficult"));
+            Click(Map + "selectDifficult/Buttons/101");
+            Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(V + "Flag/LabelName") == "铜贝森林·初级");
+            Assert.Equal("今日剩余次数:4", Text(Map + "CopyList/Copy00/LabelCopyDescribe"));
+        }
+
+        [Fact]
+        public void BossAttemptsAreBoughtWithGemsUpToTheDailyLimit()
+        {
+            Start();
+            EnterGame();
+            OpenMap();
+            Click(Map + " BattleCopyController.OnClickBuyCount");
+            Assert.Contains("20宝石", Text(Pop));
+            Assert.Contains("(您是VIP0,今日剩余购买次数1次)", Text(Pop));
+            Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
+            Until(() => Text(Map + "labelNum") == "4" && Text(Home + "PlayerIngot") == "80");
+
+            Click(Map + " BattleCopyController.OnClickBuyCount");
+            Assert.Equal("今日剩余购买次数为0", Text(Pop));
+        }
+
+        [Fact]
+        public void QuickFightGivesAnHourOfGainsUpToTheDailyLimit()
+        {
+            Start();
+            EnterGame();
+            OpenVenture();
+            Click(V + "ButtonFast BattleController.OnButtonBattleFastClick");
+            Assert.Equal("(您是VIP0,今天剩余购买次数1次)", Text(V + "Dialog/GameFastFight/LabelVIP"));
+            Assert.Equal("10", Text(V + "Dialog/GameFastFight/LabelZhuanShiValue"));
+            Click(V + "Dialog/GameFastFight GameFastController.OnBtnSaveClick");
+            Until(() => Text(V + "Dialog/GameFastFightInfo/ScrollView/LabelTip") == "[ffffff]此次战斗\n\n[21ee34]贝里*480[-]\n[ffffff]经验丹*48[-][-]");
+            Assert.Equal("90", Text(Home + "PlayerIngot"));
+
+            Click(V + "ButtonFast BattleController.OnButtonBattleFastClick");
+            Assert.Equal("(您是VIP0,今天剩余购买次数0次)", Text(V + "Dialog/GameFastFight/LabelVIP"));
+            Click(V + "Dialog/GameFastFight GameFastController.OnBtnSaveClick");
+            Assert.True(Said("今天剩余购买次数不足！"));
+        }
+
+        [Fact]
+        public void StatisticsShowTheMapsRatesPerHour()
+        {
+            Start();
+            EnterGame();
+            OpenVenture();
+            Click(V + "ButtonCount BattleController.OnButtonCountClick");
+            const string C = V + "Dialog/GameCount/";
+            Until(() => Text(C + "LabelBattleNum") == "60/小时");
+            Assert.Equal("80%", Text(C + "LabelWinning"));
+            Assert.Equal("480/小时", Text(C + "LabelGoldGet"));
+            Assert.Equal("60秒/场", Text(C + "LabelBattleTime"));
+            Assert.Equal("100", Text(C + "LabelExperience"));
+        }
+
+        [Fact]
+        public void SettingsSaveAutoSellAndChat()
+        {
+            Start();
+            string name = EnterGame();
+            OpenVenture();
+            Click(V + "ButtonSetting BattleController.OnButtonBattleSettingClick");
+            const string S = V + "Dialog/GameSetting";
+            Assert.Equal("C级", Text(S + "/AutoSellEquip/10503/Label"));
+            Click(S + "/AutoSellEquip/10503");
+            Click(S + "/ChatSetting/0");
+            Click(S + " GameSettingController.OnBtnSaveClick");
+            Until(() => Said("游戏设置成功！"));
+            Assert.False(Active(S));
+            lock (World.Lock)
+            {
+                Assert.Equal(2, World.FindPlayer(name).Role.Sys_User_Seting.sus_sell_quality);
+                Assert.Equal(0, World.FindPlayer(name).Role.Sys_User_Seting.sus_chat_open);
+            }
+        }
+
+        [Fact]
+        public void OfflineGainsShowAfterTheRewardAndActivityWindows()
+        {
+            Start();
+            string name = EnterGame();
+            const string Off = "UI Root/PopUpCamera/OutLineFightInfo";
+            Click("UI Root/WindowCamera/RewardPanel RewardUIMgr.CloseRewardUI");
+            Click("UI Root/WindowCamera/ActivityPanel ActivityUIMgr.CloseActivityUI");
+            // A new player has fought nowhere yet: the popup closes at once.
+            Until(() => Engine.Lookup(Off, false) != null && !Active(Off));
+
+            Restart();
+            lock (World.Lock)
+                World.FindPlayer(name).Role.Sys_User_Fight_Notes.sufn_fight_time = DateTime.Now.AddHours(-2);
+            Click("SceneController LoginScript.OnEnterGame");
+            Until(() => Application.loadedLevelName == "MainGame" && Text(Home + "PlayerName") == name);
+            Click("UI Root/WindowCamera/RewardPanel RewardUIMgr.CloseRewardUI");
+            Click("UI Root/WindowCamera/ActivityPanel ActivityUIMgr.CloseActivityUI");
+            Until(() => Active(Off) && Text(Off + "/ScrollView/LabelTip") != null);
+            string tip = Text(Off + "/ScrollView/LabelTip");
+            Assert.Contains("在您离线的[21ee34]2小时0分钟", tip);
+            Assert.Contains("您在地图[21ee34]新手海域战斗了120次[-]\n战胜：[21ee34]96[-]", tip);
+            Assert.Contains("贝里*960", tip);
+        }
+    }
+}

@@ -1,0 +1,144 @@
+using Xunit;
+using static Game.Tests.Harness;
+
+namespace Game.Tests
+{
+    // Gear on crew and the warehouse (J18-J23): equip, star up, upanishad level, browse, sell, buy slots.
+    public class GearTests
+    {
+        const string Store = "UI Root/WindowCamera/WarehousePanel/";
+        const string Baby = "UI Root/WindowCamera/MyBabyPanel/";
+        const string Pop = "UI Root/PopUpCamera/";
+        const string Details = "ItemDetails/equipmentDetails/";
+
+        static void OpenWarehouse()
+        {
+            Start();
+            EnterGame();
+            Click("UI Root/UICamera/UI/Home/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
+            Until(() => Active(Store + "Lists/Equipment"));
+        }
+
+        [Fact]
+        public void CrewWearsAndTakesOffGearThroughTheChooser()
+        {
+            Start();
+            EnterGame();
+            Click("UI Root/UICamera/UI/Home/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
+            Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
+            Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
+            Assert.False(Active(Pop + "SelectEquipment/currEquipment"));
+            Assert.Equal("头盔系", Text(Pop + "SelectEquipment/EquipmentList/Equipment00/LabelEquipmentType"));
+            Click(Pop + "SelectEquipment/EquipmentList/Equipment00 SelectEquipmentObject.OnClickEquip");
+            Until(() => Text(Baby + "LabelBabyHP") == "生命:400");
+            Assert.False(Active(Pop + "SelectEquipment"));
+
+            Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
+            Assert.Equal("更换", Text(Baby + Details + "btnSell/Label"));
+            Click(Baby + Details + "btnSell EquipmentDetails.OnClickChange");
+            Click(Pop + "SelectEquipment/currEquipment SelectEquipmentObject.OnClickUnEquip");
+            Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
+            Assert.False(Active(Baby + "BabyEquipments/10802/Equipment"));
+
+            // The worn weapon has no next star.
+            Click(Baby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
+            Click(Baby + Details + "btnUp EquipmentDetails.OnClickUp");
+            Click(Pop + "EquipmentQualityUp EquipmentQualityUpController.OnClickQualityUp");
+            Assert.True(Said("无法升星"));
+        }
+
+        [Fact]
+        public void StarUpTakesTheMaterialsUntilTheyFallShort()
+        {
+            OpenWarehouse();
+            Click(Store + "Lists/Equipment/ParentList/Equipment00");
+            Click(Store + Details + "btnUp EquipmentDetails.OnClickUp");
+            const string up = Pop + "EquipmentQualityUp/";
+            Assert.Equal("[ffffff]需要[21ee34]贝里[-]:100(当前拥有10000)\n[-]", Text(up + "LabelCondition"));
+            Click(up + " EquipmentQualityUpController.OnClickQualityUp");
+            Until(() => Said("升星成功!"));
+            Until(() => Text(up + "LabelCurrAttribute/Value") == "150");
+            Assert.Equal("[ffffff]需要[21ee34]贝里[-]:100000(当前拥有9900)\n[-]", Text(up + "LabelCondition"));
+            Click(up + " EquipmentQualityUpController.OnClickQualityUp");
+            Assert.True(Said("材料不足"));
+        }
+
+        [Fact]
+        public void UpanishadLevelsUpWithTheHoneValueOfAComprehendedOne()
+        {
+            OpenWarehouse();
+            Click(Store + "Tabs/Internal");
+            const string up = Pop + "UpanishadLevelUp/";
+            Click(Store + "Lists/Internal/ParentList/Upanishad00");
+            Assert.Equal("升级", Text(Store + Details + "btnUp/Label"));
+            Click(Store + Details + "btnUp EquipmentDetails.OnClickUp");
+            Assert.Equal("[ff0000]奥义  0/50", Text(up + "LabelCondition"));
+            Click(up + " UpanishadLevelUpController.OnClickLevelUp");
+            Assert.True(Said("材料不足"));
+            Click(up + " UpanishadLevelUpController.OnClickClose");
+
+            Click(Store + "Lists/Internal/ParentList/Upanishad01");
+            Click(Store + Details + "btnSell");
+            Until(() => Said("获得奥义50"));
+            Click(Store + "Lists/Internal/ParentList/Upanishad00");
+            Click(Store + Details + "btnUp EquipmentDetails.OnClickUp");
+            Click(up + " UpanishadLevelUpController.OnClickLevelUp");
+            Until(() => Said("升级成功!"));
+            Until(() => Text(up + "currEquipment/ItemName") == "[21ee34]生命奥义\nLv2");
+        }
+
+        [Fact]
+        public void WarehouseTabsCountTheirPacksAndSortFilters()
+        {
+            OpenWarehouse();
+            Assert.Equal("1/50", Text(Store + "Lists/Equipment/labelNum"));
+            Click(Store + "Tabs/Internal");
+            Assert.Equal("2/50", Text(Store + "Lists/Internal/labelNum"));
+            Assert.False(Active(Store + "Lists/Equipment"));
+            Click(Store + "Tabs/Equipment");
+            Click(Store + " WarehouseController.OnClickSort");
+            Assert.Equal("头盔*1", Text(Store + "SortPanel/Top/Btn1"));
+            Click(Store + "SortPanel/Top/Btn0");
+            Assert.False(Active(Store + "SortPanel"));
+            Assert.False(Active(Store + "Lists/Equipment/ParentList/Equipment00"));
+        }
+
+        [Fact]
+        public void SellingOnePieceOrAQualityPaysForIt()
+        {
+            OpenWarehouse();
+            Click(Store + "Lists/Equipment/ParentList/Equipment00");
+            Assert.Equal("卖出", Text(Store + Details + "btnSell/Label"));
+            Click(Store + Details + "btnSell");
+            Until(() => Said("获得贝里100"));
+            Assert.Equal("0/50", Text(Store + "Lists/Equipment/labelNum"));
+            Assert.False(Active(Store + Details.TrimEnd('/')));
+
+            Click(Store + "Tabs/Internal");
+            Click(Store + " WarehouseController.OnClickSell");
+            Assert.Equal("C级奥义*2", Text(Store + "BatchSellPanel/Btn1/Label"));
+            Click(Store + "BatchSellPanel/Btn1");
+            Until(() => Said("获得100奥义"));
+            Assert.Equal("0/50", Text(Store + "Lists/Internal/labelNum"));
+            Assert.False(Active(Store + "BatchSellPanel"));
+        }
+
+        [Fact]
+        public void BuyingSlotsAsksFirstAndStopsWhenFullOrShortOfMoney()
+        {
+            OpenWarehouse();
+            Click(Store + " WarehouseController.OnClickAdd");
+            Assert.Equal("[f8e8cc]是否花费 [fced04]100贝里[-] 增加装备仓库 [fcbb4b]5[-] 格?\n\n您还可以购买 [fcbb4b]1[-] 次[-]", Text("UI Root/PopUpCamera/PopUp/PopUpLabel"));
+            Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
+            Until(() => Said("购买成功"));
+            Assert.Equal("1/55", Text(Store + "Lists/Equipment/labelNum"));
+            Click(Store + " WarehouseController.OnClickAdd");
+            Assert.True(Said("该仓库已开满."));
+
+            Click(Store + "Tabs/Baby");
+            Click(Store + " WarehouseController.OnClickAdd");
+            Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
+            Assert.True(Said("贝里不足."));
+        }
+    }
+}
