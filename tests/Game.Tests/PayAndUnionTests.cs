@@ -257,22 +257,31 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UnionStoreSellsForContributionOnly()
+        public void UnionStoreSellsForContribution()
         {
             string name = EnterAtLevel15();
             lock (World.Lock)
                 Unions.Of(World).Create(World.FindPlayer(name), "草帽团");
             OpenUnion();
             Until(() => Text(Base + "labels1") == "草帽团");
+            // Incense earns the 10 contribution that the first goods cost.
+            Click(Base + "Incense UnionBaseMgr.OpenIncenseUI");
+            Until(() => Active(Fac + "Go0/Items/Item0/Btn0"));
+            Click(Fac + "Go0/Items/Item0/Btn0 UnionFacilityMgr.ClickIncense0");
+            Until(() => Text(Fac + "labels1") == "10");
+            Click(Fac + "Close UnionFacilityMgr.CloseFacilityUI");
+            Until(() => Active(Base + "labels1"));
             Click(Base + "Store UnionBaseMgr.OpenUnionStoreUI");
             string row = Fac + "storeItems0/";
             Assert.Equal("[ffffff]经验丹", Text(row + "Label0"));
             Assert.Equal("(0/5)", Text(row + "Label1"));
-            Assert.Equal("0", Text(Fac + "labels8"));
+            Assert.Equal("10", Text(Fac + "labels8"));
             Assert.False(Enabled(Fac + "storeItems1/Btn0"));
             Assert.False(Active(Fac + "storeItems2"));
             Click(Fac + "Next UnionFacilityMgr.ClickBtnNextPage");
             Assert.True(Said("已到达最后一页!"));
+            Click(row + "Btn0 UnionFacilityMgr.ClickBuyBtn");
+            Until(() => Text(row + "Label1") == "(1/5)");
             Click(row + "Btn0 UnionFacilityMgr.ClickBuyBtn");
             Assert.True(Said("贡献不足."));
         }
