@@ -26,12 +26,10 @@ public class URLHelper
     public static string getNameURL = string.Empty;
     private static string getNamePage = "LoginService.ashx?action=getrandname&sex={0}";
 
-    public static string AlipayURL = string.Empty;
-    private static string AlipayPage = "default.aspx?info=";
+    public static string AlipayURL = "http://203.0.113.20:1688/default.aspx?info=";
 
     public static string UCSDKLoginURL = "http://203.0.113.10:10901/verifySession.aspx?sid={0}";
-    public static string UCSDKPayURL = string.Empty;
-    private static string UCSDKPayPage = "PayCallback.aspx";
+    public static string UCSDKPayURL = "http://203.0.113.10:10901/PayCallback.aspx";
     /// <summary>当前渠道的包名（只有UC渠道需要）</summary>
     public static string UCPkgName = "com.example.game.uc";
     public static string HUAWEIPkgName = "com.example.game.huawei";
@@ -49,7 +47,5 @@ public class URLHelper
         BindURL = URL + BindPage;
         CardURL = URL + CardPage;
         getNameURL = URL + getNamePage;
-        AlipayURL = URL + AlipayPage;
-        UCSDKPayURL = URL + UCSDKPayPage;
     }
 }

@@ -27,7 +27,7 @@ namespace Game.Tests
             Assert.Equal("¥25", Text(Pay + "labels6"));
             Assert.Equal("60", Text(Pay + "rechargeItems0/Label1"));
             Click(Pay + "rechargeItems0 PayUIMgr.ClickRechargeBtn");
-            Assert.Contains(Output, l => l.StartsWith("OpenURL " + Environment.GetEnvironmentVariable("LOGIN_SERVER_URL") + "default.aspx?info="));
+            Assert.Contains(Output, l => l.StartsWith("OpenURL " + URLHelper.AlipayURL));
             Environment.SetEnvironmentVariable("ANDROID_PACKAGE", URLHelper.UCPkgName);
             Click(Pay + "MonthCard PayUIMgr.ClickBuyMonthCardBtn");
             Environment.SetEnvironmentVariable("ANDROID_PACKAGE", null);
