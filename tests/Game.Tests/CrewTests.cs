@@ -104,13 +104,7 @@ namespace Game.Tests
             string name = EnterGame();
             Click(Home + "Buttons/304_HelpFight GameManager.OnClickButtomButtons");
             Assert.True(Said("该功能15级开放"));
-            lock (World.Lock)
-            {
-                Servers.Player p = World.FindPlayer(name);
-                p.Role.Sys_User.su_level = 15;
-                p.Push(ClientCommand.UpdateSysUserDataValue, DataType.UserExp, new List<long> { 0, 15 });
-            }
-            Until(() => Text(Home + "PlayerLevel") == "等级:15");
+            Level(name, 15);
 
             const string help = "UI Root/WindowCamera/HelpFightPanel/";
             const string details = help + "OtherFunction/HelpFightDetails/";

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using GameServer.IService;
+using GameServer.ShareModel;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -64,6 +66,17 @@ namespace Game.Tests
             Click("SceneController LoginScript.OnEnterGame");
             Until(() => Application.loadedLevelName == "MainGame" && Text("UI Root/UICamera/UI/Home/PlayerName") == name);
             return name;
+        }
+
+        // Raises the player's level on the server and pushes it, as a level-up does; waits for Home to show it.
+        public static void Level(string name, int level)
+        {
+            lock (World.Lock)
+            {
+                World.FindPlayer(name).Role.Sys_User.su_level = level;
+                World.FindPlayer(name).Push(ClientCommand.UpdateSysUserDataValue, DataType.UserExp, new List<long> { 0, level });
+            }
+            Until(() => Text("UI Root/UICamera/UI/Home/PlayerLevel") == "等级:" + level);
         }
 
         // Steps frames (fixed delta) until the condition holds; the pause between frames only lets the

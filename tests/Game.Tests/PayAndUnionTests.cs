@@ -189,11 +189,7 @@ namespace Game.Tests
         [Fact]
         public void LeaderEditsTheNoticeAndTheDeclaration()
         {
-            string name = EnterAtLevel15();
-            lock (World.Lock)
-                Unions.Of(World).Create(World.FindPlayer(name), "草帽团");
-            OpenUnion();
-            Until(() => Text(Base + "labels1") == "草帽团");
+            EnterOwnUnion();
             Click(Base + "gos3 UnionBaseMgr.OpenBaseAdminUI");
             Click(Base + "gos5/Desc UnionBaseMgr.OpenEditDescUI");
             Assert.Equal("公告不得超过20字", Text(Base + "inputs0/label"));
@@ -212,11 +208,7 @@ namespace Game.Tests
         [Fact]
         public void IncenseIsOfferedOnceADay()
         {
-            string name = EnterAtLevel15();
-            lock (World.Lock)
-                Unions.Of(World).Create(World.FindPlayer(name), "草帽团");
-            OpenUnion();
-            Until(() => Text(Base + "labels1") == "草帽团");
+            string name = EnterOwnUnion();
             Click(Base + "Incense UnionBaseMgr.OpenIncenseUI");
             string item = Fac + "Go0/Items/Item0/";
             Until(() => Text(item + "Label2") == "1000" && Active(item + "Btn0"));
@@ -231,11 +223,7 @@ namespace Game.Tests
         [Fact]
         public void DonationsAreWholeThousandsWithinTheDailyCaps()
         {
-            string name = EnterAtLevel15();
-            lock (World.Lock)
-                Unions.Of(World).Create(World.FindPlayer(name), "草帽团");
-            OpenUnion();
-            Until(() => Text(Base + "labels1") == "草帽团");
+            EnterOwnUnion();
             Click(Base + "Donate UnionBaseMgr.OpenDonateUI");
             Assert.Equal("今日还能捐献10000贝里", Text(Fac + "labels4"));
             Type(Fac + "inputs0", "999");
@@ -259,11 +247,7 @@ namespace Game.Tests
         [Fact]
         public void UnionStoreSellsForContribution()
         {
-            string name = EnterAtLevel15();
-            lock (World.Lock)
-                Unions.Of(World).Create(World.FindPlayer(name), "草帽团");
-            OpenUnion();
-            Until(() => Text(Base + "labels1") == "草帽团");
+            EnterOwnUnion();
             // Incense earns the 10 contribution that the first goods cost.
             Click(Base + "Incense UnionBaseMgr.OpenIncenseUI");
             Until(() => Active(Fac + "Go0/Items/Item0/Btn0"));
@@ -286,6 +270,17 @@ namespace Game.Tests
             Assert.True(Said("贡献不足."));
         }
 
+        // A new game at level 15 whose player leads the union 草帽团, on its screen.
+        static string EnterOwnUnion()
+        {
+            string name = EnterAtLevel15();
+            lock (World.Lock)
+                Unions.Of(World).Create(World.FindPlayer(name), "草帽团");
+            OpenUnion();
+            Until(() => Text(Base + "labels1") == "草帽团");
+            return name;
+        }
+
         // A new game at level 15 (the server raises it and pushes it, as a level-up does), in a world without unions.
         static string EnterAtLevel15()
         {
@@ -298,10 +293,8 @@ namespace Game.Tests
                 all.Members.Clear();
                 all.Applies.Clear();
                 all.Incenses.Clear();
-                World.FindPlayer(name).Role.Sys_User.su_level = 15;
-                World.FindPlayer(name).Push(ClientCommand.UpdateSysUserDataValue, DataType.UserExp, new List<long> { 0, 15 });
             }
-            Until(() => Text(Home + "PlayerLevel") == "等级:15");
+            Level(name, 15);
             return name;
         }
 

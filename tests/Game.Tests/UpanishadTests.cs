@@ -20,8 +20,7 @@ namespace Game.Tests
             string name = EnterGame();
             Click(Home + "Buttons/105_Upanishad GameManager.OnClickCenterButtons");
             Assert.True(Said("该功能20级开放"));
-            Change(name, p => p.Role.Sys_User.su_level = 20, DataType.UserExp, 0, 20);
-            Until(() => Text(Home + "PlayerLevel") == "等级:20");
+            Level(name, 20);
             Click(Home + "Buttons/105_Upanishad GameManager.OnClickCenterButtons");
             Until(() => Active(Panel + "MasterList/Avatar1/CanClick"));
             return name;
