@@ -266,8 +266,9 @@ namespace UnityEngine
             foreach (var c in go.comps.ToArray())
                 if (c is not Transform)
                     DestroyComponent(c);
-            foreach (var child in go.transform.children.ToArray())
-                DestroyTree(child.go);
+            // Children made while the tree goes (by an OnDisable, say) go with it.
+            while (go.transform.children.Count > 0)
+                DestroyTree(go.transform.children[0].go);
             go.transform.destroyed = true;
             go.destroyed = true;
             var p = go.transform.mParent;
