@@ -114,7 +114,7 @@ namespace Servers
             Sys_User_Daily_Notes n = Player.Role.Sys_User_Daily_Notes;
             Base_Vip_Reward count = Fights.Vip(b, Player.Role, VipRewardType.BuyBossFight);
             Base_Price price = b.Base_Prices.Find(c => c.bp_type == (int)BasePriceType.BuyBossFight && c.bp_count == n.sudn_buy_fight_boss_count + 1);
-            if (count != null && n.sudn_buy_fight_boss_count < count.bvr_count && price != null && Fights.Pay(Player, price))
+            if (count != null && n.sudn_buy_fight_boss_count < count.bvr_count && price != null && Pay(price.bp_money_type, price.bp_money, false))
             {
                 n.sudn_buy_fight_boss_count++;
                 n.sudn_fight_boss_count--;
@@ -129,7 +129,7 @@ namespace Servers
             Sys_User_Daily_Notes n = Player.Role.Sys_User_Daily_Notes;
             Base_Vip_Reward count = Fights.Vip(b, Player.Role, VipRewardType.DailyFastFight);
             Base_Price price = b.Base_Prices.Find(c => c.bp_type == (int)BasePriceType.FastFight && c.bp_count == n.sudn_fast_fight_count + 1);
-            if (count == null || n.sudn_fast_fight_count >= count.bvr_count || price == null || !Fights.Pay(Player, price))
+            if (count == null || n.sudn_fast_fight_count >= count.bvr_count || price == null || !Pay(price.bp_money_type, price.bp_money, false))
                 return null;
             n.sudn_fast_fight_count++;
             int fights, wins;
@@ -226,21 +226,6 @@ namespace Servers
             fights = (int)((long)seconds * map.bcg_fight_per_hour / 3600);
             wins = fights * map.bcg_win_odds / 100;
             return Drops(b, Copy(b, map.bc_id), wins);
-        }
-
-        // Takes the price in coins or gems and pushes the new amount; false when the player has too little.
-        public static bool Pay(Player p, Base_Price price)
-        {
-            Sys_User u = p.Role.Sys_User;
-            bool coin = price.bp_money_type == (int)DataType.Coin;
-            if ((coin ? u.su_coin : u.su_gold) < price.bp_money)
-                return false;
-            if (coin)
-                u.su_coin -= price.bp_money;
-            else
-                u.su_gold -= price.bp_money;
-            p.Push(ClientCommand.UpdateSysUserDataValue, coin ? DataType.Coin : DataType.Gold, new List<long> { coin ? u.su_coin : u.su_gold });
-            return true;
         }
     }
 }

@@ -28,12 +28,12 @@ namespace Servers
             bool thousand = price.bbsp_type == (int)BabyStoreType.Thousand;
             if (thousand && price.bbsp_get_count == 1 && store.subs_thousand_free_time <= DateTime.Now)
                 store.subs_thousand_free_time = DateTime.Now.AddDays(1);
-            else if (!CrewPay(price.bbsp_money_type, price.bbsp_money))
+            else if (!Pay(price.bbsp_money_type, price.bbsp_money))
                 return null;
             List<Base_Baby_Store> pool = CrewData.Base_Baby_Stores.Where(c => c.bbs_type == price.bbs_type).ToList();
             List<Sys_User_Baby> babies = new List<Sys_User_Baby>();
             for (int i = 0; i < price.bbsp_get_count; i++)
-                babies.Add(CrewNewBaby(pool[(thousand ? store.subs_thousand++ : store.subs_hundred++) % pool.Count].item_id));
+                babies.Add(NewBaby(pool[(thousand ? store.subs_thousand++ : store.subs_hundred++) % pool.Count].item_id));
             Player.Push(ClientCommand.UpdateSysUserBaby, babies);
             return babies.Select(b => new ItemValue { nType = (int)GameItemType.Baby, nItemID = b.bb_id, nUserID = b.sub_id, nValue = 1 }).ToList();
         }
@@ -84,7 +84,7 @@ namespace Servers
             Base_Baby_Growth g = CrewGrowth(baby);
             Base_Baby_Growth next = g == null ? null : CrewData.Base_Baby_Growths.Find(c => c.bbg_id == g.bbg_next_id);
             if (next == null || baby.sub_level < g.bbg_level_up_star_level || !CrewItems(g.bmc_material_group_id, 1, false)
-                || !CrewPay(g.bbg_level_up_star_price_type, g.bbg_level_up_star_price))
+                || !Pay(g.bbg_level_up_star_price_type, g.bbg_level_up_star_price))
                 return null;
             CrewItems(g.bmc_material_group_id, 1, true);
             Base_Baby bb = CrewData.Base_Babys.First(c => c.bb_id == baby.bb_id);
@@ -138,42 +138,6 @@ namespace Servers
         Base_Baby_Growth CrewGrowth(Sys_User_Baby baby)
         {
             return CrewData.Base_Baby_Growths.Find(c => c.bb_id == baby.bb_id && c.bbg_quality == baby.sub_quality && c.bbg_star == baby.sub_star);
-        }
-
-        // A new crew member of that kind at level 1, unplaced, with its Base_Baby's empty equipment slots.
-        Sys_User_Baby CrewNewBaby(int bb_id)
-        {
-            Base_Baby bb = CrewData.Base_Babys.First(c => c.bb_id == bb_id);
-            Base_Attribute a = CrewData.Base_Attributes.First(c => c.ba_id == bb.ba_id);
-            List<BabyEquipState> slots = bb.bb_equipment.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split(','))
-                .Select(s => new BabyEquipState { sue_equip_type = int.Parse(s[0]), openQuality = int.Parse(s[1]) }).ToList();
-            Sys_User_Baby baby = new Sys_User_Baby
-            {
-                sub_id = world.NextId(), su_user_id = Player.Account.LoginID, bb_id = bb_id, sub_quality = bb.bb_quality, sub_star = bb.bb_star,
-                sub_level = 1, sub_name = bb.bb_name, sub_HP = a.ba_HP, sub_ATC = a.ba_ATC, sub_INP = a.ba_INP, sub_DEF = a.ba_DEF,
-                sub_HIT = a.ba_HIT, sub_AGL = a.ba_AGL, sub_CRI = a.ba_CRI, sub_TGN = a.ba_TGN, bs_id = bb.bs_id, bs_level = 1,
-                sub_equipment = World.Bytes(slots)
-            };
-            Player.Role.Sys_User_Babys.Add(baby);
-            return baby;
-        }
-
-        // Takes coin or gems and pushes the new balance; when short, toasts what is missing and takes nothing.
-        bool CrewPay(int moneyType, int amount)
-        {
-            Sys_User u = Player.Role.Sys_User;
-            bool gold = moneyType == (int)DataType.Gold;
-            if ((gold ? u.su_gold : u.su_coin) < amount)
-            {
-                Player.Push(ClientCommand.ShowMessage, (gold ? "宝石" : "贝里") + "不足.");
-                return false;
-            }
-            if (gold)
-                u.su_gold -= amount;
-            else
-                u.su_coin -= amount;
-            Player.Push(ClientCommand.UpdateSysUserDataValue, gold ? DataType.Gold : DataType.Coin, new List<long> { gold ? u.su_gold : u.su_coin });
-            return true;
         }
 
         // Whether the player holds the material group's items times over; take also takes them and pushes them.

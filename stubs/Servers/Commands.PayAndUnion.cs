@@ -104,7 +104,7 @@ namespace Servers
         public bool CreateUnion(string unionName)
         {
             Base_Data cost = world.Data.BaseData.Base_Datas.First(c => c.bd_id == 100102);
-            if (Player.Role.Sys_User_Union != null || string.IsNullOrEmpty(unionName) || !UnionPay(cost.bd_type, cost.bd_value.Value))
+            if (Player.Role.Sys_User_Union != null || string.IsNullOrEmpty(unionName) || !Pay(cost.bd_type, cost.bd_value.Value, false))
                 return false;
             Unions.Of(world).Create(Player, unionName);
             return true;
@@ -202,7 +202,7 @@ namespace Servers
             Base_Union_Level level = u == null ? null : world.Data.BaseData.Base_Union_Levels.First(c => c.bul_id == u.bul_id);
             bool coin = moneyType == DataType.Coin;
             if (u == null || moneyValue <= 0 || (coin ? m.suu_donate_coin + moneyValue > level.bul_donate_coin : m.suu_donate_gold + moneyValue > level.bul_donate_gold)
-                || !UnionPay((int)moneyType, moneyValue))
+                || !Pay((int)moneyType, moneyValue, false))
                 return null;
             if (coin)
                 m.suu_donate_coin += moneyValue;
@@ -219,7 +219,7 @@ namespace Servers
             Sys_Union u = UnionOfPlayer();
             Base_Union_Incense b = world.Data.BaseData.Base_Union_Incenses.Find(c => c.bui_id == bui_id);
             List<Sys_Union_Incense> log = Unions.Of(world).Incenses;
-            if (u == null || b == null || log.Exists(c => c.su_user_id == account.LoginID && c.sui_time >= DateTime.Today) || !UnionPay(b.bui_price_type, b.bui_price))
+            if (u == null || b == null || log.Exists(c => c.su_user_id == account.LoginID && c.sui_time >= DateTime.Today) || !Pay(b.bui_price_type, b.bui_price, false))
                 return false;
             Sys_User s = Player.Role.Sys_User;
             log.Add(new Sys_Union_Incense { sui_id = world.NextId(), bui_id = bui_id, su_id = u.su_id, su_user_id = account.LoginID, su_name = s.su_name, sui_time = DateTime.Now });
@@ -246,21 +246,6 @@ namespace Servers
                 RoleData r = world.Players[c.su_user_id].Role;
                 return new UserUnion { sys_user_union = c, su_name = r.Sys_User.su_name, bb_id = r.Sys_User_Babys[0].bb_id, su_FC = r.Sys_User.su_FC };
             }).ToList();
-        }
-
-        // Takes coins or gems and pushes the new balance; false when short.
-        bool UnionPay(int type, int value)
-        {
-            Sys_User s = Player.Role.Sys_User;
-            long left = (type == (int)DataType.Coin ? s.su_coin : s.su_gold) - value;
-            if (left < 0)
-                return false;
-            if (type == (int)DataType.Coin)
-                s.su_coin = left;
-            else
-                s.su_gold = left;
-            Player.Push(ClientCommand.UpdateSysUserDataValue, (DataType)type, new List<long> { left });
-            return true;
         }
     }
 }

@@ -12,12 +12,6 @@ namespace Servers
 {
     partial class Commands
     {
-        static readonly Dictionary<int, string> priceNames = new Dictionary<int, string>
-        {
-            { (int)DataType.Coin, "贝里" }, { (int)DataType.Gold, "宝石" }, { (int)DataType.UnionWeath, "贡献" },
-            { (int)DataType.BabyFushionBlueValue, "蓝色魂石" }, { (int)DataType.BabyFushionPurpleValue, "紫色魂石" }
-        };
-
         // The timed refresh the client asks for after the RefreshStore push: every store's goods, free.
         public void Refresh(RefreshType type)
         {
@@ -166,58 +160,9 @@ namespace Servers
             Player.Push(ClientCommand.UpdateSysUserItemStore, goods, -1);
         }
 
-        // A new crew member at its base quality and star, level 1, with the empty equipment slots of its Base_Baby.
-        Sys_User_Baby NewBaby(int bb_id)
-        {
-            Base_Baby b = world.Data.BaseData.Base_Babys.First(c => c.bb_id == bb_id);
-            List<BabyEquipState> slots = b.bb_equipment.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split(','))
-                .Select(s => new BabyEquipState { sue_equip_type = int.Parse(s[0]), openQuality = int.Parse(s[1]) }).ToList();
-            Sys_User_Baby baby = new Sys_User_Baby { sub_id = world.NextId(), su_user_id = account.LoginID, bb_id = bb_id, sub_quality = b.bb_quality,
-                sub_star = b.bb_star, sub_level = 1, sub_name = b.bb_name, bs_id = b.bs_id, bs_level = 1, sub_equipment = World.Bytes(slots) };
-            Player.Role.Sys_User_Babys.Add(baby);
-            return baby;
-        }
-
         int PriceType(Sys_User_Item_Store g)
         {
             return world.Data.BaseData.Base_Item_Stores.First(c => c.bis_id == g.bis_id).bis_price_type;
-        }
-
-        // The balance a price of this DataType is paid from (stores 1, 4 and 5, the money tree, the forge).
-        long Balance(int type)
-        {
-            RoleData r = Player.Role;
-            switch ((DataType)type)
-            {
-                case DataType.Coin: return r.Sys_User.su_coin;
-                case DataType.Gold: return r.Sys_User.su_gold;
-                case DataType.UnionWeath: return r.Sys_User_Union == null ? 0 : r.Sys_User_Union.suu_weath;
-                case DataType.BabyFushionBlueValue: return r.Sys_User_Fusion.suf_baby_fusion_blue_value;
-                case DataType.BabyFushionPurpleValue: return r.Sys_User_Fusion.suf_baby_fusion_purple_value;
-                default: throw new NotSupportedException("price of type " + type);
-            }
-        }
-
-        // Takes a price from its balance and pushes the new balance; when short, a message says so.
-        bool Pay(int type, int price)
-        {
-            RoleData r = Player.Role;
-            long left = Balance(type) - price;
-            if (left < 0)
-            {
-                Player.Push(ClientCommand.ShowMessage, priceNames[type] + "不足.");
-                return false;
-            }
-            switch ((DataType)type)
-            {
-                case DataType.Coin: r.Sys_User.su_coin = left; break;
-                case DataType.Gold: r.Sys_User.su_gold = left; break;
-                case DataType.UnionWeath: r.Sys_User_Union.suu_weath = (int)left; break;
-                case DataType.BabyFushionBlueValue: r.Sys_User_Fusion.suf_baby_fusion_blue_value = (int)left; break;
-                default: r.Sys_User_Fusion.suf_baby_fusion_purple_value = (int)left; break;
-            }
-            Player.Push(ClientCommand.UpdateSysUserDataValue, (DataType)type, new List<long> { left });
-            return true;
         }
     }
 }

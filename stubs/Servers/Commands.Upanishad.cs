@@ -23,7 +23,7 @@ namespace Servers
             do
             {
                 Base_Internal_Output master = UpanishadMaster(si.bio_id);
-                if (UpanishadBag().Count() >= si.sui_pack_count || !UpanishadPay(master.bio_price_type, master.bio_price))
+                if (UpanishadBag().Count() >= si.sui_pack_count || !Pay(master.bio_price_type, master.bio_price, false))
                     break;
                 spent += master.bio_price;
                 Base_Equipment e = UpanishadBase(world.Data.BaseData.Base_Internal_Output_Items.First(c => c.bio_id == master.bio_id).be_id);
@@ -45,7 +45,7 @@ namespace Servers
         public int CallMaster(int bio_id)
         {
             Base_Internal_Output master = UpanishadMaster(bio_id);
-            if (Player.Role.Sys_User.su_vip < master.bio_call_vip_limit || !UpanishadPay(master.bio_call_price_type, master.bio_call_price))
+            if (Player.Role.Sys_User.su_vip < master.bio_call_vip_limit || !Pay(master.bio_call_price_type, master.bio_call_price, false))
                 return 0;
             return Player.Role.Sys_User_Internals.bio_id = bio_id;
         }
@@ -105,18 +105,6 @@ namespace Servers
         IEnumerable<Sys_User_Internal_Item> UpanishadBag()
         {
             return Player.Role.Sys_User_Internal_Items.Where(c => c.suii_is_delete != 1);
-        }
-
-        bool UpanishadPay(int type, int price)
-        {
-            Sys_User u = Player.Role.Sys_User;
-            if (type == (int)DataType.Coin && u.su_coin >= price)
-                Player.Push(ClientCommand.UpdateSysUserDataValue, DataType.Coin, new List<long> { (u.su_coin -= price) });
-            else if (type == (int)DataType.Gold && u.su_gold >= price)
-                Player.Push(ClientCommand.UpdateSysUserDataValue, DataType.Gold, new List<long> { (u.su_gold -= price) });
-            else
-                return false;
-            return true;
         }
 
         int UpanishadComprehend(Sys_User_Internal_Item item)
