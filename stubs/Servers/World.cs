@@ -184,7 +184,7 @@ namespace Servers
             }
         }
 
-        // Adds the goods (money and items), pushes the changed values, then the list the client shows.
+        // Adds the goods (money, residual pages and items), pushes the changed values, then the list the client shows.
         public void Give(List<ItemValue> goods)
         {
             foreach (ItemValue g in goods)
@@ -198,6 +198,10 @@ namespace Servers
                     case (int)DataType.Gold:
                         Role.Sys_User.su_gold += g.nValue;
                         Push(ClientCommand.UpdateSysUserDataValue, DataType.Gold, new List<long> { Role.Sys_User.su_gold });
+                        break;
+                    case (int)DataType.ResidualPage:
+                        Role.Sys_User_Internals.sui_residual_page += g.nValue;
+                        Push(ClientCommand.UpdateSysUserDataValue, DataType.ResidualPage, new List<long> { Role.Sys_User_Internals.sui_residual_page });
                         break;
                     case (int)GameItemType.Item:
                         Sys_User_Item item = Role.Sys_User_Items.Find(c => c.bi_id == g.nItemID);
