@@ -18,7 +18,7 @@ namespace Player
         public static void Register()
         {
             AndroidJavaObject.DefaultPackageName = URLHelper.HUAWEIPkgName;
-            // The button rows find the scene's LoginScript themselves.
+            // LoginScript gives the rows it makes itself; the scene's own rows are wired below.
             Engine.Unwired(typeof(ServerPrefab), "loginScript");
             RegisterCrew();
             RegisterGear();
@@ -34,7 +34,9 @@ namespace Player
                 Object.DontDestroyOnLoad(Root("AudioManager").AddComponent<AudioManager>());
                 GameObject scene = Root("SceneController");
                 scene.AddComponent<Camera>();
-                scene.AddComponent<LoginScript>();
+                LoginScript login = scene.AddComponent<LoginScript>();
+                foreach (string row in new[] { "MyServers/LastServer", "MyServers/NewServer" })
+                    login.ServerListPanel.transform.Find(row).gameObject.AddComponent<ServerPrefab>().loginScript = login;
             });
 
             Engine.RegisterScene("MainGame", () =>

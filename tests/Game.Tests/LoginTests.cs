@@ -111,7 +111,7 @@ namespace Game.Tests
             Restart();
             Click("SceneController LoginScript.ServerListRequest");
             Until(() => Active("SceneController/ServerListPanel/ServerList/00001"));
-            Click("SceneController/ServerListPanel/ServerList/00001 ServerPrefab.OnClick");
+            Click("SceneController/ServerListPanel/MyServers/LastServer ServerPrefab.OnClick");
             Until(() => Application.loadedLevelName == "MainGame" && Text("UI Root/UICamera/UI/Home/PlayerName") == name);
             Assert.NotNull(World.FindPlayer(name));
         }
