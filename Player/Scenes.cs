@@ -46,16 +46,17 @@ namespace Player
                 popUps.transform.Find("PopUp").gameObject.AddComponent<PopUpController>();
                 popUps.transform.Find("ShowMessage").gameObject.AddComponent<ShowMessage>();
                 GameObject home = GameObject.Find("UI Root/UICamera/UI/Home");
-                // GameManager and CheckHint stay active while a window hides Home (they pump the connection, feed
-                // the windows' delegates and keep the badges); the player labels are Home's.
+                // GameManager, CheckHint and ChatManager stay active while a window hides Home (they pump the
+                // connection, feed the windows' delegates, keep the badges and the chat history); the labels
+                // are Home's.
                 GameManager gm = home.transform.parent.gameObject.AddComponent<GameManager>();
                 home.transform.parent.gameObject.AddComponent<CheckHint>();
-                foreach (Component c in new Component[] { gm.PlayerAvatar, gm.AvatarBG, gm.PlayerName, gm.PlayerMoney, gm.PlayerIngot, gm.PlayerLevel, gm.PlayerExp, gm.PlayerFC, gm.ExpProgress })
+                ChatManager chat = home.transform.parent.gameObject.AddComponent<ChatManager>();
+                foreach (Component c in new Component[] { chat.ChatLabel, chat.SysLabel, gm.PlayerAvatar, gm.AvatarBG, gm.PlayerName, gm.PlayerMoney, gm.PlayerIngot, gm.PlayerLevel, gm.PlayerExp, gm.PlayerFC, gm.ExpProgress })
                     c.transform.parent = home.transform;
                 gm.LOGO.transform.parent = home.transform;
                 // The FC label starts at 0, as GameManager's animation reads it as a number.
                 gm.PlayerFC.text = "0";
-                home.AddComponent<ChatManager>();
             });
         }
 

@@ -25,6 +25,10 @@ namespace Game.Tests
                 World.FindPlayer(name).Push(ClientCommand.ReceiveSystemMessage, "今晚维护");
             Until(() => Active(Home + "SysLabel") && Text(Home + "SysLabel") == "今晚维护");
             Until(() => !Active(Home + "SysLabel"));
+            // A line that arrives on Home is still in the chat window's history.
+            lock (World.Lock)
+                World.FindPlayer(name).Push(ClientCommand.ReceiveChatMessage, new ChatInfo { PlayerName = "rival", ChatContent = "hi", ChatTime = DateTime.Now });
+            Until(() => Text(Home + "ChatLabel") == "rival:hi");
 
             const string Chat = "UI Root/WindowCamera/ChatPanel";
             Click(Home + "Buttons/306_Chat GameManager.OnClickButtomButtons");
@@ -34,7 +38,7 @@ namespace Game.Tests
             Type(Chat + "/ChatInput", "hello world");
             Click(Chat + " ChatPanelController.OnClickSend");
             Until(() => Said("helloworld"));
-            Assert.Equal(1, Engine.Lookup(Chat + "/ChatList", false).transform.childCount);
+            Assert.Equal(2, Engine.Lookup(Chat + "/ChatList", false).transform.childCount);
             Assert.Equal(name + ":helloworld", Text(Home + "ChatLabel"));
         }
 
