@@ -31,8 +31,8 @@ namespace Game.Tests
             Start();
             string name = EnterGame();
             Open("102_Store", Store);
-            Click(Store + " StoreController.OnCheckItemStore");
             Assert.Equal("1000", Text(Store + "/ItemList/Item00/labelPrice"));
+            Assert.False(Active(Store + "/MoneyTree"));
             Assert.False(Active(Store + "/ItemList/Item02"));
 
             Click(Store + "/ItemList/Item00 StoreItemObject.OnClickBuy");
@@ -89,16 +89,17 @@ namespace Game.Tests
             Start();
             EnterGame();
             Open("102_Store", Store);
-            Click(Store + " StoreController.OnCheckMoneyTree");
-            Assert.Equal(string.Format(StoreController.MoneyTreeText, 1), Text(Store + "/labelBuyCount"));
-            Assert.Equal("10", Text(Store + "/labelPrice"));
+            Click(Store + "/Tabs/MoneyTree");
+            Assert.False(Active(Store + "/ItemList"));
+            Assert.Equal(string.Format(StoreController.MoneyTreeText, 1), Text(Store + "/MoneyTree/labelBuyCount"));
+            Assert.Equal("10", Text(Store + "/MoneyTree/labelPrice"));
 
-            Click(Store + "/BtnBuy StoreController.OnClickBuyMoneyTree");
+            Click(Store + "/MoneyTree/BtnBuy StoreController.OnClickBuyMoneyTree");
             Until(() => Said("购买成功"));
             Assert.Equal("贝里:11000", Text(Store + "/labelMoney"));
             Assert.Equal("宝石:90", Text(Store + "/labelIngot"));
-            Assert.Equal(string.Format(StoreController.MoneyTreeText, 0), Text(Store + "/labelBuyCount"));
-            Assert.False(Active(Store + "/BtnBuy"));
+            Assert.Equal(string.Format(StoreController.MoneyTreeText, 0), Text(Store + "/MoneyTree/labelBuyCount"));
+            Assert.False(Active(Store + "/MoneyTree/BtnBuy"));
         }
 
         [Fact]
