@@ -81,9 +81,9 @@ public class SelectItemController : MonoBehaviour
     {
         gameObject.SetActive(true);
 
+        maxNum = mMaxNum;
         // The selection is a copy, so toggling never changes the caller's list.
         SelectItems = new List<ItemValue>(mSelectItems);
-        maxNum = mMaxNum;
         doneDelegate = mDoneDelegate;
 
         transform.FindChild("ScrollBar").GetComponent<UIScrollBar>().value = 0;

@@ -111,6 +111,7 @@ namespace Game.Tests
             Click(Smelting + " SmeltingController.OnClickSmelting");
             Assert.True(Said("请放入装备"));
             Click(Smelting + "/ItemList/Item00 SmeltingController.OpenSelectItemPanel");
+            Assert.Equal("已选择:0/6", Text(Smelting + "/SelectItemPanel/Label"));
             Click(Smelting + "/SelectItemPanel/ItemList/Item00");
             Assert.Equal("已选择:1/6", Text(Smelting + "/SelectItemPanel/Label"));
             Click(Smelting + "/SelectItemPanel SelectItemController.OnClickDefine");
