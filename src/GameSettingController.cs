@@ -28,20 +28,20 @@ public class GameSettingController : MonoBehaviour {
         // Only 1 counts as chat open; any other value selects the off toggle.
         if (Client.GameRoleData.RoleData.roleInfo.Sys_User_Seting.sus_chat_open == 1)
         {
-            tgonset.startsActive = true;
-            tgoffset.startsActive = false;
+            tgonset.value = true;
+            tgoffset.value = false;
         }
         else
         {
-            tgonset.startsActive = false;
-            tgoffset.startsActive = true;
+            tgonset.value = false;
+            tgoffset.value = true;
         }
         // Every quality toggle is cleared first, so only the bits set in the saved value end up
         // checked.
         foreach (var key in GameLanguage.QualityText)
         {
             UIToggle tg = transform.FindChild("AutoSellEquip/" + key.Key).GetComponent<UIToggle>();
-            tg.startsActive = false;
+            tg.value = false;
 
             UILabel lb = transform.FindChild("AutoSellEquip/" + key.Key + "/Label").GetComponent<UILabel>();
             lb.text = key.Value;
@@ -54,7 +54,7 @@ public class GameSettingController : MonoBehaviour {
         foreach (Quality item in qualitys)
         {
             UIToggle tg = transform.FindChild("AutoSellEquip/" + ((int)item).ToString()).GetComponent<UIToggle>();
-            tg.startsActive = true;       
+            tg.value = true;       
         }
     }
 

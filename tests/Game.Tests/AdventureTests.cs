@@ -158,6 +158,12 @@ namespace Game.Tests
                 Assert.Equal(2, World.FindPlayer(name).Role.Sys_User_Seting.sus_sell_quality);
                 Assert.Equal(0, World.FindPlayer(name).Role.Sys_User_Seting.sus_chat_open);
             }
+            // A box ticked and cancelled shows as saved when the dialog opens again.
+            Click(V + "ButtonSetting BattleController.OnButtonBattleSettingClick");
+            Click(S + "/AutoSellEquip/10504");
+            Click(S + " GameSettingController.OnBtnCancelClick");
+            Click(V + "ButtonSetting BattleController.OnButtonBattleSettingClick");
+            Assert.False(Engine.Lookup(S + "/AutoSellEquip/10504", false).GetComponent<UIToggle>().value);
         }
 
         [Fact]
