@@ -36,6 +36,8 @@ public class UILabel : UIWidget
         set
         {
             value = value ?? "";
+            // A text set while hidden, even the same one, is printed when the label is shown again.
+            hidden = !gameObject.activeInHierarchy;
             if (value == mText) return;
             mText = value;
             // The size follows the text: one fontSize square per character, one line per '\n'.
@@ -47,7 +49,6 @@ public class UILabel : UIWidget
             }
             width = longest * (fontSize + spacingX);
             height = lines.Length * fontSize;
-            hidden = !gameObject.activeInHierarchy;
             Engine.Label(this, value);
         }
     }

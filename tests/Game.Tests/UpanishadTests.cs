@@ -127,10 +127,16 @@ namespace Game.Tests
             Click(Rows + "00 UpanishadExchangeObject.OnClickExchange");
             Assert.True(Said("奥义残页不足."));
 
-            Change(name, p => p.Role.Sys_User_Internals.sui_residual_page = 10, DataType.ResidualPage, 10);
-            Until(() => Text(Panel + "Exchange/labelNum") == "10");
-            Click(Rows + "00 UpanishadExchangeObject.OnClickExchange");
-            Until(() => Said("兑换成功") && Text(Panel + "Exchange/labelNum") == "0");
+            Change(name, p => p.Role.Sys_User_Internals.sui_residual_page = 20, DataType.ResidualPage, 20);
+            Until(() => Text(Panel + "Exchange/labelNum") == "20");
+            // Each exchange's toast reuses the first one, gone by then, and is printed again.
+            for (int left = 10; left >= 0; left -= 10)
+            {
+                Until(() => !Active("UI Root/PopUpCamera/ShowMessage"));
+                Click(Rows + "00 UpanishadExchangeObject.OnClickExchange");
+                Until(() => Text(Panel + "Exchange/labelNum") == left.ToString());
+            }
+            Until(() => { lock (Output) return Output.Count(l => l.EndsWith(" = 兑换成功")) == 2; });
         }
     }
 }
