@@ -209,7 +209,7 @@ namespace UnityEngine
             return found;
         }
 
-        // show [path]: the active hierarchy with each component's state.
+        // show [path]: the active hierarchy with each component's state, marking what is scaled to nothing.
         private static void Show(string args)
         {
             if (args.Length == 0)
@@ -231,6 +231,9 @@ namespace UnityEngine
         private static void ShowTree(GameObject go, int depth)
         {
             var line = depth == 0 ? PathOf(go) : new string(' ', depth * 2) + go.mName;
+            // Scaled to nothing (how the game hides a badge): active, but not seen.
+            if (go.transform.localScale.x == 0 || go.transform.localScale.y == 0)
+                line += " (scale 0)";
             foreach (var c in go.comps)
             {
                 if (c is Transform)
