@@ -80,7 +80,8 @@ namespace GameLib.GameService
 
         // Binds a handler by name and parameter types. Its [CommandID] must name a TClient method with the same
         // parameters (a push) or a TServer method whose out-parameters then return value are those (a reply).
-        // Registering the same instance and method again replaces the earlier registration.
+        // Registering the same method of the same class again, from any instance of it, replaces the earlier
+        // registration: a reply or push reaches the newest instance of each class that registered it.
         public void RegisterInvokeInstance(SwitchAction sw, object instance, string methodName, params Type[] types)
         {
             types = types ?? Type.EmptyTypes;
@@ -100,7 +101,7 @@ namespace GameLib.GameService
             List<Handler> list;
             if (!table.TryGetValue(a.ID, out list))
                 table[a.ID] = list = new List<Handler>();
-            list.RemoveAll(x => x.Instance == instance && x.Method == h);
+            list.RemoveAll(x => x.Instance.GetType() == instance.GetType() && x.Method == h);
             list.Add(new Handler { Switch = sw, Instance = instance, Method = h });
         }
 

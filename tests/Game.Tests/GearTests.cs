@@ -106,11 +106,19 @@ namespace Game.Tests
         [Fact]
         public void SellingOnePieceOrAQualityPaysForIt()
         {
-            OpenWarehouse();
+            Start();
+            EnterGame();
+            // The crew screen's details, shown first, do not take the warehouse's sale reply too.
+            Click("UI Root/UICamera/UI/Home/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
+            Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
+            Click(Baby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
+            Click("UI Root/UICamera/UI/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
+            Until(() => Active(Store + "Lists/Equipment"));
             Click(Store + "Lists/Equipment/ParentList/Equipment00");
             Assert.Equal("卖出", Text(Store + Details + "btnSell/Label"));
             Click(Store + Details + "btnSell");
             Until(() => Said("获得贝里100"));
+            lock (Output) Assert.Single(Output, l => l.EndsWith(" = 获得贝里100"));
             Assert.Equal("0/50", Text(Store + "Lists/Equipment/labelNum"));
             Assert.False(Active(Store + Details.TrimEnd('/')));
 
