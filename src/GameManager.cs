@@ -351,6 +351,7 @@ public class GameManager : MonoBehaviour
                             LoginScript.isReconnect = 0;
                         }
                         // On failure the game returns to the Login scene.
+                        LoadingController.WaitData(false);
                         Application.LoadLevel("Login");
                     }
                     break;

@@ -8,10 +8,10 @@
 //                 value (none if void).
 //   kind 3 push:  server -> client, id = [CommandID] of a TClient method, payload = its parameters in order.
 // Each value is written as its declared parameter type (a null is the single byte 0).
-// Run() status: InitedNull before ConnectTo; ConnectingServer while connecting; then ConnectedServer when the
-// login is accepted, VerifyFailed when refused, CantConnectServer when the connection fails. After a drop:
-// ConnectionBreak once, then ReadySocket until ConnectTo, then (ConnectingServer and) Success, or Fail if that
-// reconnect fails or is refused. Disconnect after Close().
+// Run() status, each held until the next change (every caller of Run sees it): InitedNull before ConnectTo;
+// ConnectingServer while connecting; then ConnectedServer when the login is accepted, VerifyFailed when refused,
+// CantConnectServer when the connection fails. After a drop: ReadySocket until ConnectTo, then ConnectionBreak
+// while that reconnection is under way, then Success, or Fail if it fails or is refused. Disconnect after Close().
 using System;
 using System.Buffers.Binary;
 using System.Collections.Concurrent;
@@ -36,6 +36,7 @@ namespace GameLib.GameService
         readonly Dictionary<int, List<Handler>> replyHandlers = new Dictionary<int, List<Handler>>();
         readonly Dictionary<int, List<Handler>> pushHandlers = new Dictionary<int, List<Handler>>();
         ClientStatus status = ClientStatus.InitedNull;
+        int unseen;
         Connection conn;
         ReportInvokeInfo report;
 
@@ -49,7 +50,8 @@ namespace GameLib.GameService
             bool again = status == ClientStatus.ConnectionBreak || status == ClientStatus.ReadySocket;
             Drop();
             this.report = report;
-            status = ClientStatus.ConnectingServer;
+            status = again ? ClientStatus.ConnectionBreak : ClientStatus.ConnectingServer;
+            unseen = 2;
             Connection c = conn = new Connection { Reconnect = again };
             byte[] loginBytes = login != null ? login() : null;
             new Thread(() => c.Receive(server, fallback, loginBytes)) { IsBackground = true }.Start();
@@ -57,6 +59,14 @@ namespace GameLib.GameService
 
         public ClientStatus Run()
         {
+            // What ConnectTo set is returned twice before anything that arrived is read, so that the game's
+            // caller of ConnectTo sees it on its next Run even when another caller runs in between (on a real
+            // network a connection takes several frames; here it can be answered within one).
+            if (unseen > 0)
+            {
+                unseen--;
+                return status;
+            }
             Connection c;
             byte[] frame;
             while ((c = conn) != null && c.Frames.TryDequeue(out frame))
@@ -66,10 +76,7 @@ namespace GameLib.GameService
                 if (status != before)
                     break;
             }
-            ClientStatus s = status;
-            if (s == ClientStatus.ConnectionBreak)
-                status = ClientStatus.ReadySocket;
-            return s;
+            return status;
         }
 
         public void Close()
@@ -127,7 +134,7 @@ namespace GameLib.GameService
             {
                 Drop();
                 if (kind == DroppedKind && c.Accepted)
-                    status = ClientStatus.ConnectionBreak;
+                    status = ClientStatus.ReadySocket;
                 else if (c.Reconnect)
                     status = ClientStatus.Fail;
                 else

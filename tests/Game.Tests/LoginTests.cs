@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using GameServer.ShareModel;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Harness;
@@ -114,6 +119,35 @@ namespace Game.Tests
             Click("SceneController/ServerListPanel/MyServers/LastServer ServerPrefab.OnClick");
             Until(() => Application.loadedLevelName == "MainGame" && Text("UI Root/UICamera/UI/Home/PlayerName") == name);
             Assert.NotNull(World.FindPlayer(name));
+        }
+
+        // The game's connection drops in MainGame: the game connects and logs in again (pushes reach it again);
+        // when that reconnection fails, it goes back to Login without the waiting overlay.
+        [Fact]
+        public void ADroppedConnectionLogsInAgainOrGoesBackToLogin()
+        {
+            Start();
+            string name = EnterGame();
+            void Drop()
+            {
+                object conn = Client.Env.TheU3DClient.GetType().GetField("conn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Env.TheU3DClient);
+                conn.GetType().GetMethod("Close").Invoke(conn, null);
+            }
+            Drop();
+            Until(() => Said("连接失败，正在尝试重新连接"));
+            Until(() => LoginScript.isReconnect == -1 && Text("UI Root/UICamera/UI/Home/PlayerName") == name);
+            lock (World.Lock)
+                World.FindPlayer(name).Give(new List<ItemValue> { new ItemValue { nType = (int)DataType.Coin, nValue = 500 } });
+            Until(() => Text("UI Root/UICamera/UI/Home/PlayerMoney") == "10500");
+
+            // A game server that never answers, then goes away.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            LoginScript.serverObject.tcp_server_port = ((IPEndPoint)silent.LocalEndpoint).Port.ToString();
+            Drop();
+            Until(() => Active("LoadingController/WaitDataPanel"));
+            silent.Stop();
+            Until(() => Application.loadedLevelName == "Login" && Active("SceneController/MainPanel") && !Active("LoadingController/WaitDataPanel"));
         }
     }
 }
