@@ -87,8 +87,9 @@ namespace GameLib.GameService
 
         // Binds a handler by name and parameter types. Its [CommandID] must name a TClient method with the same
         // parameters (a push) or a TServer method whose out-parameters then return value are those (a reply).
-        // Registering the same method of the same class again, from any instance of it, replaces the earlier
-        // registration: a reply or push reaches the newest instance of each class that registered it.
+        // Registering the same method again replaces the same instance's earlier registration, and that of an older
+        // instance of the same class that is no longer shown (a panel registering on each OnEnable); instances that
+        // are shown together (one per list row) and instances of other classes each still get the reply or push.
         public void RegisterInvokeInstance(SwitchAction sw, object instance, string methodName, params Type[] types)
         {
             types = types ?? Type.EmptyTypes;
@@ -108,7 +109,8 @@ namespace GameLib.GameService
             List<Handler> list;
             if (!table.TryGetValue(a.ID, out list))
                 table[a.ID] = list = new List<Handler>();
-            list.RemoveAll(x => x.Instance.GetType() == instance.GetType() && x.Method == h);
+            list.RemoveAll(x => x.Method == h && (x.Instance == instance
+                || x.Instance.GetType() == instance.GetType() && x.Instance is UnityEngine.Behaviour b && !(b && b.enabled && b.gameObject.activeInHierarchy)));
             list.Add(new Handler { Switch = sw, Instance = instance, Method = h });
         }
 
