@@ -185,8 +185,8 @@ public class BattleCopyObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Server reply to SetCopyFight; opens the battle window on success, and stores the remembered
-    /// group only after a category 1 background click.
+    /// Server reply to SetCopyFight, which every item gets; opens the battle window on success, and
+    /// stores the remembered group only in the item whose background was clicked for this reply.
     /// </summary>
     [CommandID(28)]
     [MethodType(MethodTypeEnum.Notification)]
@@ -202,5 +202,6 @@ public class BattleCopyObject : MonoBehaviour
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Fight_Notes.sufn_cur_bcg_id = selBCGID;
             }
         }
+        isSelBCG = false;
     }
 }

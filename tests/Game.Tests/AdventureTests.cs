@@ -57,10 +57,17 @@ namespace Game.Tests
             OpenMap();
             Assert.Equal("新手海域", Text(Map + "CopyList/Copy00/LabelCopyName"));
             Assert.Equal("3", Text(Map + "labelNum"));
-            Click(Map + "CopyList/Copy00 BattleCopyObject.OnCopyBGClick");
-            Until(() => WindowsManager.WindowsType == WindowsType.Venture);
-
+            // To the second map and back: every row gets the reply, and the clicked one marks where the fight stays.
+            const string Met = "[ffffff]您遇到了[-][21ee34] LV.1 新手海域 敌人数:2[-]";
+            Click(Map + "CopyList/Copy01 BattleCopyObject.OnCopyBGClick");
+            Until(() => Said("[ffffff]您遇到了[-][21ee34] LV.1 珊瑚海域 敌人数:2[-]"), 2000);
+            int met = Count(Met);
             Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Click(Map + "CopyList/Copy00 BattleCopyObject.OnCopyBGClick");
+            Until(() => Count(Met) > met, 2000);
+            Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Until(() => Active(Map + "CopyList/Copy00/ItemBOSS/LabelGuaji") && !Active(Map + "CopyList/Copy01/ItemBOSS/LabelGuaji"));
+
             Click(Map + "CopyList/Copy00/ItemBOSS/Icon BattleCopyObject.OnBossIconClick");
             Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(V + "Flag/LabelName") == "海盗船长");
             Assert.Equal("2", Text(Map + "labelNum"));
