@@ -134,7 +134,10 @@ namespace Servers
             }
             object ret;
             lock (world.Lock)
+            {
                 ret = h.Invoke(commands, BindingFlags.DoNotWrapExceptions, null, args, null);
+                commands.Player?.Refigure();
+            }
             IEnumerable<object> values = ps.Where(p => p.IsOut).Select(p => args[p.Position]);
             Send(ReplyKind, id, m.ReturnType == typeof(void) ? values : values.Append(ret));
         }

@@ -9,8 +9,11 @@ using System.Reflection;
 using System.Text.Json;
 using GameLib.BetterSerialize;
 using GameLib.Zip;
+using GameServer.BaseModel;
 using GameServer.IService;
 using GameServer.Model;
+using GameServer.Service.Fight;
+using GameServer.Service.Fight.RoleDatas;
 using GameServer.ShareModel;
 
 namespace Servers
@@ -172,11 +175,31 @@ namespace Servers
             this.world = world;
             Account = account;
             Role = role;
+            Refigure();
+        }
+
+        // Combat power as the client reckons it (GameServer.Service.Fight): each piece's own, each crew
+        // member's, then with the supports' share the fielded members' and the player's total (UserData).
+        // Kept after each command and before each push, so what is sent carries it.
+        public void Refigure()
+        {
+            // The Fight code reads the tables the client loads; the stand-in program on its own has the world's.
+            Client.GameBaseData.baseDatas = Client.GameBaseData.baseDatas ?? world.Data.BaseData;
+            foreach (Sys_User_Equipment e in Role.Sys_User_Equipments)
+            {
+                Base_Attribute a = new Base_Attribute();
+                new EquipmentData(e.sue_id, Role).IncAttribute(a);
+                e.sue_FC = FightGlobal.StatisticsFC(a);
+            }
+            foreach (Sys_User_Baby b in Role.Sys_User_Babys)
+                new BabyData(b, Role);
+            new UserData(Role);
         }
 
         // Sends the push of the IClientService method with that ClientCommand id to the player's connections.
         public void Push(ClientCommand cmd, params object[] args)
         {
+            Refigure();
             lock (Sessions)
             {
                 foreach (Session s in Sessions)

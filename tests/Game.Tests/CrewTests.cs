@@ -88,6 +88,7 @@ namespace Game.Tests
             Click(form + "BabyList/4096");
             Until(() => Active(Pop + "SelectBaby"));
             Assert.EndsWith("厨师", Text(Pop + "SelectBaby/BabyList/Baby00/LabelName"));
+            Assert.Equal("525", Text(Pop + "SelectBaby/BabyList/Baby00/LabelFC"));
             Click(Pop + "SelectBaby/BabyList/Baby00 SelectBabyObject.OnClickChange");
             Until(() => Text(form + "LabelBabyCount") == "3/3");
             Assert.False(Active(Pop + "SelectBaby"));

@@ -58,6 +58,7 @@ namespace Game.Tests
             Click(up + " EquipmentQualityUpController.OnClickQualityUp");
             Until(() => Said("升星成功!"));
             Until(() => Text(up + "LabelCurrAttribute/Value") == "150");
+            Assert.Equal("150", Text(up + "LabelCurrAttribute/FC"));
             Assert.Equal("[ffffff]需要[21ee34]贝里[-]:100000(当前拥有9900)\n[-]", Text(up + "LabelCondition"));
             Click(up + " EquipmentQualityUpController.OnClickQualityUp");
             Assert.True(Said("材料不足"));

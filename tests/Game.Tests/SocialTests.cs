@@ -47,19 +47,28 @@ namespace Game.Tests
         {
             Start();
             string name = EnterGame();
+            Click(Reward + " RewardUIMgr.CloseRewardUI");
+            Click(Act + " ActivityUIMgr.CloseActivityUI");
             lock (World.Lock)
             {
                 World.Register("rival", "secret1");
                 var rival = World.PlayerOf(World.Accounts["rival"]);
-                rival.Role.Sys_User.su_FC = 2000000;
-                rival.Role.Sys_User_Babys.ForEach(c => c.sub_level = 9);
-                World.FindPlayer(name).Role.Sys_User.su_FC = 1000000;
+                var me = World.FindPlayer(name);
+                // The server strengthens both crews and pushes them, as a command would.
+                rival.Role.Sys_User_Babys.ForEach(c => { c.sub_level = 9; c.sub_ATC += 2000000; });
+                me.Role.Sys_User_Babys.ForEach(c => c.sub_ATC += 1000000);
+                rival.Push(ClientCommand.UpdateSysUserBaby, rival.Role.Sys_User_Babys);
+                me.Push(ClientCommand.UpdateSysUserBaby, me.Role.Sys_User_Babys);
             }
+            // Two fielded members with 1000000 more attack each.
+            Until(() => Text(Home + "PlayerFC") == "2000965");
             const string Rank = "UI Root/WindowCamera/RankPanel/";
             Click(Home + "Buttons/205_Rank GameManager.OnClickCenterButtons");
             Click(Rank + "CheckBox/Toggle1 RankController.OnClickCheck");
             Until(() => Said("我的排名    第2名"));
             Assert.Equal("rival", Text(Rank + "RankList/Rank00/LabelPlayerName"));
+            // The server's combat power is the one the client computes.
+            Assert.Equal("2000965", Text(Rank + "RankList/Rank01/LabelPlayerFC"));
 
             Click(Rank + "RankList/Rank00 RankObject.OnClickView");
             // The rival's crew, read-only.
