@@ -64,6 +64,9 @@ namespace Servers
                     level = foeFighters.Count == 0 ? 0 : foeFighters.Max(f => f.level), bg = bcg.bcm_bg, fighters = foeFighters },
             };
             bool win = units.Any(u => u.Side == 0 && u.Hp > 0);
+            // A won boss, daily or challenge fight passes its copy (the rank's copy tab).
+            if (win && kind != FightExtraMsg.Invalid)
+                r.Sys_User_Copy_Groups.Find(c => c.bcg_id == bc.bcg_id).sucg_is_pass = 1;
             itemValue = win ? Fights.Drops(b, bc, 1) : new List<ItemValue>();
             if (itemValue.Count > 0)
                 Player.Give(itemValue);

@@ -94,6 +94,11 @@ namespace Game.Tests
             Click(Map + "selectDifficult/Buttons/101");
             Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(V + "Flag/LabelName") == "铜贝森林·初级");
             Assert.Equal("今日剩余次数:4", Text(Map + "CopyList/Copy00/LabelCopyDescribe"));
+            // Won, the copy ranks the player on the rank window's copy tab.
+            Until(() => Said("恭喜获得[21ee34]贝里*100[-]"), 3000);
+            Click("UI Root/UICamera/UI/Buttons/205_Rank GameManager.OnClickCenterButtons");
+            Click("UI Root/WindowCamera/RankPanel/CheckBox/Toggle2 RankController.OnClickCheck");
+            Until(() => Said("我的排名    第1名"));
         }
 
         [Fact]
