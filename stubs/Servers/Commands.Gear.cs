@@ -161,6 +161,8 @@ namespace Servers
             else
                 Player.Role.Sys_User_Internals.sui_hone_value -= num;
             Player.Push(ClientCommand.UpdateSysUserDataValue, (DataType)type, new List<long> { GearOwned(type, id) });
+            if (type == (int)DataType.Gold)
+                Consume(num);
         }
     }
 }

@@ -110,20 +110,33 @@ namespace Servers
         {
             Sys_Activity_Store s = Player.Role.Sys_Activity_Stores.Find(c => c.sas_id == sas_id);
             Sys_User_Activity_Store r = SocialState.Record(world, Player, sas_id);
-            Sys_User u = Player.Role.Sys_User;
-            bool coin = s.sas_price_type == (int)DataType.Coin;
-            if (s.sas_vip_limit > u.su_vip || r.suas_num >= s.sas_limit_per_user_count || r.suas_server_num >= s.sas_limit_server_count
-                || (coin ? u.su_coin : u.su_gold) < s.sas_price)
+            if (s.sas_vip_limit > Player.Role.Sys_User.su_vip || r.suas_num >= s.sas_limit_per_user_count || r.suas_server_num >= s.sas_limit_server_count
+                || !Pay(s.sas_price_type, s.sas_price))
                 return r;
-            if (coin)
-                u.su_coin -= s.sas_price;
-            else
-                u.su_gold -= s.sas_price;
-            Player.Push(ClientCommand.UpdateSysUserDataValue, (DataType)s.sas_price_type, new List<long> { coin ? u.su_coin : u.su_gold });
             r.suas_num++;
             r.suas_server_num++;
             Player.Give(SocialState.Goods(s.sas_items));
             return r;
+        }
+
+        // Gems paid count toward the accumulated-spend activity (Sum_Consume): each of its rewards' progress
+        // grows, finished at the reward's target (the last number of sar_complete).
+        void Consume(int gems)
+        {
+            RoleData r = Player.Role;
+            List<Sys_User_Activity> changed = new List<Sys_User_Activity>();
+            foreach (Sys_Activity_Reward reward in r.Sys_Activity_Rewards.Where(c => r.Sys_Activitys.Exists(a => a.sa_id == c.sa_id && a.sa_type == (int)ActivityType.Sum_Consume)))
+            {
+                Sys_User_Activity a = r.Sys_User_Activitys.Find(c => c.sar_id == reward.sar_id);
+                if (a == null)
+                    continue;
+                a.sua_progress += gems;
+                if (a.sua_progress >= int.Parse(reward.sar_complete.Split(',').Last()))
+                    a.sua_is_over = 1;
+                changed.Add(a);
+            }
+            if (changed.Count > 0)
+                Player.Push(ClientCommand.UpdateSysUserActivitys, changed);
         }
     }
 

@@ -80,6 +80,8 @@ namespace Servers
                 default: r.Sys_User_Fusion.suf_baby_fusion_purple_value = (int)left; break;
             }
             Player.Push(ClientCommand.UpdateSysUserDataValue, (DataType)type, new List<long> { left });
+            if (type == (int)DataType.Gold)
+                Consume(price);
             return true;
         }
 

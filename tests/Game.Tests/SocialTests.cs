@@ -161,6 +161,10 @@ namespace Game.Tests
             Until(() => Said("购买次数: 2/3"));
             Click(Act + "/grids4/items3(Clone)/Btn0");
             Assert.True(Said("宝石不足."));
+            // The 80 gems count toward the accumulated spend (seeded at 100).
+            Click(Act + " ActivityUIMgr.OpenNextUI");
+            Click(Act + " ActivityUIMgr.OpenNextUI");
+            Until(() => Text(Act + "/labels3") == "180");
         }
 
         [Fact]
