@@ -100,12 +100,19 @@ namespace Servers
         }
 
         // Takes the training's materials num times over; the result (each stat +num) waits for SaveBabyCulture.
+        // Refused past what remains of the cap, reckoned as the client shows it (LabelCultureLimit).
         public int[] BabyCulture(long sub_id, int bbc_id, int num)
         {
             Base_Baby_Culture c = CrewData.Base_Baby_Cultures.Find(x => x.bbc_id == bbc_id);
+            Sys_User_Baby baby = CrewBaby(sub_id);
+            if (4 * num > CrewGrowth(baby).bbg_extra_piont * baby.sub_level - baby.sub_extra_HP - baby.sub_extra_ATC - baby.sub_extra_INP - baby.sub_extra_DEF)
+            {
+                Player.Push(ClientCommand.ShowMessage, "已达培养上限.");
+                return new int[0];
+            }
             if (c == null || !CrewItems(c.bmc_material_group_id, num, true))
                 return new int[0];
-            cultureBaby = CrewBaby(sub_id);
+            cultureBaby = baby;
             culture = new[] { num, num, num, num };
             return culture;
         }

@@ -179,20 +179,28 @@ namespace Game.Tests
         [Fact]
         public void TrainingPreviewsThenSavesUpToTheCap()
         {
-            OpenMyBaby();
+            string name = OpenMyBaby();
             const string c = Pop + "BabyCulture/";
             Click(MyBaby + "Background/Buttons/BtnCulture MyBabyController.OnClickCulture");
             Until(() => Text(c + "LabelCultureLimit") == "4");
             Click(c + "toggles0");
             Click(c + "CultureBtn/Btn10 BabyCultureController.OnClickCulture");
             Assert.True(Said("培养果实不足."));
+            // With the fruits, ten trainings would pass the cap: the server refuses them.
+            lock (World.Lock)
+                World.FindPlayer(name).Give(new List<ItemValue> { new ItemValue { nType = (int)GameItemType.Item, nItemID = 2, nValue = 9 } });
+            Until(() => Text(c + "LabelItemNum") == "12");
+            Click(c + "CultureBtn/Btn10 BabyCultureController.OnClickCulture");
+            Until(() => Said("已达培养上限."));
+            Assert.False(Active(c + "SavePanel"));
             Click(c + "CultureBtn/Btn1 BabyCultureController.OnClickCulture");
             Until(() => Active(c + "SavePanel"));
             Assert.Equal("+1", Text(c + "LabelHP/ExtraValue"));
             Click(c + "SavePanel/BtnSave BabyCultureController.OnClickSave");
             Until(() => Said("保存成功."));
             Assert.Equal("301", Text(c + "LabelHP/CurrValue"));
-            Assert.Equal("2", Text(c + "LabelItemNum"));
+            Assert.Equal("11", Text(c + "LabelItemNum"));
+            lock (Output) Output.Clear();
             Click(c + "CultureBtn/Btn1 BabyCultureController.OnClickCulture");
             Assert.True(Said("已达培养上限."));
         }
