@@ -63,9 +63,10 @@ namespace Servers
             return SellGear(Player.Role.Sys_User_Equipments.FindAll(c => c.sue_id == sell_item_id && c.sub_id == 0));
         }
 
+        // Not what was levelled or starred up: pieces come at level 1 and star 1 at most (as the forge makes them).
         public int SellItemByQuality(GameItemType type, Quality quality)
         {
-            return SellGear(Player.Role.Sys_User_Equipments.FindAll(c => c.sub_id == 0 && c.sue_quality == (int)quality
+            return SellGear(Player.Role.Sys_User_Equipments.FindAll(c => c.sub_id == 0 && c.sue_quality == (int)quality && c.sue_level <= 1 && c.be_star <= 1
                 && (type == GameItemType.Equipment ? c.sue_equip_type < 10820 : c.sue_equip_type > 10820)));
         }
 
@@ -104,8 +105,8 @@ namespace Servers
             }
             slot.sue_id = piece == null ? 0 : piece.sue_id;
             baby.sub_equipment = World.Bytes(slots);
-            PushGear(changed.ToArray());
             Player.Push(ClientCommand.UpdateSysUserBaby, new List<Sys_User_Baby> { baby });
+            PushGear(changed.ToArray());
             return true;
         }
 

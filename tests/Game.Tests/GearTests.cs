@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Threading;
+using GameServer.IService;
+using GameServer.Model;
 using Xunit;
 using static Game.Tests.Harness;
 
@@ -11,12 +15,13 @@ namespace Game.Tests
         const string Pop = "UI Root/PopUpCamera/";
         const string Details = "ItemDetails/equipmentDetails/";
 
-        static void OpenWarehouse()
+        static string OpenWarehouse()
         {
             Start();
-            EnterGame();
+            string name = EnterGame();
             Click("UI Root/UICamera/UI/Home/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
             Until(() => Active(Store + "Lists/Equipment"));
+            return name;
         }
 
         [Fact]
@@ -30,15 +35,18 @@ namespace Game.Tests
             Assert.False(Active(Pop + "SelectEquipment/currEquipment"));
             Assert.Equal("头盔系", Text(Pop + "SelectEquipment/EquipmentList/Equipment00/LabelEquipmentType"));
             Click(Pop + "SelectEquipment/EquipmentList/Equipment00 SelectEquipmentObject.OnClickEquip");
+            // A frame's time: the server's pushes arrive together, as on a device.
+            Thread.Sleep(100);
             Until(() => Text(Baby + "LabelBabyHP") == "生命:400");
-            Assert.False(Active(Pop + "SelectEquipment"));
+            Until(() => Text(Baby + "LabelBabyFC") == "570" && !Active(Pop + "SelectEquipment"));
 
             Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
             Assert.Equal("更换", Text(Baby + Details + "btnSell/Label"));
             Click(Baby + Details + "btnSell EquipmentDetails.OnClickChange");
             Click(Pop + "SelectEquipment/currEquipment SelectEquipmentObject.OnClickUnEquip");
+            Thread.Sleep(100);
             Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
-            Assert.False(Active(Baby + "BabyEquipments/10802/Equipment"));
+            Until(() => Text(Baby + "LabelBabyFC") == "470" && !Active(Baby + "BabyEquipments/10802/Equipment"));
 
             // The worn weapon has no next star.
             Click(Baby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
@@ -108,7 +116,7 @@ namespace Game.Tests
         public void SellingOnePieceOrAQualityPaysForIt()
         {
             Start();
-            EnterGame();
+            string name = EnterGame();
             // The crew screen's details, shown first, do not take the warehouse's sale reply too.
             Click("UI Root/UICamera/UI/Home/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
             Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
@@ -123,12 +131,21 @@ namespace Game.Tests
             Assert.Equal("0/50", Text(Store + "Lists/Equipment/labelNum"));
             Assert.False(Active(Store + Details.TrimEnd('/')));
 
+            // One of the two C-quality upanishads is at level 2 (as a level-up leaves it): the bulk sale keeps it.
+            lock (World.Lock)
+            {
+                Servers.Player p = World.FindPlayer(name);
+                Sys_User_Equipment levelled = p.Role.Sys_User_Equipments.Find(c => c.sue_id == 4);
+                levelled.sue_level = 2;
+                levelled.be_id = 4;
+                p.Push(ClientCommand.UpdateSysUserEquipment, new List<Sys_User_Equipment> { levelled }, new List<Sys_User_Equipment_Extra_Attribute>());
+            }
             Click(Store + "Tabs/Internal");
             Click(Store + " WarehouseController.OnClickSell");
             Assert.Equal("C级奥义*2", Text(Store + "BatchSellPanel/Btn1/Label"));
             Click(Store + "BatchSellPanel/Btn1");
-            Until(() => Said("获得100奥义"));
-            Assert.Equal("0/50", Text(Store + "Lists/Internal/labelNum"));
+            Until(() => Said("获得50奥义"));
+            Assert.Equal("1/50", Text(Store + "Lists/Internal/labelNum"));
             Assert.False(Active(Store + "BatchSellPanel"));
         }
 
