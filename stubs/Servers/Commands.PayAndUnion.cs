@@ -202,7 +202,7 @@ namespace Servers
             Base_Union_Level level = u == null ? null : world.Data.BaseData.Base_Union_Levels.First(c => c.bul_id == u.bul_id);
             bool coin = moneyType == DataType.Coin;
             if (u == null || moneyValue <= 0 || (coin ? m.suu_donate_coin + moneyValue > level.bul_donate_coin : m.suu_donate_gold + moneyValue > level.bul_donate_gold)
-                || !Pay((int)moneyType, moneyValue, false))
+                || !Pay((int)moneyType, moneyValue))
                 return null;
             if (coin)
                 m.suu_donate_coin += moneyValue;
@@ -219,7 +219,7 @@ namespace Servers
             Sys_Union u = UnionOfPlayer();
             Base_Union_Incense b = world.Data.BaseData.Base_Union_Incenses.Find(c => c.bui_id == bui_id);
             List<Sys_Union_Incense> log = Unions.Of(world).Incenses;
-            if (u == null || b == null || log.Exists(c => c.su_user_id == account.LoginID && c.sui_time >= DateTime.Today) || !Pay(b.bui_price_type, b.bui_price, false))
+            if (u == null || b == null || log.Exists(c => c.su_user_id == account.LoginID && c.sui_time >= DateTime.Today) || !Pay(b.bui_price_type, b.bui_price))
                 return false;
             Sys_User s = Player.Role.Sys_User;
             log.Add(new Sys_Union_Incense { sui_id = world.NextId(), bui_id = bui_id, su_id = u.su_id, su_user_id = account.LoginID, su_name = s.su_name, sui_time = DateTime.Now });

@@ -24,18 +24,6 @@ namespace Game.Tests
             return name;
         }
 
-        // The server sets the player's coin and tells the client.
-        static void Coins(string name, long coin)
-        {
-            lock (World.Lock)
-            {
-                Servers.Player p = World.FindPlayer(name);
-                p.Role.Sys_User.su_coin = coin;
-                p.Push(ClientCommand.UpdateSysUserDataValue, DataType.Coin, new List<long> { coin });
-            }
-            Until(() => Text(Home + "PlayerMoney") == coin.ToString());
-        }
-
         [Fact]
         public void RecruitDrawsOneFreeThenTenAndPreviewsThePool()
         {

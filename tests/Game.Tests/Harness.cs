@@ -79,6 +79,17 @@ namespace Game.Tests
             Until(() => Text("UI Root/UICamera/UI/Home/PlayerLevel") == "等级:" + level);
         }
 
+        // The server sets the player's coin and tells the client; waits for Home to show it.
+        public static void Coins(string name, long coin)
+        {
+            lock (World.Lock)
+            {
+                World.FindPlayer(name).Role.Sys_User.su_coin = coin;
+                World.FindPlayer(name).Push(ClientCommand.UpdateSysUserDataValue, DataType.Coin, new List<long> { coin });
+            }
+            Until(() => Text("UI Root/UICamera/UI/Home/PlayerMoney") == coin.ToString());
+        }
+
         // Steps frames (fixed delta) until the condition holds; the pause between frames only lets the
         // sockets' answers arrive, as they would while a real frame is drawn.
         public static void Until(Func<bool> condition, int frames = 1000)

@@ -213,6 +213,10 @@ namespace Game.Tests
             string item = Fac + "Go0/Items/Item0/";
             Until(() => Text(item + "Label2") == "1000" && Active(item + "Btn0"));
             Assert.True(Enabled(item + "Btn0"));
+            Coins(name, 520);
+            Click(item + "Btn0 UnionFacilityMgr.ClickIncense0");
+            Until(() => Said("贝里不足."));
+            Coins(name, 10000);
             Click(item + "Btn0 UnionFacilityMgr.ClickIncense0");
             Until(() => Text(Fac + "labels3") == name + " 贡献了 [d9ff3c]10[-] 贡献值\n");
             Assert.Equal("10", Text(Fac + "labels1"));
@@ -223,7 +227,7 @@ namespace Game.Tests
         [Fact]
         public void DonationsAreWholeThousandsWithinTheDailyCaps()
         {
-            EnterOwnUnion();
+            string name = EnterOwnUnion();
             Click(Base + "Donate UnionBaseMgr.OpenDonateUI");
             Assert.Equal("今日还能捐献10000贝里", Text(Fac + "labels4"));
             Type(Fac + "inputs0", "999");
@@ -242,6 +246,10 @@ namespace Game.Tests
             Type(Fac + "inputs1", "80");
             Click(Fac + "Gold UnionFacilityMgr.ClickDonateGold");
             Assert.True(Said("今日捐献宝石总金额不能超过上限"));
+            Coins(name, 520);
+            Type(Fac + "inputs0", "1000");
+            Click(Fac + "Coin UnionFacilityMgr.ClickDonateCoin");
+            Until(() => Said("贝里不足."));
         }
 
         [Fact]
