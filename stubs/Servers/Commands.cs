@@ -29,6 +29,14 @@ namespace Servers
         public LoginType Login(out RoleData roleData, out DateTime nowTime)
         {
             Player = world.PlayerOf(account);
+            // Stores not restocked since the last of their Base_Timers times are restocked, before this
+            // connection hears pushes.
+            foreach (Sys_User_Store s in Player.Role.Sys_User_Store.ToList())
+            {
+                int group = world.Data.BaseData.Base_Stores.First(c => c.bs_id == s.bs_id).bt_group_id;
+                if (world.Data.BaseData.Base_Timers.Exists(t => t.bt_group_id == group && World.LastTime(t.bt_time, DateTime.Now) > s.sus_refresh_time))
+                    Restock(s.bs_id);
+            }
             lock (Player.Sessions)
             {
                 if (!Player.Sessions.Contains(session))

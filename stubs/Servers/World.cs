@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json;
+using System.Threading;
 using GameLib.BetterSerialize;
 using GameLib.Zip;
 using GameServer.BaseModel;
@@ -50,6 +51,8 @@ namespace Servers
         // By LoginID (= Sys_User.su_user_id); made on the account's first Login.
         public readonly Dictionary<long, Player> Players = new Dictionary<long, Player>();
         readonly Dictionary<string, Account> tickets = new Dictionary<string, Account>();
+        readonly Timer timer;
+        DateTime lastTick = DateTime.Now;
         long lastLoginId = 10000;
         int lastId = 1000;
 
@@ -59,6 +62,30 @@ namespace Servers
             FillLists(Data.BaseData);
             FillLists(Data.NewPlayer);
             ZipHelper.Compress(Bytes(Data.BaseData), out PackedBaseData);
+            timer = new Timer(_ => Tick(), null, 1000, 1000);
+        }
+
+        // The last time (today's or yesterday's) that a Base_Timers time of day came.
+        public static DateTime LastTime(string time, DateTime now)
+        {
+            DateTime t = now.Date + TimeSpan.Parse(time);
+            return t > now ? t.AddDays(-1) : t;
+        }
+
+        // At each Base_Timers time every player online is told to refresh the stores (RefreshStore); the
+        // client answers with Refresh.
+        void Tick()
+        {
+            lock (Lock)
+            {
+                DateTime now = DateTime.Now;
+                if (Data.BaseData.Base_Timers.Exists(t => LastTime(t.bt_time, now) > lastTick))
+                {
+                    foreach (Player p in Players.Values)
+                        p.Push(ClientCommand.RefreshStore, RefreshType.Store);
+                }
+                lastTick = now;
+            }
         }
 
         public Player FindPlayer(string accountName)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using GameServer.BaseModel;
 using GameServer.IService;
 using GameServer.ShareModel;
 using Xunit;
@@ -68,6 +70,8 @@ namespace Game.Tests
             string name = EnterGame();
             Open("102_Store", Store);
             Click(Store + " StoreController.OnCheckItemStore");
+            // Restocked at login, the store counts down to the next timer time.
+            Assert.NotEqual("00:00:00", Text(Store + "/RefreshTime"));
             Click(Store + "/ItemList/Item00 StoreItemObject.OnClickBuy");
             Until(() => Text(Buy0) == "已购买");
 
@@ -77,9 +81,13 @@ namespace Game.Tests
 
             Click(Store + "/ItemList/Item00 StoreItemObject.OnClickBuy");
             Until(() => Text(Buy0) == "已购买");
+            // A timer time that comes within a second: the server tells the client, which asks for the refresh.
+            Base_Timer soon = new Base_Timer { bt_time = DateTime.Now.AddSeconds(1).ToString("HH:mm:ss") };
             lock (World.Lock)
-                World.FindPlayer(name).Push(ClientCommand.RefreshStore, RefreshType.Store);
-            Until(() => Text(Buy0) == "购买");
+                World.Data.BaseData.Base_Timers.Add(soon);
+            Until(() => Text(Buy0) == "购买", 10000);
+            lock (World.Lock)
+                World.Data.BaseData.Base_Timers.Remove(soon);
             Assert.Equal("宝石:80", Text(Store + "/labelIngot"));
         }
 
