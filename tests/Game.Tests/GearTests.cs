@@ -15,13 +15,12 @@ namespace Game.Tests
         const string Pop = "UI Root/PopUpCamera/";
         const string Details = "ItemDetails/equipmentDetails/";
 
-        static string OpenWarehouse()
+        static void OpenWarehouse()
         {
             Start();
-            string name = EnterGame();
+            EnterGame();
             Click("UI Root/UICamera/UI/Home/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
             Until(() => Active(Store + "Lists/Equipment"));
-            return name;
         }
 
         [Fact]
