@@ -84,8 +84,9 @@ namespace Game.Tests
         {
             lock (World.Lock)
             {
-                World.FindPlayer(name).Role.Sys_User.su_coin = coin;
-                World.FindPlayer(name).Push(ClientCommand.UpdateSysUserDataValue, DataType.Coin, new List<long> { coin });
+                Servers.Player p = World.FindPlayer(name);
+                p.Role.Sys_User.su_coin = coin;
+                p.Push(ClientCommand.UpdateSysUserDataValue, DataType.Coin, new List<long> { coin });
             }
             Until(() => Text("UI Root/UICamera/UI/Home/PlayerMoney") == coin.ToString());
         }
