@@ -248,14 +248,19 @@ public class UnionFacilityMgr : MonoBehaviour {
 
 	public void ClickDonateGold(){
 		string donateValue = inputs [1].value;
-		// int.Parse throws on an empty or over-long field.
-		int num = int.Parse (donateValue);
-		Base_Union_Level b_union_level = Client.GameBaseData.BaseDatas.Base_Union_Levels.Find (c=>c.bul_id == UnionInfoMgr.Instance.sysUnion.bul_id);
-		int gold_last_num = b_union_level.bul_donate_gold - GameRoleData.RoleData.roleInfo.Sys_User_Union.suu_donate_gold;
-		if (num > gold_last_num) {
-			WindowsManager.ShowMessage.Show ("今日捐献宝石总金额不能超过上限");
-		} else {
-			CommonMethod.SendMsg (ServerCommand.UnionDonate, new object[]{DataType.Gold, num}, true);
+		// An empty, non-numeric, over-long or non-positive field is refused, as the coin field's is.
+		int num;
+		if (int.TryParse (donateValue, out num) && num > 0) {
+			Base_Union_Level b_union_level = Client.GameBaseData.BaseDatas.Base_Union_Levels.Find (c=>c.bul_id == UnionInfoMgr.Instance.sysUnion.bul_id);
+			int gold_last_num = b_union_level.bul_donate_gold - GameRoleData.RoleData.roleInfo.Sys_User_Union.suu_donate_gold;
+			if (num > gold_last_num) {
+				WindowsManager.ShowMessage.Show ("今日捐献宝石总金额不能超过上限");
+			} else {
+				CommonMethod.SendMsg (ServerCommand.UnionDonate, new object[]{DataType.Gold, num}, true);
+			}
+		}
+		else {
+			WindowsManager.ShowMessage.Show("捐献宝石不能低于1");
 		}
 	}
 

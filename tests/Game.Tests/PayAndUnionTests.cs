@@ -240,6 +240,9 @@ namespace Game.Tests
             Type(Fac + "inputs0", "9000");
             Click(Fac + "Coin UnionFacilityMgr.ClickDonateCoin");
             Assert.True(Said("今日捐献金币总金额不能超过上限"));
+            Type(Fac + "inputs1", "0");
+            Click(Fac + "Gold UnionFacilityMgr.ClickDonateGold");
+            Assert.True(Said("捐献宝石不能低于1"));
             Type(Fac + "inputs1", "30");
             Click(Fac + "Gold UnionFacilityMgr.ClickDonateGold");
             Until(() => Text(Fac + "labels5") == "今日还能捐献70宝石");
