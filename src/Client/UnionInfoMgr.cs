@@ -85,12 +85,15 @@ namespace Client{
 			// A null union means the player has none, so the first page of the union list is
 			// requested instead.
 			if (mSysUnion == null) {
+				sysUnion = null;
 				CommonMethod.SendMsg(ServerCommand.GetUnionList, new object[]{0}, true);
-			}else if(unionUI != null){
+			}else{
 				sysUnion = mSysUnion;
 				GameRoleData.RoleData.roleInfo.Sys_User_Union = mSysUserUnion;
 				baseUnionLevel = GameBaseData.BaseDatas.Base_Union_Levels.Find(c=>c.bul_id == sysUnion.bul_id);
-				unionUI.RefreshUnionBase(sysUnion);
+				if (unionUI != null) {
+					unionUI.RefreshUnionBase(sysUnion);
+				}
 			}
 		}
 		//获取联盟成员

@@ -115,7 +115,7 @@ namespace Game.Tests
         [Fact]
         public void ApplyingToAUnionCanBeCancelled()
         {
-            EnterAtLevel15();
+            string name = EnterAtLevel15();
             lock (World.Lock)
                 Unions.Of(World).Create(Rival("admiral"), "海军");
             OpenUnion();
@@ -127,6 +127,17 @@ namespace Game.Tests
             Until(() => Active(row + "Btn1") && !Active(row + "Btn0"));
             Click(row + "Btn1");
             Until(() => Active(row + "Btn0") && !Active(row + "Btn1"));
+
+            // Taken in, then put out by the leader: the list offers applying and creating again.
+            lock (World.Lock)
+                Unions.Of(World).Join(World.FindPlayer(name), Unions.Of(World).List[0]);
+            Click("UI Root/UICamera/UI/Buttons/301_Home GameManager.OnClickButtomButtons");
+            OpenUnion();
+            Until(() => Text(Base + "labels1") == "海军");
+            lock (World.Lock)
+                Unions.Of(World).Leave(World.FindPlayer(name));
+            Click(Base + "Info UnionBaseMgr.CheckBaseUI");
+            Until(() => Active(List + "Btn4") && Active(row + "Btn0"));
         }
 
         [Fact]
