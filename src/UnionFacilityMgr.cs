@@ -57,14 +57,13 @@ public class UnionFacilityMgr : MonoBehaviour {
 	public void RefreshUnionStoreUI(){
 		storeItemInfo = GameRoleData.RoleData.roleInfo.Sys_User_Item_Stores.FindAll(c=>c.bs_id == 4);
 		// Integer division gives the zero-based index of the last page: 25 items give 2, shown as
-		// page 3. An exact multiple of 10 such as 20 gives 2, so the last page shown is empty.
-		storeMaxPage = storeItemInfo.Count / 10;
+		// page 3; 20 items give 1, and no items give 0.
+		storeMaxPage = (storeItemInfo.Count - 1) / 10;
+		// Sorted before paging, so the order holds across pages.
+		storeItemInfo.Sort ((a,b) => a.bis_id.CompareTo (b.bis_id));
 		// Cuts the list down to the current page only; storePage must stay within 0..storeMaxPage
 		// or GetRange throws. Page 2 of 25 items takes items 20 to 24.
 		storeItemInfo = storeItemInfo.GetRange (storePage*10,Mathf.Min(10,storeItemInfo.Count-storePage*10));
-		// Sorting happens after paging, so order holds only within a page. The comparer never
-		// returns 0, even for equal ids.
-		storeItemInfo.Sort ((a,b) => a.bis_id >= b.bis_id ? 1 : -1);
 		labels [7].text = (storePage + 1) + "/" + (storeMaxPage + 1);
 		labels [8].text = GameRoleData.RoleData.roleInfo.Sys_User_Union.suu_weath.ToString ();  
 		for (int i = 0; i < storeItems.Count; i++) {
