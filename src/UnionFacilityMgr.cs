@@ -227,9 +227,9 @@ public class UnionFacilityMgr : MonoBehaviour {
 	public void ClickDonateCoin(){
 		string donateValue = inputs [0].value;
 		// This repeats the input rule from OnSubmit0 because the field may be sent without
-		// submitting. int.Parse throws once the value exceeds int range.
-		if (donateValue.Length > 3 && donateValue [donateValue.Length - 1] == '0' && donateValue [donateValue.Length - 2] == '0' && donateValue [donateValue.Length - 3] == '0') {
-			int num = int.Parse (donateValue);
+		// submitting; a value that is not a positive int is refused as well.
+		int num;
+		if (donateValue.Length > 3 && donateValue [donateValue.Length - 1] == '0' && donateValue [donateValue.Length - 2] == '0' && donateValue [donateValue.Length - 3] == '0' && int.TryParse (donateValue, out num) && num > 0) {
 			Base_Union_Level b_union_level = Client.GameBaseData.BaseDatas.Base_Union_Levels.Find (c=>c.bul_id == UnionInfoMgr.Instance.sysUnion.bul_id);
 			// Today's remaining allowance equals the level's daily cap minus what the player has
 			// already given.
