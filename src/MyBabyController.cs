@@ -113,9 +113,9 @@ public class MyBabyController : MonoBehaviour
 
         UpdateBabyList();
 
-        // When the index is already 0, the setter did not run during the list refresh, so the
-        // panel is filled here.
-        if (CurrBabyIndex == 0)
+        // A kept selection is not set again during the list refresh, so the panel is filled here;
+        // an index past the end of a shrunken list is pulled back by UpdateBabyInfo.
+        if (CurrBabyIndex >= 0)
         {
             UpdateBabyInfo();
         }

@@ -50,7 +50,7 @@ namespace Game.Tests
         [Fact]
         public void LineUpShowsTheCrewAndTheirStats()
         {
-            OpenMyBaby();
+            string name = OpenMyBaby();
             Assert.Equal("Lv1", Text(MyBaby + "LabelBabyLevel"));
             Assert.Equal("定位:攻击", Text(MyBaby + "LabelType"));
             Assert.Equal("生命:300", Text(MyBaby + "LabelBabyHP"));
@@ -58,6 +58,14 @@ namespace Game.Tests
             Click(MyBaby + "FormationBabys/Baby1");
             Assert.Equal("航海士", Text(MyBaby + "LabelBabyName"));
             Assert.Equal("生命:350", Text(MyBaby + "LabelBabyHP"));
+
+            // Reopened on the second member after it gained a level while the line-up was closed.
+            Click("UI Root/UICamera/UI/Buttons/303_Venture GameManager.OnClickButtomButtons");
+            lock (World.Lock)
+                World.FindPlayer(name).Push(ClientCommand.UpdateSysUserDataValue, DataType.BabyExp, new List<long> { 2, 0, 2 });
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Find(c => c.sub_id == 2).sub_level == 2);
+            Click("UI Root/UICamera/UI/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
+            Assert.Equal("Lv2", Text(MyBaby + "LabelBabyLevel"));
         }
 
         [Fact]
