@@ -428,9 +428,7 @@ public class MyBabyController : MonoBehaviour
     /// <param name="go"></param>
     void OnClickEquipment(GameObject go)
     {
-        // This check allows an index equal to Count. The in-range case follows from
-        // UpdateBabyInfo's clamping.
-        if (CurrBabyIndex < 0 || CurrBabyIndex > BabyDatas.Count || BabyDatas.Count <= 0)
+        if (CurrBabyIndex < 0 || CurrBabyIndex >= BabyDatas.Count || BabyDatas.Count <= 0)
         {
             return;
         }
@@ -481,7 +479,7 @@ public class MyBabyController : MonoBehaviour
     /// </summary>
     void OnClickCulture()
     {
-        if (CurrBabyIndex < 0 || CurrBabyIndex > BabyDatas.Count || BabyDatas.Count <= 0)
+        if (CurrBabyIndex < 0 || CurrBabyIndex >= BabyDatas.Count || BabyDatas.Count <= 0)
         {
             return;
         }
@@ -494,7 +492,7 @@ public class MyBabyController : MonoBehaviour
     /// </summary>
     void OnClickDetail()
     {
-        if (CurrBabyIndex < 0 || CurrBabyIndex > BabyDatas.Count || BabyDatas.Count <= 0)
+        if (CurrBabyIndex < 0 || CurrBabyIndex >= BabyDatas.Count || BabyDatas.Count <= 0)
         {
             return;
         }
@@ -522,7 +520,7 @@ public class MyBabyController : MonoBehaviour
     /// </summary>
     void OnClickLevelUp()
     {
-        if (CurrBabyIndex < 0 || CurrBabyIndex > BabyDatas.Count || BabyDatas.Count <= 0)
+        if (CurrBabyIndex < 0 || CurrBabyIndex >= BabyDatas.Count || BabyDatas.Count <= 0)
         {
             return;
         }
@@ -535,7 +533,7 @@ public class MyBabyController : MonoBehaviour
     /// </summary>
     void OnClickQualityUp()
     {
-        if (CurrBabyIndex < 0 || CurrBabyIndex > BabyDatas.Count || BabyDatas.Count <= 0)
+        if (CurrBabyIndex < 0 || CurrBabyIndex >= BabyDatas.Count || BabyDatas.Count <= 0)
         {
             return;
         }
