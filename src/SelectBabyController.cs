@@ -49,12 +49,9 @@ public class SelectBabyController : MonoBehaviour
                 tog.transform.FindChild("Label").GetComponent<UILabel>().text = "全部";
             }
         }
-        // On enable, the list is rebuilt only for 10501; any other quality keeps the rows from the
-        // last build.
-        if (CurrQuality == 10501)
-        {
-            UpdateInfo();
-        }
+        // On enable, the list is rebuilt for the current quality, since companions may have been
+        // placed or gained while the panel was closed.
+        UpdateInfo();
     }
     void OnDisable()
     {

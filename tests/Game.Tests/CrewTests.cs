@@ -83,6 +83,7 @@ namespace Game.Tests
 
             Click(form + "BabyList/4096");
             Until(() => Active(Pop + "SelectBaby"));
+            Click(Pop + "SelectBaby/UIToggles/10502 SelectBabyController.OnClickCheckQuality");
             Assert.EndsWith("厨师", Text(Pop + "SelectBaby/BabyList/Baby00/LabelName"));
             Assert.Equal("525", Text(Pop + "SelectBaby/BabyList/Baby00/LabelFC"));
             Click(Pop + "SelectBaby/BabyList/Baby00 SelectBabyObject.OnClickChange");
@@ -90,6 +91,10 @@ namespace Game.Tests
             Assert.False(Active(Pop + "SelectBaby"));
             Click(form + "BabyList/8192");
             Assert.True(Said("阵型已满"));
+            // Reopened on the same quality, the list no longer offers the member just fielded.
+            Click(form + "BabyList/4096");
+            Until(() => Active(Pop + "SelectBaby"));
+            Assert.False(Active(Pop + "SelectBaby/BabyList/Baby00"));
             Click(form + "BtnClose FormationController.OnClickClose");
             Assert.EndsWith("厨师", Text(MyBaby + "FormationBabys/Baby2/Baby/ItemName"));
         }
