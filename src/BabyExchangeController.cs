@@ -36,7 +36,7 @@ public class BabyExchangeController : MonoBehaviour {
         UpdateMoney();
         UpdateItemList();
     }
-    void OnDisalbe()
+    void OnDisable()
     {
         mInstance = null;
     }
