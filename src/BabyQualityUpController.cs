@@ -162,7 +162,7 @@ public class BabyQualityUpController : MonoBehaviour
             Sys_User_Baby sbb = new Sys_User_Baby()
             {
                 sub_id = mUserBaby.sub_id,
-                su_user_id = mUserBaby.sub_id,
+                su_user_id = mUserBaby.su_user_id,
                 bb_id = mUserBaby.bb_id,
                 sub_quality = quality,
                 sub_star = star,
