@@ -722,12 +722,12 @@ namespace UnityEngine
                 return null;
             }
             var co = new Coroutine { owner = mb, e = e, name = name };
+            // Counted as the behaviour's before its first step, as in Unity, so a StopAllCoroutines
+            // there stops it too.
+            mb.routines.Add(co);
             Resume(co);
             if (!co.done)
-            {
-                mb.routines.Add(co);
                 routines.Add(co);
-            }
             return co;
         }
 
