@@ -41,6 +41,7 @@ public class ChatPanelController : MonoBehaviour
 
     void ReseiveChat()
     {
+        if (isUpdating) StopAllCoroutines();
         StartCoroutine(UpdateInfo());
     }
 
@@ -48,7 +49,7 @@ public class ChatPanelController : MonoBehaviour
     int fullCount = 6;
     IEnumerator UpdateInfo()
     {
-        if (isUpdating) StopAllCoroutines(); yield return 0;
+        yield return 0;
         isUpdating = true;
         ChatObjects = ChatObjects.OrderBy(c => c.name).ToList();
         UIGrid grid = ChatList.GetComponent<UIGrid>();

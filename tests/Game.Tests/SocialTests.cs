@@ -25,20 +25,26 @@ namespace Game.Tests
                 World.FindPlayer(name).Push(ClientCommand.ReceiveSystemMessage, "今晚维护");
             Until(() => Active(Home + "SysLabel") && Text(Home + "SysLabel") == "今晚维护");
             Until(() => !Active(Home + "SysLabel"));
-            // A line that arrives on Home is still in the chat window's history.
+            // Lines that arrive on Home are still in the chat window's history.
             lock (World.Lock)
-                World.FindPlayer(name).Push(ClientCommand.ReceiveChatMessage, new ChatInfo { PlayerName = "rival", ChatContent = "hi", ChatTime = DateTime.Now });
+                foreach (string line in new[] { "yo", "ho", "hi" })
+                    World.FindPlayer(name).Push(ClientCommand.ReceiveChatMessage, new ChatInfo { PlayerName = "rival", ChatContent = line, ChatTime = DateTime.Now });
             Until(() => Text(Home + "ChatLabel") == "rival:hi");
 
             const string Chat = "UI Root/WindowCamera/ChatPanel";
             Click(Home + "Buttons/306_Chat GameManager.OnClickButtomButtons");
+            // A line that comes while the list is still being filled is shown with the rest.
+            lock (World.Lock)
+                World.FindPlayer(name).Push(ClientCommand.ReceiveChatMessage, new ChatInfo { PlayerName = "rival", ChatContent = "late", ChatTime = DateTime.Now });
+            System.Threading.Thread.Sleep(100);
+            Until(() => Said("late"));
             // Stripped of spaces and brackets to nothing, a line is not sent.
             Type(Chat + "/ChatInput", "[ ]");
             Click(Chat + " ChatPanelController.OnClickSend");
             Type(Chat + "/ChatInput", "hello world");
             Click(Chat + " ChatPanelController.OnClickSend");
             Until(() => Said("helloworld"));
-            Assert.Equal(2, Engine.Lookup(Chat + "/ChatList", false).transform.childCount);
+            Assert.Equal(5, Engine.Lookup(Chat + "/ChatList", false).transform.childCount);
             Assert.Equal(name + ":helloworld", Text(Home + "ChatLabel"));
         }
 
