@@ -25,9 +25,6 @@ public class BtmButtonAnimation : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        // Subscription happens in Awake but removal happens in OnDisable, so a re-enabled button
-        // is not subscribed again.
-        WindowsManager.windowChange += Animation;
         // The window type comes from the number before the first underscore in this object's name,
         // for example "203_Bag" gives 203.
         windowType = GameManager.GetCurrButtonWindowType(this.gameObject);
@@ -51,6 +48,12 @@ public class BtmButtonAnimation : MonoBehaviour
             bg_Selected.SetActive(false);
             name_Selected.SetActive(false );
         }
+    }
+
+    // Subscribed while enabled, so a button enabled again follows the window changes again.
+    private void OnEnable()
+    {
+        WindowsManager.windowChange += Animation;
     }
 
     private void OnDisable()
