@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         private readonly Task task;
@@ -60,5 +60,10 @@ namespace UnityEngine
         public byte[] bytes => isDone ? data : new byte[0];
         public string error => isDone ? failure : null;
         public string text => Encoding.UTF8.GetString(bytes);
+
+        // Unity releases the request's native buffers here; the stand-in holds none.
+        public void Dispose()
+        {
+        }
     }
 }
