@@ -51,6 +51,7 @@ public class GiftCardController : MonoBehaviour {
     else {
       WindowsManager.ShowMessage.Show("网络连接失败.");
     }
+    www.Dispose();
   }
 
 }
