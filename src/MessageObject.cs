@@ -41,15 +41,17 @@ public class MessageObject : MonoBehaviour {
   }
 
   public Vector3 initPos;
+  Color initColor;
 
   /// <summary>
-  /// Must run after instantiation and before Show, because initPos becomes the restart position for
-  /// every later Show.
+  /// Must run after instantiation and before Show, because initPos becomes the restart position and
+  /// initColor the colour of a message given none for every later Show.
   /// </summary>
   public void Reset() {
     label = transform.FindChild("Label").GetComponent<UILabel>();
     cmCamera = NGUITools.FindInParents<Camera>(gameObject);
     initPos = transform.localPosition;
+    initColor = label.color;
   }
 
   public void Show(string message, Color? color = null) {
@@ -58,6 +60,9 @@ public class MessageObject : MonoBehaviour {
 
     if (color != null) {
       label.color = (Color)color;
+    }
+    else {
+      label.color = initColor;
     }
     transform.localPosition = initPos;
     if (!gameObject.activeInHierarchy) {
