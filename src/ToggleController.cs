@@ -39,7 +39,8 @@ public class ToggleController : MonoBehaviour
     {
         toggle = GetComponent<UIToggle>();
         label = transform.GetComponentInChildren<UILabel>();
-        initPos = label.transform.localPosition;
+        if (label != null)
+            initPos = label.transform.localPosition;
         toggle.onChange.Add(new EventDelegate(this, "ValueChange"));
         ChangeLabel();
     }
