@@ -105,12 +105,12 @@ public class BattleCopyController : MonoBehaviour {
 	
 	/// <summary>
 	/// Remaining boss fights = the VIP level's DailyBossFight minus fights used today, e.g. 10 - 3
-	/// = 7. The label is left unchanged when no BuyBossFight row exists for the VIP level.
+	/// = 7. The label is left unchanged when no DailyBossFight row exists for the VIP level.
 	/// </summary>
 	public void UpdateInfo(){
 		vipReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.BuyBossFight).FirstOrDefault();
         Base_Vip_Reward AllCount = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
-        if (vipReward != null)
+        if (AllCount != null)
         {
             nNum = AllCount.bvr_count -
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fight_boss_count;

@@ -81,7 +81,10 @@ namespace Game.Tests
         {
             Start();
             EnterGame();
+            // A VIP level without a daily boss-fight row opens the map without an error.
+            Client.GameBaseData.BaseDatas.Base_Vip_Rewards.RemoveAll(c => c.bvr_type == (int)GameServer.ShareModel.VipRewardType.DailyBossFight);
             OpenMap();
+            Assert.DoesNotContain(Engine.Errors, e => e.StackTrace.Contains("BattleCopyController"));
             Click("UI Root/WindowCamera/WorldMapPanel/CheckBox/Toggle3");
             Assert.True(Said("20级开发此功能"));
 
