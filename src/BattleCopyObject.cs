@@ -57,6 +57,7 @@ public class BattleCopyObject : MonoBehaviour
         LabelCopyName.text = data.bcg_name;
         LabelCopyDescribe.text = data.bcm_desc;
 
+        monsterID = -1;
         Base_Copy base_copy = Client.GameBaseData.baseDatas.Base_Copys.Find(c => c.bc_id == data.bc_id);
 		if(base_copy != null)
 		{
