@@ -82,9 +82,9 @@ public class BattleCopyController : MonoBehaviour {
             Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
             tran1.GetComponent<UIToggle>().enabled = false;
             tran1.GetComponent<ToggleController>().enabled = false;
-            // A UIButtonMessage is added on every enable below level 20, so repeated enables stack
-            // extra components on the same object.
-            tran1.gameObject.AddComponent<UIButtonMessage>();
+            // A UIButtonMessage is added on the first enable below level 20 and reused after.
+            if (tran1.GetComponent<UIButtonMessage>() == null)
+                tran1.gameObject.AddComponent<UIButtonMessage>();
             tran1.GetComponent<UIButtonMessage>().target = gameObject;
             tran1.GetComponent<UIButtonMessage>().functionName = "OnClickToggle3";
         }
