@@ -129,7 +129,7 @@ public class BattleController : MonoBehaviour
         {
             // An empty flagString is found at index zero, so any enemy name clears it; a set flag
             // clears only when the enemy name contains it.
-            if (mFighterGroup[1].name.IndexOf(flagString) >= 0)
+            if (mFighterGroup.Count > 1 && mFighterGroup[1].name.IndexOf(flagString) >= 0)
                 flagString = string.Empty;
 
             Dictionary<string, int> bloodData = new Dictionary<string, int>();
