@@ -82,9 +82,9 @@ public class BattleCopyController : MonoBehaviour {
             Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
             tran1.GetComponent<UIToggle>().enabled = false;
             tran1.GetComponent<ToggleController>().enabled = false;
-            // A UIButtonMessage is added on every enable below level 20, so repeated enables stack
-            // extra components on the same object.
-            tran1.gameObject.AddComponent<UIButtonMessage>();
+            // A UIButtonMessage is added on the first enable below level 20 and reused after.
+            if (tran1.GetComponent<UIButtonMessage>() == null)
+                tran1.gameObject.AddComponent<UIButtonMessage>();
             tran1.GetComponent<UIButtonMessage>().target = gameObject;
             tran1.GetComponent<UIButtonMessage>().functionName = "OnClickToggle3";
         }
@@ -105,12 +105,12 @@ public class BattleCopyController : MonoBehaviour {
 	
 	/// <summary>
 	/// Remaining boss fights = the VIP level's DailyBossFight minus fights used today, e.g. 10 - 3
-	/// = 7. The label is left unchanged when no BuyBossFight row exists for the VIP level.
+	/// = 7. The label is left unchanged when no DailyBossFight row exists for the VIP level.
 	/// </summary>
 	public void UpdateInfo(){
 		vipReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.BuyBossFight).FirstOrDefault();
         Base_Vip_Reward AllCount = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
-        if (vipReward != null)
+        if (AllCount != null)
         {
             nNum = AllCount.bvr_count -
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fight_boss_count;
