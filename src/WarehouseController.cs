@@ -36,9 +36,10 @@ public class WarehouseController : MonoBehaviour
         GameRoleData.RoleData.roleInfo.Sys_User_Packs.Remove(userOldPack);
         GameRoleData.RoleData.roleInfo.Sys_User_Packs.Add(mSysUserPack);
 
-        // Refreshes only the used/total label. The list itself is not rebuilt, because buying
-        // slots does not change which entries are shown.
-        WarehouseTypeController.mInstance.UpdateInfo();
+        // Refreshes only the used/total label, and only while a storage list is shown. The list
+        // itself is not rebuilt, because buying slots does not change which entries are shown.
+        if (WarehouseTypeController.mInstance != null)
+            WarehouseTypeController.mInstance.UpdateInfo();
     }
     #endregion
 

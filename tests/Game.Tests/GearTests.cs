@@ -164,6 +164,20 @@ namespace Game.Tests
             Click(Store + " WarehouseController.OnClickAdd");
             Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
             Assert.True(Said("贝里不足."));
+
+            // With the coins, the reply comes after the player has left for the crew screen.
+            lock (World.Lock)
+                World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name).Give(new List<GameServer.ShareModel.ItemValue> { new GameServer.ShareModel.ItemValue { nType = (int)GameServer.ShareModel.DataType.Coin, nValue = 100000 } });
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User.su_coin >= 100000);
+            Click(Store + " WarehouseController.OnClickAdd");
+            lock (World.Lock)
+            {
+                Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
+                Click("UI Root/UICamera/UI/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
+                Assert.False(Active(Store.TrimEnd('/')));
+            }
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Packs.Find(c => c.sup_type == (int)GameServer.ShareModel.GameItemType.Baby).sup_num == 55);
+            Assert.DoesNotContain(UnityEngine.Engine.Errors, e => e.StackTrace.Contains("BuyPackCount"));
         }
     }
 }
