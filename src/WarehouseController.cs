@@ -109,9 +109,9 @@ public class WarehouseController : MonoBehaviour
             mStr += "道具";
         }
         mStr = mStr + "仓库 [fcbb4b]" + thisOpenPrice.bpp_open_count + "[-] 格?\n\n您还可以购买 [fcbb4b]";
-        // The remaining count uses the highest bpp_buy_count across all price rows, not only this
-        // type's rows. For example, a maximum of 10 with 3 bought shows 7.
-        int allFreeCount = GameBaseData.BaseDatas.Base_Pack_Prices.Max(c => c.bpp_buy_count);
+        // The remaining count uses the highest bpp_buy_count among this type's price rows. For
+        // example, a maximum of 10 with 3 bought shows 7.
+        int allFreeCount = GameBaseData.BaseDatas.Base_Pack_Prices.Where(c => c.bpp_type == areaType).Max(c => c.bpp_buy_count);
         mStr = mStr + (allFreeCount - userdata.sup_buy_count) + "[-] 次[-]";
         WindowsManager.PopUpPanel.Open(mStr, AddWarehouse, true);//弹出购买确认框
     }
