@@ -68,6 +68,12 @@ public class UpanishadLevelUpController : MonoBehaviour
 
         // Swaps in the current copy from role data by sue_id, so server updates are shown.
         mUserEquipment = RoleData.roleInfo.Sys_User_Equipments.FirstOrDefault(c => c.sue_id == mUserEquipment.sue_id);
+        // A piece no longer in role data (sold or consumed) closes the window.
+        if (mUserEquipment == null)
+        {
+            gameObject.SetActive(false);
+            return;
+        }
 
         gameObject.SetActive(true);
         currEquipment.UserEquipment = mUserEquipment;

@@ -93,6 +93,15 @@ namespace Game.Tests
             Click(up + " UpanishadLevelUpController.OnClickLevelUp");
             Until(() => Said("升级成功!"));
             Until(() => Text(up + "currEquipment/ItemName") == "[21ee34]生命奥义\nLv2");
+
+            // The piece leaves role data (as a smelting takes it); the next gear push closes the window.
+            Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipments.RemoveAll(c => c.sue_id == UpanishadLevelUpController.mUserEquipment.sue_id);
+            lock (World.Lock)
+            {
+                Servers.Player p = World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name);
+                p.Push(ClientCommand.UpdateSysUserEquipment, new List<Sys_User_Equipment> { p.Role.Sys_User_Equipments[0] }, new List<Sys_User_Equipment_Extra_Attribute>());
+            }
+            Until(() => !Active(up.TrimEnd('/')));
         }
 
         [Fact]
