@@ -84,6 +84,12 @@ public class EquipmentQualityUpController : MonoBehaviour
         // Look the piece up again by id so the figures match the latest role data and not the
         // object handed in by the opener.
         mUserEquipment = Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipments.FirstOrDefault(c => c.sue_id == mUserEquipment.sue_id);
+        // A piece no longer in role data (sold or consumed) closes the panel.
+        if (mUserEquipment == null)
+        {
+            gameObject.SetActive(false);
+            return;
+        }
 
         gameObject.SetActive(true);
         currEquipment.UserEquipment = mUserEquipment;
