@@ -149,15 +149,15 @@ public class CheckHint : MonoBehaviour
                        if (same_type_equipment != null)
                        {
                            // A candidate that is already worn removes the suggestion for that
-                           // item; the list is not cleared between calls, so entries added again
-                           // can repeat.
+                           // item; the list is not cleared between calls, so a suggestion already
+                           // held for this baby and item is not added again.
                            if (same_type_equipment.sub_id != 0)
                            {
                                var sue_id = same_type_equipment.sue_id;
                                var Hint = BabyHintList.FirstOrDefault(c => c.sue_id == sue_id);
                                BabyHintList.Remove(Hint);
                            }
-                           else if (same_type_equipment.sue_FC > my_equipment_fc)
+                           else if (same_type_equipment.sue_FC > my_equipment_fc && !BabyHintList.Exists(c => c.sub_id == user_baby.sub_id && c.sue_id == same_type_equipment.sue_id))
                            {
                                BabyHintList.Add(new BabyHint()
                                {

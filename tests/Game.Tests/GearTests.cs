@@ -38,6 +38,10 @@ namespace Game.Tests
             Thread.Sleep(100);
             Until(() => Text(Baby + "LabelBabyHP") == "生命:400");
             Until(() => Text(Baby + "LabelBabyFC") == "570" && !Active(Pop + "SelectEquipment"));
+            // The other member no longer has the helmet suggested for its slot.
+            Click(Baby + "FormationBabys/Baby1");
+            Assert.Equal(0, UnityEngine.Engine.Lookup(Baby + "BabyEquipments/10802/Hint", false).transform.localScale.x);
+            Click(Baby + "FormationBabys/Baby0");
 
             Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
             Assert.Equal("更换", Text(Baby + Details + "btnSell/Label"));
