@@ -133,10 +133,10 @@ public class StoreController : MonoBehaviour {
         foreach (var timer in timerList)
         {
             DateTime dateTime = DateTime.Parse(timer.bt_time);
-            // Each timer's time of day is pushed forward a day at a time until it is not before
-            // the last refresh; e.g. last refresh at 21:00 with timers 09:00 and 21:00 gives
-            // tomorrow 09:00 and today 21:00.
-            while (dateTime < userStore.sus_refresh_time)
+            // Each timer's time of day is pushed forward a day at a time until it is after the
+            // last refresh; e.g. last refresh at 21:00 with timers 09:00 and 21:00 gives
+            // tomorrow 09:00 and tomorrow 21:00.
+            while (dateTime <= userStore.sus_refresh_time)
             {
                 dateTime = dateTime.AddDays(1);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using GameServer.BaseModel;
 using GameServer.IService;
 using GameServer.ShareModel;
@@ -71,6 +72,16 @@ namespace Game.Tests
             Open("102_Store", Store);
             Click(Store + " StoreController.OnCheckItemStore");
             // Restocked at login, the store counts down to the next timer time.
+            Assert.NotEqual("00:00:00", Text(Store + "/RefreshTime"));
+            // So it does when the restock is recorded at a timer time itself.
+            DateTime last = World.Data.BaseData.Base_Timers.Max(t => Servers.World.LastTime(t.bt_time, DateTime.Now));
+            lock (World.Lock)
+            {
+                var s = World.FindPlayer(name).Role.Sys_User_Store.Find(c => c.bs_id == StoreController.ItemStoreID);
+                s.sus_refresh_time = last;
+                World.FindPlayer(name).Push(ClientCommand.UpdateSysUserStore, new List<GameServer.Model.Sys_User_Store> { s });
+            }
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Store.Exists(c => c.sus_refresh_time == last));
             Assert.NotEqual("00:00:00", Text(Store + "/RefreshTime"));
             Click(Store + "/ItemList/Item00 StoreItemObject.OnClickBuy");
             Until(() => Text(Buy0) == "已购买");
