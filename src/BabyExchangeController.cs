@@ -72,12 +72,12 @@ public class BabyExchangeController : MonoBehaviour {
         IEnumerable<Base_Timer> baseTimers = GameBaseData.BaseDatas.Base_Timers.Where(c => c.bt_group_id == baseStore.bt_group_id);
         Sys_User_Store mUserStore = Client.GameRoleData.RoleData.roleInfo.Sys_User_Store.FirstOrDefault(c => c.bs_id == (int)ItemStoreID);
         List<DateTime> mRefreshTimes = new List<DateTime>();
-        // Each timer's time of day is moved forward a day at a time until it is not before the
+        // Each timer's time of day is moved forward a day at a time until it is after the
         // last refresh. For example, a 12:00 timer against a last refresh of 15:00 yesterday ends
         // at 12:00 today.
         foreach(var item in baseTimers) {
             DateTime stime = DateTime.Parse(item.bt_time);
-            while(stime < mUserStore.sus_refresh_time)
+            while(stime <= mUserStore.sus_refresh_time)
                 stime = stime.AddDays(1);
             mRefreshTimes.Add(stime);
         }
