@@ -16,7 +16,7 @@ public class SmeltingController : WindowObject {
     /// Number of slots filled by auto-add and the cap handed to the selection panel.
     /// </summary>
     int MaxNum = 6;
-    List<ItemValue> itemValueList;
+    List<ItemValue> itemValueList = new List<ItemValue>();
     public GameItemType nType = GameItemType.Internal;
     public Transform ItemList;
     public SelectItemController SelectItemPanel;
