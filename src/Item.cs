@@ -392,7 +392,7 @@ public class Item : MonoBehaviour
     public static void ShowItem(GameServer.BaseModel.Base_Equipment mBaseEquipment, UISprite mIcon, UISprite mBackground)
     {
         CommonMethod.SetSprite("Atlas/Common/" + mBaseEquipment.be_atlas, mBaseEquipment.be_sprite, mIcon);
-        ShowBabyQualityBG(mBaseEquipment.be_quality, mBackground);
+        ShowItemQualityBG(mBaseEquipment.be_quality, mBackground);
     }
 
     /// <summary>
