@@ -3,7 +3,7 @@ using GameServer.Model;
 
 /// <summary>
 /// Static facade over one active panel; every Open overload dereferences mInstance, so calling any
-/// of them before OnEnable has run throws.
+/// of them while no panel is enabled throws.
 /// </summary>
 public class ItemDetailsController : MonoBehaviour
 {
@@ -19,10 +19,9 @@ public class ItemDetailsController : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity never calls a method named Disable, so mInstance is not cleared when the panel is
-    /// disabled.
+    /// Clears mInstance when the panel is disabled; OnEnable sets it again.
     /// </summary>
-    void Disable()
+    void OnDisable()
     {
         mInstance = null;
     }
