@@ -46,7 +46,7 @@ public class SelectItemController : MonoBehaviour
         mInstance = this;
     }
 
-    private void OnDisalbe()
+    private void OnDisable()
     {
         mInstance = null;
     }
