@@ -38,6 +38,10 @@ namespace Game.Tests
             Thread.Sleep(100);
             Until(() => Text(Baby + "LabelBabyHP") == "生命:400");
             Until(() => Text(Baby + "LabelBabyFC") == "570" && !Active(Pop + "SelectEquipment"));
+            // The other member no longer has the helmet suggested for its slot.
+            Click(Baby + "FormationBabys/Baby1");
+            Assert.Equal(0, UnityEngine.Engine.Lookup(Baby + "BabyEquipments/10802/Hint", false).transform.localScale.x);
+            Click(Baby + "FormationBabys/Baby0");
 
             Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
             Assert.Equal("更换", Text(Baby + Details + "btnSell/Label"));
@@ -93,6 +97,15 @@ namespace Game.Tests
             Click(up + " UpanishadLevelUpController.OnClickLevelUp");
             Until(() => Said("升级成功!"));
             Until(() => Text(up + "currEquipment/ItemName") == "[21ee34]生命奥义\nLv2");
+
+            // The piece leaves role data (as a smelting takes it); the next gear push closes the window.
+            Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipments.RemoveAll(c => c.sue_id == UpanishadLevelUpController.mUserEquipment.sue_id);
+            lock (World.Lock)
+            {
+                Servers.Player p = World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name);
+                p.Push(ClientCommand.UpdateSysUserEquipment, new List<Sys_User_Equipment> { p.Role.Sys_User_Equipments[0] }, new List<Sys_User_Equipment_Extra_Attribute>());
+            }
+            Until(() => !Active(up.TrimEnd('/')));
         }
 
         [Fact]
@@ -164,6 +177,20 @@ namespace Game.Tests
             Click(Store + " WarehouseController.OnClickAdd");
             Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
             Assert.True(Said("贝里不足."));
+
+            // With the coins, the reply comes after the player has left for the crew screen.
+            lock (World.Lock)
+                World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name).Give(new List<GameServer.ShareModel.ItemValue> { new GameServer.ShareModel.ItemValue { nType = (int)GameServer.ShareModel.DataType.Coin, nValue = 100000 } });
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User.su_coin >= 100000);
+            Click(Store + " WarehouseController.OnClickAdd");
+            lock (World.Lock)
+            {
+                Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
+                Click("UI Root/UICamera/UI/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
+                Assert.False(Active(Store.TrimEnd('/')));
+            }
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Packs.Find(c => c.sup_type == (int)GameServer.ShareModel.GameItemType.Baby).sup_num == 55);
+            Assert.DoesNotContain(UnityEngine.Engine.Errors, e => e.StackTrace.Contains("BuyPackCount"));
         }
     }
 }
