@@ -444,6 +444,11 @@ public class LoginScript : MonoBehaviour
                             int len;
                             GameBaseData.baseDatas = Serialization.DeserializeFrom<BaseData>(byteArray, 0, out len);
                         }
+                        else
+                        {
+                            LoadTip.text = "更新失败!";
+                            yield break;
+                        }
                     }
                 }
                 LoadTip.text = "进入游戏...";

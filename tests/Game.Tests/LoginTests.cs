@@ -29,6 +29,23 @@ namespace Game.Tests
             Assert.True(Said("读取配置文件..."));
             Assert.False(Said("正在更新文件..."));
             Assert.NotNull(Client.GameBaseData.BaseDatas);
+
+            // Without the cached file, a failed download stops there.
+            File.Delete(Path.Combine(Application.persistentDataPath, "TTGL_BaseData.data"));
+            Client.GameBaseData.baseDatas = null;
+            FieldInfo packed = typeof(Servers.World).GetField("PackedBaseData");
+            object tables = packed.GetValue(World);
+            packed.SetValue(World, null);
+            try
+            {
+                Restart(() => Said("更新失败!"));
+                Assert.False(Engine.RunUntil(() => Said("进入游戏..."), 60));
+                Assert.Equal("更新失败!", Text("SceneController/LoadTip"));
+            }
+            finally
+            {
+                packed.SetValue(World, tables);
+            }
         }
 
         [Fact]
