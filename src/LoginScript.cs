@@ -206,6 +206,7 @@ public class LoginScript : MonoBehaviour
                 case ClientStatus.ConnectingServer:
                     {
                         LoadingController.WaitData(true);
+                        isShow = false;
                     }
                     break;
                 case ClientStatus.CantConnectServer:

@@ -133,6 +133,23 @@ namespace Game.Tests
             Restart();
             Click("SceneController LoginScript.ServerListRequest");
             Until(() => Active("SceneController/ServerListPanel/ServerList/00001"));
+
+            // A game server that can't be reached says so on each try.
+            string port = LoginScript.lastServer.tcp_server_port;
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            LoginScript.lastServer.tcp_server_port = ((IPEndPoint)closed.LocalEndpoint).Port.ToString();
+            closed.Stop();
+            Click("SceneController/ServerListPanel/MyServers/LastServer ServerPrefab.OnClick");
+            Until(() => Said("服务器拥堵，请稍后再尝试"));
+            Click("SceneController/PopUp PopUpController.OnClickOK");
+            Output.Clear();
+            Click("SceneController LoginScript.OnEnterGame");
+            Until(() => Said("服务器拥堵，请稍后再尝试") && !Active("LoadingController/WaitDataPanel"));
+            LoginScript.lastServer.tcp_server_port = port;
+
+            Click("SceneController LoginScript.ServerListRequest");
+            Until(() => Active("SceneController/ServerListPanel/ServerList/00001"));
             Click("SceneController/ServerListPanel/MyServers/LastServer ServerPrefab.OnClick");
             Until(() => Application.loadedLevelName == "MainGame" && Text("UI Root/UICamera/UI/Home/PlayerName") == name);
             Assert.NotNull(World.FindPlayer(name));
