@@ -306,7 +306,7 @@ public class LoginScript : MonoBehaviour
     public IEnumerator SendLoginMsg(string type, string userName, string userPwd, bool isEnterGame = false, int serverid = 0)
     {
         string publicid = "0";
-        string URL = string.Format(URLHelper.LoginURL, type, userName, userPwd, serverid, publicid) + "&guid=" + System.Guid.NewGuid();
+        string URL = string.Format(URLHelper.LoginURL, type, Uri.EscapeDataString(userName), Uri.EscapeDataString(userPwd), serverid, publicid) + "&guid=" + System.Guid.NewGuid();
         URL = URL.Replace("@", "%40");
         string logURL = string.Format(URLHelper.LoginURL, type, userName, "******", serverid, publicid);
         URLHelper.labelText += "\n" + logURL;

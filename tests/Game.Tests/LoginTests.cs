@@ -74,6 +74,16 @@ namespace Game.Tests
 
             Click("SceneController LoginScript.OnClickRegist");
             Until(() => Said("账号已存在"));
+
+            // A name and password reach the server as typed, '&' and '#' included.
+            Output.Clear();
+            Type("SceneController/registName", "newcomer&2");
+            Type("SceneController/registPwd1", "se#cret");
+            Type("SceneController/registPwd2", "se#cret");
+            Click("SceneController LoginScript.OnClickRegist");
+            Until(() => Said("注册成功"));
+            Click("SceneController LoginScript.OnClickLogin");
+            Until(() => Said("登陆成功") && Text("SceneController/UserName") == "newcomer&2");
         }
 
         [Fact]
