@@ -193,12 +193,12 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public static void ClearDelegate()
     {
-        // equipmentDelegate is not reset here, so its subscribers stay attached after a clear.
         moneyDelegate = null;
         vipDelegate = null;
         expDelegate = null;
         itemDelegate = null;
         babyDelegate = null;
+        equipmentDelegate = null;
     }
 
     private void Awake()
