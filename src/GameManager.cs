@@ -365,7 +365,7 @@ public class GameManager : MonoBehaviour
                             CommonMethod.SendMsg(ServerCommand.Login, new object[0]);
                             LoginScript.isReconnect = 2;
                             //断线不用再教学了
-                            isFirstEnterGame = true;
+                            isFirstEnterGame = false;
                         }
                         break;
                     }
