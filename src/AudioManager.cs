@@ -14,6 +14,7 @@ public class AudioManager : MonoBehaviour
 	    // A second copy created when a scene reloads removes itself so only the first
 	    // AudioManager, kept alive across scenes, drives the music.
 	    if(mInstance != null) {
+            enabled = false;
             Destroy(this.gameObject);
             return;
         }
