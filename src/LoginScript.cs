@@ -1046,7 +1046,7 @@ public class LoginScript : MonoBehaviour
     /// <returns></returns>
     public static string getTimeStamp()
     {
-        return System.DateTime.Now.ToString("yyyyMMddhhmmss");
+        return System.DateTime.Now.ToString("yyyyMMddHHmmss");
     }
     /// <summary>
     /// 获取游戏角色名称
