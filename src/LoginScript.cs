@@ -206,6 +206,7 @@ public class LoginScript : MonoBehaviour
                 case ClientStatus.ConnectingServer:
                     {
                         LoadingController.WaitData(true);
+                        isShow = false;
                     }
                     break;
                 case ClientStatus.CantConnectServer:
@@ -305,7 +306,7 @@ public class LoginScript : MonoBehaviour
     public IEnumerator SendLoginMsg(string type, string userName, string userPwd, bool isEnterGame = false, int serverid = 0)
     {
         string publicid = "0";
-        string URL = string.Format(URLHelper.LoginURL, type, userName, userPwd, serverid, publicid) + "&guid=" + System.Guid.NewGuid();
+        string URL = string.Format(URLHelper.LoginURL, type, Uri.EscapeDataString(userName), Uri.EscapeDataString(userPwd), serverid, publicid) + "&guid=" + System.Guid.NewGuid();
         URL = URL.Replace("@", "%40");
         string logURL = string.Format(URLHelper.LoginURL, type, userName, "******", serverid, publicid);
         URLHelper.labelText += "\n" + logURL;
@@ -443,6 +444,11 @@ public class LoginScript : MonoBehaviour
                             ZipHelper.Decompress(bytes, out byteArray);
                             int len;
                             GameBaseData.baseDatas = Serialization.DeserializeFrom<BaseData>(byteArray, 0, out len);
+                        }
+                        else
+                        {
+                            LoadTip.text = "更新失败!";
+                            yield break;
                         }
                     }
                 }
@@ -1040,7 +1046,7 @@ public class LoginScript : MonoBehaviour
     /// <returns></returns>
     public static string getTimeStamp()
     {
-        return System.DateTime.Now.ToString("yyyyMMddhhmmss");
+        return System.DateTime.Now.ToString("yyyyMMddHHmmss");
     }
     /// <summary>
     /// 获取游戏角色名称

@@ -29,6 +29,23 @@ namespace Game.Tests
             Assert.True(Said("读取配置文件..."));
             Assert.False(Said("正在更新文件..."));
             Assert.NotNull(Client.GameBaseData.BaseDatas);
+
+            // Without the cached file, a failed download stops there.
+            File.Delete(Path.Combine(Application.persistentDataPath, "TTGL_BaseData.data"));
+            Client.GameBaseData.baseDatas = null;
+            FieldInfo packed = typeof(Servers.World).GetField("PackedBaseData");
+            object tables = packed.GetValue(World);
+            packed.SetValue(World, null);
+            try
+            {
+                Restart(() => Said("更新失败!"));
+                Assert.False(Engine.RunUntil(() => Said("进入游戏..."), 60));
+                Assert.Equal("更新失败!", Text("SceneController/LoadTip"));
+            }
+            finally
+            {
+                packed.SetValue(World, tables);
+            }
         }
 
         [Fact]
@@ -57,6 +74,16 @@ namespace Game.Tests
 
             Click("SceneController LoginScript.OnClickRegist");
             Until(() => Said("账号已存在"));
+
+            // A name and password reach the server as typed, '&' and '#' included.
+            Output.Clear();
+            Type("SceneController/registName", "newcomer&2");
+            Type("SceneController/registPwd1", "se#cret");
+            Type("SceneController/registPwd2", "se#cret");
+            Click("SceneController LoginScript.OnClickRegist");
+            Until(() => Said("注册成功"));
+            Click("SceneController LoginScript.OnClickLogin");
+            Until(() => Said("登陆成功") && Text("SceneController/UserName") == "newcomer&2");
         }
 
         [Fact]
@@ -114,6 +141,23 @@ namespace Game.Tests
             Start();
             string name = EnterGame();
             Restart();
+            Click("SceneController LoginScript.ServerListRequest");
+            Until(() => Active("SceneController/ServerListPanel/ServerList/00001"));
+
+            // A game server that can't be reached says so on each try.
+            string port = LoginScript.lastServer.tcp_server_port;
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            LoginScript.lastServer.tcp_server_port = ((IPEndPoint)closed.LocalEndpoint).Port.ToString();
+            closed.Stop();
+            Click("SceneController/ServerListPanel/MyServers/LastServer ServerPrefab.OnClick");
+            Until(() => Said("服务器拥堵，请稍后再尝试"));
+            Click("SceneController/PopUp PopUpController.OnClickOK");
+            Output.Clear();
+            Click("SceneController LoginScript.OnEnterGame");
+            Until(() => Said("服务器拥堵，请稍后再尝试") && !Active("LoadingController/WaitDataPanel"));
+            LoginScript.lastServer.tcp_server_port = port;
+
             Click("SceneController LoginScript.ServerListRequest");
             Until(() => Active("SceneController/ServerListPanel/ServerList/00001"));
             Click("SceneController/ServerListPanel/MyServers/LastServer ServerPrefab.OnClick");
