@@ -46,8 +46,7 @@ namespace Client
             get
             {
                 // Throws until Login has set roleInfo.
-                string mPlayerName = RoleData.roleInfo.Sys_User.su_name;
-                return mPlayerName;
+                return RoleData.roleInfo.Sys_User.su_name;
             }
 
         }
@@ -56,8 +55,7 @@ namespace Client
         {
             get
             {
-                int mPlayerLevel = RoleData.roleInfo.Sys_User.su_level;
-                return mPlayerLevel;
+                return RoleData.roleInfo.Sys_User.su_level;
             }
 
         }
@@ -66,8 +64,7 @@ namespace Client
         {
             get
             {
-                int mPlayerVip = RoleData.roleInfo.Sys_User.su_vip;
-                return mPlayerVip;
+                return RoleData.roleInfo.Sys_User.su_vip;
             }
         }
 
@@ -75,8 +72,7 @@ namespace Client
         {
             get
             {
-                long mPlayerMoney = RoleData.roleInfo.Sys_User.su_coin;
-                return mPlayerMoney;
+                return RoleData.roleInfo.Sys_User.su_coin;
             }
         }
 
@@ -84,8 +80,7 @@ namespace Client
         {
             get
             {
-                long mPlayerIngot = RoleData.roleInfo.Sys_User.su_gold;
-                return mPlayerIngot;
+                return RoleData.roleInfo.Sys_User.su_gold;
             }
         }
 
