@@ -69,7 +69,7 @@ namespace GameServer.Service.Fight.RoleDatas
                 // battle pet receives it.
                 foreach (BabyData item in this.user_equip_babys)
                 {
-                    Base_Data bd = Client.GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == 100401); //宝贝助战属性加成比例
+                    Base_Data bd = Client.GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == (int)BaseDataType.HelpAdds); //宝贝助战属性加成比例
                     // The entry must exist and hold a percentage, e.g. 50 adds half the support
                     // bonus.
                     FightGlobal.AddOddsAttribute(item.fightAttribute.base_attribute, this.help_attribute, bd.bd_value.Value / 100f);
