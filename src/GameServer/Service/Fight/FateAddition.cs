@@ -25,7 +25,7 @@ namespace GameServer.Service.Fight
             // A one-to-one copy of the stats before any fate applies. Without it, each percent
             // bonus would grow on bonuses already added.
             Base_Attribute add_attribute = new Base_Attribute();
-            FightGlobal.AddOddsAttribute(add_attribute, base_attrubute, (1f + 0));
+            FightGlobal.AddOddsAttribute(add_attribute, base_attrubute, 1f);
 
             // Each fate adds a percentage of the snapshot taken above, not of the running total,
             // so the order of fates does not compound bonuses.
