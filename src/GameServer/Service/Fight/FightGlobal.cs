@@ -99,19 +99,19 @@ namespace GameServer.Service.Fight
         }
 
         /// <summary>
-        /// Adds desc times odds into source for each stat, truncated. With odds 1 on a fresh
-        /// Base_Attribute this makes a copy.
+        /// Adds source_base_attribute times odds into base_attribute for each stat, truncated. With
+        /// odds 1 on a fresh Base_Attribute this makes a copy.
         /// </summary>
-        public static void AddOddsAttribute(Base_Attribute source_attribute, Base_Attribute desc_attribute,float odds)
+        public static void AddOddsAttribute(Base_Attribute base_attribute, Base_Attribute source_base_attribute,float odds)
         {
-            source_attribute.ba_HP += (int)(desc_attribute.ba_HP * odds);
-            source_attribute.ba_ATC += (int)(desc_attribute.ba_ATC * odds);
-            source_attribute.ba_DEF += (int)(desc_attribute.ba_DEF * odds);
-            source_attribute.ba_AGL += (int)(desc_attribute.ba_AGL * odds);
-            source_attribute.ba_CRI += (int)(desc_attribute.ba_CRI * odds);
-            source_attribute.ba_HIT += (int)(desc_attribute.ba_HIT * odds);
-            source_attribute.ba_INP += (int)(desc_attribute.ba_INP * odds);
-            source_attribute.ba_TGN += (int)(desc_attribute.ba_TGN * odds);
+            base_attribute.ba_HP += (int)(source_base_attribute.ba_HP * odds);
+            base_attribute.ba_ATC += (int)(source_base_attribute.ba_ATC * odds);
+            base_attribute.ba_DEF += (int)(source_base_attribute.ba_DEF * odds);
+            base_attribute.ba_AGL += (int)(source_base_attribute.ba_AGL * odds);
+            base_attribute.ba_CRI += (int)(source_base_attribute.ba_CRI * odds);
+            base_attribute.ba_HIT += (int)(source_base_attribute.ba_HIT * odds);
+            base_attribute.ba_INP += (int)(source_base_attribute.ba_INP * odds);
+            base_attribute.ba_TGN += (int)(source_base_attribute.ba_TGN * odds);
         }
 
         public static int Attribute2FC(AttributeType type, int value)
