@@ -15,7 +15,7 @@ namespace GameServer.Service.Fight
         /// <summary>
         /// 统计羁绊加成
         /// </summary>
-        public static void StatisticsFate(RoleData roleData, Sys_User_Baby sys_user_baby, Base_Attribute base_attrubute)
+        public static void StatisticsFate(RoleData roleData, Sys_User_Baby sys_user_baby, Base_Attribute base_attribute)
         {
             //找到这个宝宝相关的羁绊加成
             IEnumerable<Base_Fate> fateBaseInfos = Client.GameBaseData.BaseDatas.Base_Fates.Where(c => c.bb_id
@@ -25,13 +25,13 @@ namespace GameServer.Service.Fight
             // A one-to-one copy of the stats before any fate applies. Without it, each percent
             // bonus would grow on bonuses already added.
             Base_Attribute add_attribute = new Base_Attribute();
-            FightGlobal.AddOddsAttribute(add_attribute, base_attrubute, 1f);
+            FightGlobal.AddOddsAttribute(add_attribute, base_attribute, 1f);
 
             // Each fate adds a percentage of the snapshot taken above, not of the running total,
             // so the order of fates does not compound bonuses.
             foreach (Base_Fate fateBaseInfo in fateBaseInfos)
             {
-                _statisticsFateItem(sys_user_baby, roleData, base_attrubute, add_attribute, fateBaseInfo);
+                _statisticsFateItem(sys_user_baby, roleData, base_attribute, add_attribute, fateBaseInfo);
             }
         }
 

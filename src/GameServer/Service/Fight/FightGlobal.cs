@@ -11,9 +11,9 @@ namespace GameServer.Service.Fight
         /// Adds a flat value to one stat. An unknown type only writes to the console and changes
         /// nothing.
         /// </summary>
-        public static void AddAttribute(Base_Attribute base_attribute, AttributeType attribteType, int value)
+        public static void AddAttribute(Base_Attribute base_attribute, AttributeType attributeType, int value)
         {
-            switch (attribteType)
+            switch (attributeType)
             {
                 case AttributeType.HP:
                     base_attribute.ba_HP += value;
@@ -40,14 +40,14 @@ namespace GameServer.Service.Fight
                     base_attribute.ba_TGN += value;
                     break;
                 default:
-                    Console.WriteLine("属性类型出错，be_id:" + attribteType);
+                    Console.WriteLine("属性类型出错，be_id:" + attributeType);
                     break;
             }
         }
 
-        public static void AddAttributePercent(Base_Attribute base_attribute, Base_Attribute  source_base_attribute, AttributeType attribteType, int value)
+        public static void AddAttributePercent(Base_Attribute base_attribute, Base_Attribute  source_base_attribute, AttributeType attributeType, int value)
         {
-            switch (attribteType)
+            switch (attributeType)
             {
                 case AttributeType.HP:
                     // Adds value percent of the source stat, cut toward zero. For example, source
@@ -76,7 +76,7 @@ namespace GameServer.Service.Fight
                     base_attribute.ba_TGN += (int)((source_base_attribute.ba_TGN / 100d) * value); 
                     break;
                 default:
-                    Console.WriteLine("属性类型出错，be_id:" + attribteType);
+                    Console.WriteLine("属性类型出错，be_id:" + attributeType);
                     break;
             }
         }
@@ -149,7 +149,7 @@ namespace GameServer.Service.Fight
         /// <summary>
         /// Deep copy made by a serialize round trip, so T must be serializable by BetterSerialize.
         /// </summary>
-        public static T OjbectClone<T>(T obj)
+        public static T ObjectClone<T>(T obj)
         {
             return FightGlobal.ByteToObject<T>(FightGlobal.ObjectToByte(obj));
         }

@@ -36,15 +36,15 @@ namespace GameServer.Service.Fight.RoleDatas
         public int GetAttributeValue(int enumType)
         {
             //装备基础属性
-            int reslut = 0 ;
+            int result = 0 ;
             if (base_equipment_attribute.be_attribute_type == enumType)
             {
-                reslut += base_equipment_attribute.be_attribute_value;
+                result += base_equipment_attribute.be_attribute_value;
             }
 
             //装备追加属性
-            reslut += sys_user_equipment_extra_attributes.Where(c=>c.suea_attribute_type == enumType).Sum(c=>c.suea_attribute_value);
-            return reslut;
+            result += sys_user_equipment_extra_attributes.Where(c=>c.suea_attribute_type == enumType).Sum(c=>c.suea_attribute_value);
+            return result;
         }
 
         /// <summary>
