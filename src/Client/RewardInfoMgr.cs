@@ -35,12 +35,12 @@ namespace Client {
     }
 
     [CommandID(ClientCommand.UpdateSysUserTask), MethodType(MethodTypeEnum.Normal)]
-    public void UpdateSysUserTask(Sys_User_Task mSysUserTaskList) {
+    public void UpdateSysUserTask(Sys_User_Task mSysUserTask) {
       // Any old copy is removed first. Tasks whose reward is already claimed are removed and not
       // added back.
-      GameRoleData.RoleData.roleInfo.Sys_User_Tasks.RemoveAll(c => c.sut_id == mSysUserTaskList.sut_id);
-      if(mSysUserTaskList.sut_is_get_reward == 0) {
-        GameRoleData.RoleData.roleInfo.Sys_User_Tasks.Add(mSysUserTaskList);
+      GameRoleData.RoleData.roleInfo.Sys_User_Tasks.RemoveAll(c => c.sut_id == mSysUserTask.sut_id);
+      if(mSysUserTask.sut_is_get_reward == 0) {
+        GameRoleData.RoleData.roleInfo.Sys_User_Tasks.Add(mSysUserTask);
       }     
       if (rewardUI != null) {
         rewardUI.RefreshTaskUI(GameRoleData.RoleData.roleInfo.Sys_User_Tasks);
