@@ -102,8 +102,8 @@ namespace Servers
                 case "getserverlist":
                     return World.Bytes(new List<ServerModel>
                     {
-                        // ServerStatus 2: ServerStateType.Tuijian, the recommended server.
-                        new ServerModel { ServerId = 1, ServerName = "本地服", ServerOrder = 1, ServerStatus = 2, tcp_server_ip = "127.0.0.1", tcp_server_port = tcpPort.ToString() }
+                        // The recommended server.
+                        new ServerModel { ServerId = 1, ServerName = "本地服", ServerOrder = 1, ServerStatus = ServerStateType.Tuijian, tcp_server_ip = "127.0.0.1", tcp_server_port = tcpPort.ToString() }
                     });
             }
             return null;
