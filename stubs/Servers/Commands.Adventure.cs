@@ -52,13 +52,13 @@ namespace Servers
                         continue;
                     int hurt = Math.Max(1, u.Atc);
                     foe.Hp = Math.Max(0, foe.Hp - hurt);
-                    fightDatas.Add(new FightData { index = u.Side, attackerPos = u.F.pos, bs_id = -1, hurtDatas = new List<HurtData> { new HurtData { hurt_hp = hurt, cur_hp = foe.Hp, injuredPos = foe.F.pos } } });
+                    fightDatas.Add(new FightData { index = u.Side, attackerPos = u.Fighter.pos, bs_id = -1, hurtDatas = new List<HurtData> { new HurtData { hurt_hp = hurt, cur_hp = foe.Hp, injuredPos = foe.Fighter.pos } } });
                 }
             }
-            List<Fighter> foeFighters = units.Where(u => u.Side == 1).Select(u => u.F).ToList();
+            List<Fighter> foeFighters = units.Where(u => u.Side == 1).Select(u => u.Fighter).ToList();
             fighters = new List<FighterGroup>
             {
-                new FighterGroup { name = r.Sys_User.su_name, level = r.Sys_User.su_level, bg = string.Empty, fighters = units.Where(u => u.Side == 0).Select(u => u.F).ToList() },
+                new FighterGroup { name = r.Sys_User.su_name, level = r.Sys_User.su_level, bg = string.Empty, fighters = units.Where(u => u.Side == 0).Select(u => u.Fighter).ToList() },
                 // Named as the client flags the fight it asked for.
                 new FighterGroup { name = kind == FightExtraMsg.NormalBoss || kind == FightExtraMsg.DailyCopy ? bc.bc_name : bcg.bcg_name,
                     level = foeFighters.Count == 0 ? 0 : foeFighters.Max(f => f.level), bg = bcg.bcm_bg, fighters = foeFighters },
@@ -187,14 +187,14 @@ namespace Servers
     file class Unit
     {
         public readonly int Side, Atc;
-        public readonly Fighter F;
+        public readonly Fighter Fighter;
         public int Hp;
 
         public Unit(int side, int atc, Fighter f)
         {
             Side = side;
             Atc = atc;
-            F = f;
+            Fighter = f;
             Hp = f.hp;
         }
     }
