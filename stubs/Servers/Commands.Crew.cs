@@ -17,20 +17,20 @@ namespace Servers
         Sys_User_Baby cultureBaby;
         int[] culture;
 
-        BaseData CrewData { get { return world.Data.BaseData; } }
+        BaseData Tables { get { return world.Data.BaseData; } }
 
         // Draws bbsp_get_count crew members from the price's pool in turn; a single thousand draw is free once
         // a day.
         public List<ItemValue> EnlistBaby(int bbsp_id, out Sys_User_Baby_Store sys_user_baby_store)
         {
             Sys_User_Baby_Store store = sys_user_baby_store = Player.Role.Sys_User_Baby_Store;
-            Base_Baby_Stroe_Price price = CrewData.Base_Baby_Stroe_Prices.First(c => c.bbsp_id == bbsp_id);
+            Base_Baby_Stroe_Price price = Tables.Base_Baby_Stroe_Prices.First(c => c.bbsp_id == bbsp_id);
             bool thousand = price.bbsp_type == (int)BabyStoreType.Thousand;
             if (thousand && price.bbsp_get_count == 1 && store.subs_thousand_free_time <= DateTime.Now)
                 store.subs_thousand_free_time = DateTime.Now.AddDays(1);
             else if (!Pay(price.bbsp_money_type, price.bbsp_money))
                 return null;
-            List<Base_Baby_Store> pool = CrewData.Base_Baby_Stores.Where(c => c.bbs_type == price.bbs_type).ToList();
+            List<Base_Baby_Store> pool = Tables.Base_Baby_Stores.Where(c => c.bbs_type == price.bbs_type).ToList();
             List<Sys_User_Baby> babies = new List<Sys_User_Baby>();
             for (int i = 0; i < price.bbsp_get_count; i++)
                 babies.Add(NewBaby(pool[(thousand ? store.subs_thousand++ : store.subs_hundred++) % pool.Count].item_id));
@@ -61,9 +61,9 @@ namespace Servers
             if (item == null || item.sui_num < num)
                 return null;
             item.sui_num -= num;
-            baby.sub_exp += CrewData.Base_Items.First(c => c.bi_id == bi_id).bi_value * num;
+            baby.sub_exp += Tables.Base_Items.First(c => c.bi_id == bi_id).bi_value * num;
             Base_Baby_Level_Up need;
-            while ((need = CrewData.Base_Baby_Level_Ups.Find(c => c.bblu_level == baby.sub_level)) != null && baby.sub_exp >= need.bblu_level_up_exp)
+            while ((need = Tables.Base_Baby_Level_Ups.Find(c => c.bblu_level == baby.sub_level)) != null && baby.sub_exp >= need.bblu_level_up_exp)
             {
                 Base_Baby_Growth g = CrewGrowth(baby) ?? new Base_Baby_Growth();
                 baby.sub_exp -= need.bblu_level_up_exp;
@@ -82,14 +82,14 @@ namespace Servers
         {
             Sys_User_Baby baby = CrewBaby(sub_id);
             Base_Baby_Growth g = CrewGrowth(baby);
-            Base_Baby_Growth next = g == null ? null : CrewData.Base_Baby_Growths.Find(c => c.bbg_id == g.bbg_next_id);
+            Base_Baby_Growth next = g == null ? null : Tables.Base_Baby_Growths.Find(c => c.bbg_id == g.bbg_next_id);
             if (next == null || baby.sub_level < g.bbg_level_up_star_level || !CrewItems(g.bmc_material_group_id, 1, false)
                 || !Pay(g.bbg_level_up_star_price_type, g.bbg_level_up_star_price))
                 return null;
             CrewItems(g.bmc_material_group_id, 1, true);
-            Base_Baby bb = CrewData.Base_Babys.First(c => c.bb_id == baby.bb_id);
-            Base_Attribute a = CrewData.Base_Attributes.First(c => c.ba_id == bb.ba_id);
-            Base_Baby_Level_Star star = CrewData.Base_Baby_Level_Stars.First(c => c.bb_base_quality == bb.bb_quality && c.bb_new_quality == next.bbg_quality && c.bb_star == next.bbg_star);
+            Base_Baby bb = Tables.Base_Babys.First(c => c.bb_id == baby.bb_id);
+            Base_Attribute a = Tables.Base_Attributes.First(c => c.ba_id == bb.ba_id);
+            Base_Baby_Level_Star star = Tables.Base_Baby_Level_Stars.First(c => c.bb_base_quality == bb.bb_quality && c.bb_new_quality == next.bbg_quality && c.bb_star == next.bbg_star);
             baby.sub_quality = next.bbg_quality;
             baby.sub_star = next.bbg_star;
             baby.sub_HP = a.ba_HP + next.bbg_HP * (baby.sub_level - 1) + star.ba_HP;
@@ -103,7 +103,7 @@ namespace Servers
         // Refused past what remains of the cap, reckoned as the client shows it (LabelCultureLimit).
         public int[] BabyCulture(long sub_id, int bbc_id, int num)
         {
-            Base_Baby_Culture c = CrewData.Base_Baby_Cultures.Find(x => x.bbc_id == bbc_id);
+            Base_Baby_Culture c = Tables.Base_Baby_Cultures.Find(x => x.bbc_id == bbc_id);
             Sys_User_Baby baby = CrewBaby(sub_id);
             if (4 * num > CrewGrowth(baby).bbg_extra_piont * baby.sub_level - baby.sub_extra_HP - baby.sub_extra_ATC - baby.sub_extra_INP - baby.sub_extra_DEF)
             {
@@ -144,13 +144,13 @@ namespace Servers
 
         Base_Baby_Growth CrewGrowth(Sys_User_Baby baby)
         {
-            return CrewData.Base_Baby_Growths.Find(c => c.bb_id == baby.bb_id && c.bbg_quality == baby.sub_quality && c.bbg_star == baby.sub_star);
+            return Tables.Base_Baby_Growths.Find(c => c.bb_id == baby.bb_id && c.bbg_quality == baby.sub_quality && c.bbg_star == baby.sub_star);
         }
 
         // Whether the player holds the material group's items times over; take also takes them and pushes them.
         bool CrewItems(int group, int times, bool take)
         {
-            foreach (Base_Material_Cost c in CrewData.Base_Material_Costs.Where(c => c.bmc_material_group_id == group && c.bmc_material_type == (int)GameItemType.Item))
+            foreach (Base_Material_Cost c in Tables.Base_Material_Costs.Where(c => c.bmc_material_group_id == group && c.bmc_material_type == (int)GameItemType.Item))
             {
                 Sys_User_Item item = Player.Role.Sys_User_Items.Find(i => i.bi_id == c.bmc_material_id);
                 if (item == null || item.sui_num < c.bmc_material_num * times)
