@@ -83,7 +83,7 @@ namespace Servers
             return pack;
         }
 
-        // Puts piece (or nothing) into the crew member's slot, back in the store what was there.
+        // Puts piece (or nothing) into the crew member's slot, back in the warehouse what was there.
         bool WearGear(long sub_id, int type, Sys_User_Equipment piece, Sys_User_Equipment old)
         {
             Sys_User_Baby baby = Player.Role.Sys_User_Babys.Find(c => c.sub_id == sub_id);

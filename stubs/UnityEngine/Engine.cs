@@ -49,7 +49,7 @@ namespace UnityEngine
         }
 
         // What Resources.Load(path) holds: the builder shapes the blank prefab once, when first loaded.
-        // A script's GameObject field named *Prefab gets such a prefab too, path "<Script>.<field>".
+        // A script's GameObject field whose name contains "Prefab" gets such a prefab too, path "<Script>.<field>".
         public static void RegisterPrefab(string path, Action<GameObject> build)
         {
             prefabs[path] = build;

@@ -94,7 +94,7 @@ namespace UnityEngine
             return null;
         }
 
-        // Objects active relative to this one (this one included), depth first.
+        // The T components on objects active relative to this one (this one included), depth first.
         internal void Collect<T>(List<T> list)
         {
             if (!mActive)
