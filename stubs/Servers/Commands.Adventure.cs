@@ -135,8 +135,7 @@ namespace Servers
             if (count == null || n.sudn_fast_fight_count >= count.bvr_count || price == null || !Pay(price.bp_money_type, price.bp_money, false))
                 return null;
             n.sudn_fast_fight_count++;
-            int fights, wins;
-            List<ItemValue> goods = Fights.Gains(b, Player.Role, 3600, out fights, out wins);
+            List<ItemValue> goods = Fights.Gains(b, Player.Role, 3600, out _, out _);
             if (goods.Count > 0)
                 Player.Give(goods);
             return goods;

@@ -87,8 +87,7 @@ namespace Servers
         bool WearGear(long sub_id, int type, Sys_User_Equipment piece, Sys_User_Equipment old)
         {
             Sys_User_Baby baby = Player.Role.Sys_User_Babys.Find(c => c.sub_id == sub_id);
-            int n;
-            List<BabyEquipState> slots = baby == null ? null : Serialization.DeserializeFrom<List<BabyEquipState>>(baby.sub_equipment, 0, out n);
+            List<BabyEquipState> slots = baby == null ? null : Serialization.DeserializeFrom<List<BabyEquipState>>(baby.sub_equipment, 0, out _);
             BabyEquipState slot = slots == null ? null : slots.Find(c => c.sue_equip_type == type && c.openQuality <= baby.sub_quality);
             if (slot == null)
                 return false;

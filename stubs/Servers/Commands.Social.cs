@@ -66,8 +66,7 @@ namespace Servers
 
         public bool GetMonthCardReward()
         {
-            int lastDays;
-            if (!GetMonthCard(out lastDays))
+            if (!GetMonthCard(out _))
                 return false;
             SocialState.CardClaims[Player] = DateTime.Today;
             Player.Give(new List<ItemValue> { new ItemValue { nType = (int)DataType.Gold, nValue = SocialState.MonthCard(world).br_gold } });

@@ -136,8 +136,7 @@ namespace Servers
         // from its Base_Baby.bb_equipment ("type,openQuality;..."), holding what it wears.
         RoleData NewRole(Account a)
         {
-            int n;
-            RoleData r = Serialization.DeserializeFrom<RoleData>(Bytes(Data.NewPlayer), 0, out n);
+            RoleData r = Serialization.DeserializeFrom<RoleData>(Bytes(Data.NewPlayer), 0, out _);
             foreach (PropertyInfo p in typeof(RoleData).GetProperties())
             {
                 object v = p.GetValue(r);
