@@ -6,7 +6,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // Adventure and battle (J35-J42): the idle fight, the world map, copies, boss attempts, quick fight,
+    // Adventure and battle: the idle fight, the world map, copies, boss attempts, quick fight,
     // statistics, settings and the offline gains.
     public class AdventureTests
     {

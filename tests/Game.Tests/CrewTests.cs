@@ -7,7 +7,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // The crew (J09-J17): recruit, line-up, formation, help-fight, level up, rank up, training, lock, details.
+    // The crew: recruit, line-up, formation, help-fight, level up, rank up, training, lock, details.
     public class CrewTests
     {
         const string Home = "UI Root/UICamera/UI/Home/";

@@ -7,7 +7,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // Gear on crew and the warehouse (J18-J23): equip, star up, upanishad level, browse, sell, buy slots.
+    // Gear on crew and the warehouse: equip, star up, upanishad level, browse, sell, buy slots.
     public class GearTests
     {
         const string Store = "UI Root/WindowCamera/WarehousePanel/";

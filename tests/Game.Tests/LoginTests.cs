@@ -11,7 +11,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // The Login scene: start-up, account, sign-in, server choice and entering the game (J01-J06).
+    // The Login scene: start-up, account, sign-in, server choice and entering the game.
     public class LoginTests
     {
         [Fact]

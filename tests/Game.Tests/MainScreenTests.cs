@@ -6,7 +6,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // The Home screen (J08): the player's status, the buttons that open windows, the level gates and the pushes.
+    // The Home screen: the player's status, the buttons that open windows, the level gates and the pushes.
     public class MainScreenTests
     {
         const string Home = "UI Root/UICamera/UI/Home/";

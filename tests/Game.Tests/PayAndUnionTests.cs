@@ -10,7 +10,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // Recharge and VIP (J50, billing not rebuilt) and the union window 106 (J51-J59).
+    // Recharge and VIP (billing not rebuilt) and the union window 106.
     public class PayAndUnionTests
     {
         const string Home = "UI Root/UICamera/UI/Home/", Pay = "UI Root/WindowCamera/PayPanel/", Group = "UI Root/WindowCamera/GroupPanel";

@@ -9,7 +9,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // Chat, ranks, daily rewards, gift codes, activities, mail and help (J43-J49, J60).
+    // Chat, ranks, daily rewards, gift codes, activities, mail and help.
     public class SocialTests
     {
         const string Home = "UI Root/UICamera/UI/Home/";

@@ -9,7 +9,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // The store (J24-J26) and smelting (J27-J29) windows, from their buttons through the stand-in server and back.
+    // The store and smelting windows, from their buttons through the stand-in server and back.
     public class StoreTests
     {
         const string Buttons = "UI Root/UICamera/UI/Home/Buttons/";

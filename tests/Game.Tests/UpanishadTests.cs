@@ -6,7 +6,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // Upanishad, window 105 (J30-J34): visit masters, summon, collect, comprehend, exchange residual pages.
+    // Upanishad, window 105: visit masters, summon, collect, comprehend, exchange residual pages.
     public class UpanishadTests
     {
         const string Home = "UI Root/UICamera/UI/Home/";
