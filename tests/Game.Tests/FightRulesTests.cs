@@ -16,9 +16,9 @@ namespace Game.Tests
     {
         const int Helmet = (int)EquipType.Helmet, Sword = (int)SeriesType.Sword;
 
-        static Base_Fate Fate(int type, string value, AttributeType add, int percent, int unlock = 0)
+        static Base_Fate Fate(FateType type, string value, AttributeType add, int percent, int unlock = 0)
         {
-            return new Base_Fate { bb_id = 1, bf_type = type, bf_value = value, bf_addition_type = (int)add, bf_addition_value = percent, bf_unlock_qulatity = unlock };
+            return new Base_Fate { bb_id = 1, bf_type = (int)type, bf_value = value, bf_addition_type = (int)add, bf_addition_value = percent, bf_unlock_qulatity = unlock };
         }
 
         static Sys_User_Baby Baby(long id, int bbId, int pos, int hp, int atc, params long[] equipment)
@@ -33,7 +33,7 @@ namespace Game.Tests
         {
             Client.GameBaseData.baseDatas = new BaseData
             {
-                Base_Datas = new List<Base_Data> { new Base_Data { bd_id = 100401, bd_value = 50 } },
+                Base_Datas = new List<Base_Data> { new Base_Data { bd_id = (int)BaseDataType.HelpAdds, bd_value = 50 } },
                 Base_Skills = new List<Base_Skill>(),
                 Base_Fates = fates,
                 Base_Equipments = new List<Base_Equipment> { new Base_Equipment { be_id = 5, be_type = Helmet, be_series_type = Sword } },
@@ -68,11 +68,11 @@ namespace Game.Tests
         {
             var fates = new List<Base_Fate>
             {
-                Fate(11501, "2", AttributeType.HP, 10),          // crew 2 is fielded
-                Fate(11502, Helmet.ToString(), AttributeType.ATC, 20),
-                Fate(11503, "1", AttributeType.DEF, 30),         // no equipment of series 1
-                Fate(11501, "3", AttributeType.DEF, 40),         // crew 3 sits on the bench
-                Fate(11502, Helmet.ToString(), AttributeType.HP, 50, unlock: 2),
+                Fate(FateType.BattleTogether, "2", AttributeType.HP, 10),      // crew 2 is fielded
+                Fate(FateType.UseEquipment, Helmet.ToString(), AttributeType.ATC, 20),
+                Fate(FateType.UseEquipmentSeries, "1", AttributeType.DEF, 30), // no equipment of series 1
+                Fate(FateType.BattleTogether, "3", AttributeType.DEF, 40),     // crew 3 sits on the bench
+                Fate(FateType.UseEquipment, Helmet.ToString(), AttributeType.HP, 50, unlock: 2),
             };
             RoleData role = Role(fates, Baby(10, 1, 128, 1000, 500, 7), Baby(11, 2, 129, 1, 1), Baby(12, 3, 0, 1, 1));
             var attribute = new Base_Attribute { ba_HP = 1000, ba_ATC = 600, ba_DEF = 100 };
