@@ -39,7 +39,7 @@ namespace Game.Tests
             Assert.False(Active(Store + "/ItemList/Item02"));
 
             Click(Store + "/ItemList/Item00 StoreItemObject.OnClickBuy");
-            Until(() => Text(Buy0) == "已购买" && Text(Store + "/labelMoney") == "贝里:9000" && Got(10901, 1, 1));
+            Until(() => Text(Buy0) == "已购买" && Text(Store + "/labelMoney") == "贝里:9000" && Got((int)GameItemType.Item, 1, 1));
             Click(Store + "/ItemList/Item00 StoreItemObject.OnClickBuy");
             Assert.True(Said("购买次数不足."));
 
@@ -61,7 +61,7 @@ namespace Game.Tests
             Client.GameRoleData.RoleData.roleInfo.Sys_User_Packs.Find(c => c.sup_type == (int)GameItemType.Item).sup_num = 50;
 
             Click(Store + " StoreController.OnClickBuyAll");
-            Until(() => Text(Store + "/ItemList/Item01/BtnBuy") == "已购买" && Text(Store + "/labelIngot") == "宝石:50" && Got(10901, 2, 1));
+            Until(() => Text(Store + "/ItemList/Item01/BtnBuy") == "已购买" && Text(Store + "/labelIngot") == "宝石:50" && Got((int)GameItemType.Item, 2, 1));
         }
 
         [Fact]
@@ -145,7 +145,7 @@ namespace Game.Tests
             Click(Smelting + "/BtnForge SmeltingController.OnClickForge");
             Assert.Equal("木剑", Text(forge + "/EquipmentName"));
             Click(forge + " ForgeController.OnClickForge");
-            Until(() => Text(forge + "/EquipmentName") == "皮帽" && Got(10902, 1, 1));
+            Until(() => Text(forge + "/EquipmentName") == "皮帽" && Got((int)GameItemType.Equipment, 1, 1));
             Click(forge + " ForgeController.OnClickForge");
             Assert.True(Said("熔炼值不足"));
             Click(forge + " ForgeController.OnClickRefresh");
@@ -170,7 +170,7 @@ namespace Game.Tests
             Click(Smelting + "/BtnForge SmeltingController.OnClickForge");
             Assert.Equal("10", Text(shop + "/LanseHunshi"));
             Click(shop + "/ItemList/Item00 StoreItemObject.OnClickBuy");
-            Until(() => Text(shop + "/ItemList/Item00/BtnBuy") == "已购买" && Text(shop + "/LanseHunshi") == "0" && Got(10903, 1, 1));
+            Until(() => Text(shop + "/ItemList/Item00/BtnBuy") == "已购买" && Text(shop + "/LanseHunshi") == "0" && Got((int)GameItemType.Baby, 1, 1));
             Click(shop + "/ItemList/Item00 StoreItemObject.OnClickBuy");
             Assert.True(Said("购买次数不足."));
 
