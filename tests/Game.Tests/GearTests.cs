@@ -10,7 +10,7 @@ namespace Game.Tests
     // Gear on crew and the warehouse: equip, star up, upanishad level, browse, sell, buy slots.
     public class GearTests
     {
-        const string Store = "UI Root/WindowCamera/WarehousePanel/";
+        const string Warehouse = "UI Root/WindowCamera/WarehousePanel/";
         const string Baby = "UI Root/WindowCamera/MyBabyPanel/";
         const string Pop = "UI Root/PopUpCamera/";
         const string Details = "ItemDetails/equipmentDetails/";
@@ -20,7 +20,7 @@ namespace Game.Tests
             Start();
             EnterGame();
             Click("UI Root/UICamera/UI/Home/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
-            Until(() => Active(Store + "Lists/Equipment"));
+            Until(() => Active(Warehouse + "Lists/Equipment"));
         }
 
         [Fact]
@@ -62,8 +62,8 @@ namespace Game.Tests
         public void StarUpTakesTheMaterialsUntilTheyFallShort()
         {
             OpenWarehouse();
-            Click(Store + "Lists/Equipment/ParentList/Equipment00");
-            Click(Store + Details + "btnUp EquipmentDetails.OnClickUp");
+            Click(Warehouse + "Lists/Equipment/ParentList/Equipment00");
+            Click(Warehouse + Details + "btnUp EquipmentDetails.OnClickUp");
             const string up = Pop + "EquipmentQualityUp/";
             Assert.Equal("[ffffff]需要[21ee34]贝里[-]:100(当前拥有10000)\n[-]", Text(up + "LabelCondition"));
             Click(up + " EquipmentQualityUpController.OnClickQualityUp");
@@ -79,21 +79,21 @@ namespace Game.Tests
         public void UpanishadLevelsUpWithTheHoneValueOfAComprehendedOne()
         {
             OpenWarehouse();
-            Click(Store + "Tabs/Internal");
+            Click(Warehouse + "Tabs/Internal");
             const string up = Pop + "UpanishadLevelUp/";
-            Click(Store + "Lists/Internal/ParentList/Upanishad00");
-            Assert.Equal("升级", Text(Store + Details + "btnUp/Label"));
-            Click(Store + Details + "btnUp EquipmentDetails.OnClickUp");
+            Click(Warehouse + "Lists/Internal/ParentList/Upanishad00");
+            Assert.Equal("升级", Text(Warehouse + Details + "btnUp/Label"));
+            Click(Warehouse + Details + "btnUp EquipmentDetails.OnClickUp");
             Assert.Equal("[ff0000]奥义  0/50", Text(up + "LabelCondition"));
             Click(up + " UpanishadLevelUpController.OnClickLevelUp");
             Assert.True(Said("材料不足"));
             Click(up + " UpanishadLevelUpController.OnClickClose");
 
-            Click(Store + "Lists/Internal/ParentList/Upanishad01");
-            Click(Store + Details + "btnSell");
+            Click(Warehouse + "Lists/Internal/ParentList/Upanishad01");
+            Click(Warehouse + Details + "btnSell");
             Until(() => Said("获得奥义50"));
-            Click(Store + "Lists/Internal/ParentList/Upanishad00");
-            Click(Store + Details + "btnUp EquipmentDetails.OnClickUp");
+            Click(Warehouse + "Lists/Internal/ParentList/Upanishad00");
+            Click(Warehouse + Details + "btnUp EquipmentDetails.OnClickUp");
             Click(up + " UpanishadLevelUpController.OnClickLevelUp");
             Until(() => Said("升级成功!"));
             Until(() => Text(up + "currEquipment/ItemName") == "[21ee34]生命奥义\nLv2");
@@ -112,16 +112,16 @@ namespace Game.Tests
         public void WarehouseTabsCountTheirPacksAndSortFilters()
         {
             OpenWarehouse();
-            Assert.Equal("1/50", Text(Store + "Lists/Equipment/labelNum"));
-            Click(Store + "Tabs/Internal");
-            Assert.Equal("2/50", Text(Store + "Lists/Internal/labelNum"));
-            Assert.False(Active(Store + "Lists/Equipment"));
-            Click(Store + "Tabs/Equipment");
-            Click(Store + " WarehouseController.OnClickSort");
-            Assert.Equal("头盔*1", Text(Store + "SortPanel/Top/Btn1"));
-            Click(Store + "SortPanel/Top/Btn0");
-            Assert.False(Active(Store + "SortPanel"));
-            Assert.False(Active(Store + "Lists/Equipment/ParentList/Equipment00"));
+            Assert.Equal("1/50", Text(Warehouse + "Lists/Equipment/labelNum"));
+            Click(Warehouse + "Tabs/Internal");
+            Assert.Equal("2/50", Text(Warehouse + "Lists/Internal/labelNum"));
+            Assert.False(Active(Warehouse + "Lists/Equipment"));
+            Click(Warehouse + "Tabs/Equipment");
+            Click(Warehouse + " WarehouseController.OnClickSort");
+            Assert.Equal("头盔*1", Text(Warehouse + "SortPanel/Top/Btn1"));
+            Click(Warehouse + "SortPanel/Top/Btn0");
+            Assert.False(Active(Warehouse + "SortPanel"));
+            Assert.False(Active(Warehouse + "Lists/Equipment/ParentList/Equipment00"));
         }
 
         [Fact]
@@ -134,14 +134,14 @@ namespace Game.Tests
             Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
             Click(Baby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
             Click("UI Root/UICamera/UI/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
-            Until(() => Active(Store + "Lists/Equipment"));
-            Click(Store + "Lists/Equipment/ParentList/Equipment00");
-            Assert.Equal("卖出", Text(Store + Details + "btnSell/Label"));
-            Click(Store + Details + "btnSell");
+            Until(() => Active(Warehouse + "Lists/Equipment"));
+            Click(Warehouse + "Lists/Equipment/ParentList/Equipment00");
+            Assert.Equal("卖出", Text(Warehouse + Details + "btnSell/Label"));
+            Click(Warehouse + Details + "btnSell");
             Until(() => Said("获得贝里100"));
             lock (Output) Assert.Single(Output, l => l.EndsWith(" = 获得贝里100"));
-            Assert.Equal("0/50", Text(Store + "Lists/Equipment/labelNum"));
-            Assert.False(Active(Store + Details.TrimEnd('/')));
+            Assert.Equal("0/50", Text(Warehouse + "Lists/Equipment/labelNum"));
+            Assert.False(Active(Warehouse + Details.TrimEnd('/')));
 
             // One of the two C-quality upanishads is at level 2 (as a level-up leaves it): the bulk sale keeps it.
             lock (World.Lock)
@@ -152,29 +152,29 @@ namespace Game.Tests
                 levelled.be_id = 4;
                 p.Push(ClientCommand.UpdateSysUserEquipment, new List<Sys_User_Equipment> { levelled }, new List<Sys_User_Equipment_Extra_Attribute>());
             }
-            Click(Store + "Tabs/Internal");
-            Click(Store + " WarehouseController.OnClickSell");
-            Assert.Equal("C级奥义*2", Text(Store + "BatchSellPanel/Btn1/Label"));
-            Click(Store + "BatchSellPanel/Btn1");
+            Click(Warehouse + "Tabs/Internal");
+            Click(Warehouse + " WarehouseController.OnClickSell");
+            Assert.Equal("C级奥义*2", Text(Warehouse + "BatchSellPanel/Btn1/Label"));
+            Click(Warehouse + "BatchSellPanel/Btn1");
             Until(() => Said("获得50奥义"));
-            Assert.Equal("1/50", Text(Store + "Lists/Internal/labelNum"));
-            Assert.False(Active(Store + "BatchSellPanel"));
+            Assert.Equal("1/50", Text(Warehouse + "Lists/Internal/labelNum"));
+            Assert.False(Active(Warehouse + "BatchSellPanel"));
         }
 
         [Fact]
         public void BuyingSlotsAsksFirstAndStopsWhenFullOrShortOfMoney()
         {
             OpenWarehouse();
-            Click(Store + " WarehouseController.OnClickAdd");
+            Click(Warehouse + " WarehouseController.OnClickAdd");
             Assert.Equal("[f8e8cc]是否花费 [fced04]100贝里[-] 增加装备仓库 [fcbb4b]5[-] 格?\n\n您还可以购买 [fcbb4b]1[-] 次[-]", Text("UI Root/PopUpCamera/PopUp/PopUpLabel"));
             Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
             Until(() => Said("购买成功"));
-            Assert.Equal("1/55", Text(Store + "Lists/Equipment/labelNum"));
-            Click(Store + " WarehouseController.OnClickAdd");
+            Assert.Equal("1/55", Text(Warehouse + "Lists/Equipment/labelNum"));
+            Click(Warehouse + " WarehouseController.OnClickAdd");
             Assert.True(Said("该仓库已开满."));
 
-            Click(Store + "Tabs/Baby");
-            Click(Store + " WarehouseController.OnClickAdd");
+            Click(Warehouse + "Tabs/Baby");
+            Click(Warehouse + " WarehouseController.OnClickAdd");
             Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
             Assert.True(Said("贝里不足."));
 
@@ -182,12 +182,12 @@ namespace Game.Tests
             lock (World.Lock)
                 World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name).Give(new List<GameServer.ShareModel.ItemValue> { new GameServer.ShareModel.ItemValue { nType = (int)GameServer.ShareModel.DataType.Coin, nValue = 100000 } });
             Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User.su_coin >= 100000);
-            Click(Store + " WarehouseController.OnClickAdd");
+            Click(Warehouse + " WarehouseController.OnClickAdd");
             lock (World.Lock)
             {
                 Click("UI Root/PopUpCamera/PopUp PopUpController.OnClickOK");
                 Click("UI Root/UICamera/UI/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
-                Assert.False(Active(Store.TrimEnd('/')));
+                Assert.False(Active(Warehouse.TrimEnd('/')));
             }
             Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Packs.Find(c => c.sup_type == (int)GameServer.ShareModel.GameItemType.Baby).sup_num == 55);
             Assert.DoesNotContain(UnityEngine.Engine.Errors, e => e.StackTrace.Contains("BuyPackCount"));
