@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GameServer.ShareModel;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Harness;
@@ -82,7 +83,7 @@ namespace Game.Tests
             Start();
             EnterGame();
             // A VIP level without a daily boss-fight row opens the map without an error.
-            Client.GameBaseData.BaseDatas.Base_Vip_Rewards.RemoveAll(c => c.bvr_type == (int)GameServer.ShareModel.VipRewardType.DailyBossFight);
+            Client.GameBaseData.BaseDatas.Base_Vip_Rewards.RemoveAll(c => c.bvr_type == (int)VipRewardType.DailyBossFight);
             OpenMap();
             Assert.DoesNotContain(Engine.Errors, e => e.StackTrace.Contains("BattleCopyController"));
             Click("UI Root/WindowCamera/WorldMapPanel/CheckBox/Toggle3");

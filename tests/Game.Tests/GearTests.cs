@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Threading;
 using GameServer.IService;
 using GameServer.Model;
+using GameServer.ShareModel;
+using UnityEngine;
 using Xunit;
 using static Game.Tests.Harness;
 
@@ -40,7 +42,7 @@ namespace Game.Tests
             Until(() => Text(Baby + "LabelBabyFC") == "570" && !Active(Pop + "SelectEquipment"));
             // The other member no longer has the helmet suggested for its slot.
             Click(Baby + "FormationBabys/Baby1");
-            Assert.Equal(0, UnityEngine.Engine.Lookup(Baby + "BabyEquipments/10802/Hint", false).transform.localScale.x);
+            Assert.Equal(0, Engine.Lookup(Baby + "BabyEquipments/10802/Hint", false).transform.localScale.x);
             Click(Baby + "FormationBabys/Baby0");
 
             Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
@@ -180,7 +182,7 @@ namespace Game.Tests
 
             // With the coins, the reply comes after the player has left for the crew screen.
             lock (World.Lock)
-                World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name).Give(new List<GameServer.ShareModel.ItemValue> { new GameServer.ShareModel.ItemValue { nType = (int)GameServer.ShareModel.DataType.Coin, nValue = 100000 } });
+                World.FindPlayer(Client.GameRoleData.RoleData.roleInfo.Sys_User.su_name).Give(new List<ItemValue> { new ItemValue { nType = (int)DataType.Coin, nValue = 100000 } });
             Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User.su_coin >= 100000);
             Click(Warehouse + " WarehouseController.OnClickAdd");
             lock (World.Lock)
@@ -189,8 +191,8 @@ namespace Game.Tests
                 Click("UI Root/UICamera/UI/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
                 Assert.False(Active(Warehouse.TrimEnd('/')));
             }
-            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Packs.Find(c => c.sup_type == (int)GameServer.ShareModel.GameItemType.Baby).sup_num == 55);
-            Assert.DoesNotContain(UnityEngine.Engine.Errors, e => e.StackTrace.Contains("BuyPackCount"));
+            Until(() => Client.GameRoleData.RoleData.roleInfo.Sys_User_Packs.Find(c => c.sup_type == (int)GameItemType.Baby).sup_num == 55);
+            Assert.DoesNotContain(Engine.Errors, e => e.StackTrace.Contains("BuyPackCount"));
         }
     }
 }

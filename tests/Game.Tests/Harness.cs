@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using GameServer.IService;
 using GameServer.ShareModel;
@@ -47,8 +48,8 @@ namespace Game.Tests
             Application.LoadLevel("Login");
             // A new process starts without the singletons whose replies were bound to the last connection
             // (reset once the old scene, whose windows still use them on closing, is gone).
-            typeof(Client.RewardInfoMgr).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            typeof(Client.UnionInfoMgr).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(Client.RewardInfoMgr).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(Client.UnionInfoMgr).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Until(ready ?? (() => Active("SceneController/MainPanel") && !Active("SceneController/LoadingPanel")));
         }
 

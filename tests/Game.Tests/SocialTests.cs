@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using GameServer.IService;
 using GameServer.Model;
 using GameServer.ShareModel;
@@ -36,7 +37,7 @@ namespace Game.Tests
             // A line that comes while the list is still being filled is shown with the rest.
             lock (World.Lock)
                 World.FindPlayer(name).Push(ClientCommand.ReceiveChatMessage, new ChatInfo { PlayerName = "rival", ChatContent = "late", ChatTime = DateTime.Now });
-            System.Threading.Thread.Sleep(100);
+            Thread.Sleep(100);
             Until(() => Said("late"));
             // Stripped of spaces and brackets to nothing, a line is not sent.
             Type(Chat + "/ChatInput", "[ ]");

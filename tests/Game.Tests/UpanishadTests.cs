@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using GameServer.IService;
 using GameServer.ShareModel;
@@ -26,7 +27,7 @@ namespace Game.Tests
             return name;
         }
 
-        static void Change(string name, System.Action<Servers.Player> change, DataType type, params long[] values)
+        static void Change(string name, Action<Servers.Player> change, DataType type, params long[] values)
         {
             lock (World.Lock)
             {
