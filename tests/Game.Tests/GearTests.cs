@@ -13,7 +13,7 @@ namespace Game.Tests
     public class GearTests
     {
         const string Warehouse = "UI Root/WindowCamera/WarehousePanel/";
-        const string Baby = "UI Root/WindowCamera/MyBabyPanel/";
+        const string MyBaby = "UI Root/WindowCamera/MyBabyPanel/";
         const string Pop = "UI Root/PopUpCamera/";
         const string Details = "ItemDetails/equipmentDetails/";
 
@@ -31,31 +31,31 @@ namespace Game.Tests
             Start();
             EnterGame();
             Click("UI Root/UICamera/UI/Home/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
-            Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
-            Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
+            Until(() => Text(MyBaby + "LabelBabyHP") == "生命:300");
+            Click(MyBaby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
             Assert.False(Active(Pop + "SelectEquipment/currEquipment"));
             Assert.Equal("头盔系", Text(Pop + "SelectEquipment/EquipmentList/Equipment00/LabelEquipmentType"));
             Click(Pop + "SelectEquipment/EquipmentList/Equipment00 SelectEquipmentObject.OnClickEquip");
             // A frame's time: the server's pushes arrive together, as on a device.
             Thread.Sleep(100);
-            Until(() => Text(Baby + "LabelBabyHP") == "生命:400");
-            Until(() => Text(Baby + "LabelBabyFC") == "570" && !Active(Pop + "SelectEquipment"));
+            Until(() => Text(MyBaby + "LabelBabyHP") == "生命:400");
+            Until(() => Text(MyBaby + "LabelBabyFC") == "570" && !Active(Pop + "SelectEquipment"));
             // The other member no longer has the helmet suggested for its slot.
-            Click(Baby + "FormationBabys/Baby1");
-            Assert.Equal(0, Engine.Lookup(Baby + "BabyEquipments/10802/Hint", false).transform.localScale.x);
-            Click(Baby + "FormationBabys/Baby0");
+            Click(MyBaby + "FormationBabys/Baby1");
+            Assert.Equal(0, Engine.Lookup(MyBaby + "BabyEquipments/10802/Hint", false).transform.localScale.x);
+            Click(MyBaby + "FormationBabys/Baby0");
 
-            Click(Baby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
-            Assert.Equal("更换", Text(Baby + Details + "btnSell/Label"));
-            Click(Baby + Details + "btnSell EquipmentDetails.OnClickChange");
+            Click(MyBaby + "BabyEquipments/10802 MyBabyController.OnClickEquipment");
+            Assert.Equal("更换", Text(MyBaby + Details + "btnSell/Label"));
+            Click(MyBaby + Details + "btnSell EquipmentDetails.OnClickChange");
             Click(Pop + "SelectEquipment/currEquipment SelectEquipmentObject.OnClickUnEquip");
             Thread.Sleep(100);
-            Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
-            Until(() => Text(Baby + "LabelBabyFC") == "470" && !Active(Baby + "BabyEquipments/10802/Equipment"));
+            Until(() => Text(MyBaby + "LabelBabyHP") == "生命:300");
+            Until(() => Text(MyBaby + "LabelBabyFC") == "470" && !Active(MyBaby + "BabyEquipments/10802/Equipment"));
 
             // The worn weapon has no next star.
-            Click(Baby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
-            Click(Baby + Details + "btnUp EquipmentDetails.OnClickUp");
+            Click(MyBaby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
+            Click(MyBaby + Details + "btnUp EquipmentDetails.OnClickUp");
             Click(Pop + "EquipmentQualityUp EquipmentQualityUpController.OnClickQualityUp");
             Assert.True(Said("无法升星"));
         }
@@ -133,8 +133,8 @@ namespace Game.Tests
             string name = EnterGame();
             // The crew screen's details, shown first, do not take the warehouse's sale reply too.
             Click("UI Root/UICamera/UI/Home/Buttons/302_MyBaby GameManager.OnClickButtomButtons");
-            Until(() => Text(Baby + "LabelBabyHP") == "生命:300");
-            Click(Baby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
+            Until(() => Text(MyBaby + "LabelBabyHP") == "生命:300");
+            Click(MyBaby + "BabyEquipments/10801 MyBabyController.OnClickEquipment");
             Click("UI Root/UICamera/UI/Buttons/305_Warehouse GameManager.OnClickButtomButtons");
             Until(() => Active(Warehouse + "Lists/Equipment"));
             Click(Warehouse + "Lists/Equipment/ParentList/Equipment00");
