@@ -11,7 +11,7 @@ namespace Game.Tests
     // statistics, settings and the offline gains.
     public class AdventureTests
     {
-        const string Home = "UI Root/UICamera/UI/Home/", V = "UI Root/WindowCamera/VenturePanel/";
+        const string Home = "UI Root/UICamera/UI/Home/", Venture = "UI Root/WindowCamera/VenturePanel/";
         const string Map = "UI Root/WindowCamera/WorldMapPanel/CopyPanel/", Pop = "UI Root/PopUpCamera/PopUp/PopUpLabel";
 
         static void OpenVenture()
@@ -22,7 +22,7 @@ namespace Game.Tests
         static void OpenMap()
         {
             OpenVenture();
-            Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Click(Venture + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
             Until(() => Text(Map + "CopyList/Copy00/LabelCopyName") != null);
         }
 
@@ -41,13 +41,13 @@ namespace Game.Tests
             Until(() => Said(Met));
             Until(() => Said("[ffffff]怪物掉落[-][21ee34]贝里*10[-]"), 600);
             Assert.Equal("10010", Text(Home + "PlayerMoney"));
-            Until(() => Said("[ffffff]您已经打败了对手。[-]") && Text(V + "FightFlagNum") == "1", 600);
+            Until(() => Said("[ffffff]您已经打败了对手。[-]") && Text(Venture + "FightFlagNum") == "1", 600);
             Until(() => Count(Met) == 2, 600);
 
-            Click(V + "ButtonTip BattleController.OnButtonTipClick");
-            Assert.StartsWith("此副本推荐战斗力为100，达到5000战斗力可", Text(V + "Dialog/GameTip/LabelTip"));
-            Click(V + "ButtonType BattleController.OnButtonBattleTypeClick");
-            Assert.False(Active(V + "ButtonTip"));
+            Click(Venture + "ButtonTip BattleController.OnButtonTipClick");
+            Assert.StartsWith("此副本推荐战斗力为100，达到5000战斗力可", Text(Venture + "Dialog/GameTip/LabelTip"));
+            Click(Venture + "ButtonType BattleController.OnButtonBattleTypeClick");
+            Assert.False(Active(Venture + "ButtonTip"));
         }
 
         [Fact]
@@ -63,18 +63,18 @@ namespace Game.Tests
             Click(Map + "CopyList/Copy01 BattleCopyObject.OnCopyBGClick");
             Until(() => Said("[ffffff]您遇到了[-][21ee34] LV.1 珊瑚海域 敌人数:2[-]"), 2000);
             int met = Count(Met);
-            Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Click(Venture + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
             Click(Map + "CopyList/Copy00 BattleCopyObject.OnCopyBGClick");
             Until(() => Count(Met) > met, 2000);
-            Click(V + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
+            Click(Venture + "ButtonBottom/ButtonBattleMap BattleController.OnButtonBattleMapClick");
             Until(() => Active(Map + "CopyList/Copy00/ItemBOSS/LabelGuaji") && !Active(Map + "CopyList/Copy01/ItemBOSS/LabelGuaji"));
 
             Click(Map + "CopyList/Copy00/ItemBOSS/Icon BattleCopyObject.OnBossIconClick");
-            Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(V + "Flag/LabelName") == "海盗船长");
+            Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(Venture + "Flag/LabelName") == "海盗船长");
             Assert.Equal("2", Text(Map + "labelNum"));
             Until(() => Said("[ffffff]您遇到了[-][21ee34] LV.5 海盗船长 敌人数:1[-]"), 2000);
             Until(() => Said("[ffffff]您被打败了！[-]"), 1000);
-            Assert.False(Active(V + "Flag"));
+            Assert.False(Active(Venture + "Flag"));
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace Game.Tests
             Click(Map + "selectDifficult/Buttons/102");
             Assert.True(Active(Map + "selectDifficult"));
             Click(Map + "selectDifficult/Buttons/101");
-            Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(V + "Flag/LabelName") == "铜贝森林·初级");
+            Until(() => WindowsManager.WindowsType == WindowsType.Venture && Text(Venture + "Flag/LabelName") == "铜贝森林·初级");
             Assert.Equal("今日剩余次数:4", Text(Map + "CopyList/Copy00/LabelCopyDescribe"));
             // Won, the copy ranks the player on the rank window's copy tab.
             Until(() => Said("恭喜获得[21ee34]贝里*100[-]"), 3000);
@@ -127,16 +127,16 @@ namespace Game.Tests
             Start();
             EnterGame();
             OpenVenture();
-            Click(V + "ButtonFast BattleController.OnButtonBattleFastClick");
-            Assert.Equal("(您是VIP0,今天剩余购买次数1次)", Text(V + "Dialog/GameFastFight/LabelVIP"));
-            Assert.Equal("10", Text(V + "Dialog/GameFastFight/LabelZhuanShiValue"));
-            Click(V + "Dialog/GameFastFight GameFastController.OnBtnSaveClick");
-            Until(() => Text(V + "Dialog/GameFastFightInfo/ScrollView/LabelTip") == "[ffffff]此次战斗\n\n[21ee34]贝里*480[-]\n[ffffff]经验丹*48[-][-]");
+            Click(Venture + "ButtonFast BattleController.OnButtonBattleFastClick");
+            Assert.Equal("(您是VIP0,今天剩余购买次数1次)", Text(Venture + "Dialog/GameFastFight/LabelVIP"));
+            Assert.Equal("10", Text(Venture + "Dialog/GameFastFight/LabelZhuanShiValue"));
+            Click(Venture + "Dialog/GameFastFight GameFastController.OnBtnSaveClick");
+            Until(() => Text(Venture + "Dialog/GameFastFightInfo/ScrollView/LabelTip") == "[ffffff]此次战斗\n\n[21ee34]贝里*480[-]\n[ffffff]经验丹*48[-][-]");
             Assert.Equal("90", Text(Home + "PlayerIngot"));
 
-            Click(V + "ButtonFast BattleController.OnButtonBattleFastClick");
-            Assert.Equal("(您是VIP0,今天剩余购买次数0次)", Text(V + "Dialog/GameFastFight/LabelVIP"));
-            Click(V + "Dialog/GameFastFight GameFastController.OnBtnSaveClick");
+            Click(Venture + "ButtonFast BattleController.OnButtonBattleFastClick");
+            Assert.Equal("(您是VIP0,今天剩余购买次数0次)", Text(Venture + "Dialog/GameFastFight/LabelVIP"));
+            Click(Venture + "Dialog/GameFastFight GameFastController.OnBtnSaveClick");
             Assert.True(Said("今天剩余购买次数不足！"));
         }
 
@@ -146,8 +146,8 @@ namespace Game.Tests
             Start();
             EnterGame();
             OpenVenture();
-            Click(V + "ButtonCount BattleController.OnButtonCountClick");
-            const string C = V + "Dialog/GameCount/";
+            Click(Venture + "ButtonCount BattleController.OnButtonCountClick");
+            const string C = Venture + "Dialog/GameCount/";
             Until(() => Text(C + "LabelBattleNum") == "60/小时");
             Assert.Equal("80%", Text(C + "LabelWinning"));
             Assert.Equal("480/小时", Text(C + "LabelGoldGet"));
@@ -161,8 +161,8 @@ namespace Game.Tests
             Start();
             string name = EnterGame();
             OpenVenture();
-            Click(V + "ButtonSetting BattleController.OnButtonBattleSettingClick");
-            const string S = V + "Dialog/GameSetting";
+            Click(Venture + "ButtonSetting BattleController.OnButtonBattleSettingClick");
+            const string S = Venture + "Dialog/GameSetting";
             Assert.Equal("C级", Text(S + "/AutoSellEquip/10503/Label"));
             Click(S + "/AutoSellEquip/10503");
             Click(S + "/ChatSetting/0");
@@ -175,10 +175,10 @@ namespace Game.Tests
                 Assert.Equal(0, World.FindPlayer(name).Role.Sys_User_Seting.sus_chat_open);
             }
             // A box ticked and cancelled shows as saved when the dialog opens again.
-            Click(V + "ButtonSetting BattleController.OnButtonBattleSettingClick");
+            Click(Venture + "ButtonSetting BattleController.OnButtonBattleSettingClick");
             Click(S + "/AutoSellEquip/10504");
             Click(S + " GameSettingController.OnBtnCancelClick");
-            Click(V + "ButtonSetting BattleController.OnButtonBattleSettingClick");
+            Click(Venture + "ButtonSetting BattleController.OnButtonBattleSettingClick");
             Assert.False(Engine.Lookup(S + "/AutoSellEquip/10504", false).GetComponent<UIToggle>().value);
         }
 
