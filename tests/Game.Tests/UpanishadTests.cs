@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using GameServer.IService;
 using GameServer.ShareModel;
@@ -6,7 +7,7 @@ using static Game.Tests.Harness;
 
 namespace Game.Tests
 {
-    // Upanishad, window 105 (J30-J34): visit masters, summon, collect, comprehend, exchange residual pages.
+    // Upanishad, window 105: visit masters, summon, collect, comprehend, exchange residual pages.
     public class UpanishadTests
     {
         const string Home = "UI Root/UICamera/UI/Home/";
@@ -26,7 +27,7 @@ namespace Game.Tests
             return name;
         }
 
-        static void Change(string name, System.Action<Servers.Player> change, DataType type, params long[] values)
+        static void Change(string name, Action<Servers.Player> change, DataType type, params long[] values)
         {
             lock (World.Lock)
             {
