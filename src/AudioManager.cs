@@ -7,7 +7,7 @@ public class AudioManager : MonoBehaviour
     public AudioClip NormalBGM;
     public AudioClip BattleBGM;
 
-    private AudioSource auidoSource;
+    private AudioSource audioSource;
     void Start()
     {
     
@@ -22,7 +22,7 @@ public class AudioManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         mInstance = this;
 
-        auidoSource = transform.GetComponent<AudioSource>();
+        audioSource = transform.GetComponent<AudioSource>();
 	}
 	
 	void Update () 
@@ -31,17 +31,17 @@ public class AudioManager : MonoBehaviour
         {
             // Clips are compared by name, so the track restarts only when the wanted clip differs
             // and is not restarted every frame.
-            if( auidoSource.clip==null || auidoSource.clip.name!=LoginBGM.name )
+            if( audioSource.clip==null || audioSource.clip.name!=LoginBGM.name )
 	            ChangeBGM(LoginBGM);
         }
         else if (Application.loadedLevelName == "MainGame" && WindowsManager.WindowsType != WindowsType.Venture)
         {
-            if (auidoSource.clip == null || auidoSource.clip.name != NormalBGM.name)
+            if (audioSource.clip == null || audioSource.clip.name != NormalBGM.name)
                 ChangeBGM(NormalBGM);
         }
         else if (Application.loadedLevelName == "MainGame" && WindowsManager.WindowsType == WindowsType.Venture)
         {
-            if (auidoSource.clip == null || auidoSource.clip.name != BattleBGM.name)
+            if (audioSource.clip == null || audioSource.clip.name != BattleBGM.name)
                 ChangeBGM(BattleBGM);
         }
 	}
@@ -51,8 +51,8 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     private void ChangeBGM(AudioClip mAudioClip) 
     {
-        auidoSource.Stop();
-        auidoSource.clip = mAudioClip;
-        auidoSource.Play();
+        audioSource.Stop();
+        audioSource.clip = mAudioClip;
+        audioSource.Play();
     }
 }
