@@ -84,23 +84,23 @@ public class SortController : MonoBehaviour
             // Gear takes types below 10820 and this list takes types above it, so an item whose
             // type is exactly 10820 is counted in neither category.
             List<Sys_User_Equipment> curEqList = GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => { return c.sub_id == 0 && c.sue_equip_type > 10820; }).ToList();
-            List<Sys_User_Equipment> runningImpetus = curEqList.Where(c => c.sue_equip_type == 10821).ToList();
-            List<Sys_User_Equipment> armament = curEqList.Where(c => c.sue_equip_type == 10822).ToList();
-            List<Sys_User_Equipment> armor = curEqList.Where(c => c.sue_equip_type == 10823).ToList();
-            List<Sys_User_Equipment> spacecraft = curEqList.Where(c => c.sue_equip_type == 10824).ToList();
-            List<Sys_User_Equipment> support = curEqList.Where(c => c.sue_equip_type == 10825).ToList();
-            List<Sys_User_Equipment> lifeSupport = curEqList.Where(c => c.sue_equip_type == 10826).ToList();
-            List<Sys_User_Equipment> powerSystem = curEqList.Where(c => c.sue_equip_type == 10827).ToList();
-            List<Sys_User_Equipment> commandAndCommunication = curEqList.Where(c => c.sue_equip_type == 10828).ToList();
+            List<Sys_User_Equipment> hp = curEqList.Where(c => c.sue_equip_type == 10821).ToList();
+            List<Sys_User_Equipment> attack = curEqList.Where(c => c.sue_equip_type == 10822).ToList();
+            List<Sys_User_Equipment> spirit = curEqList.Where(c => c.sue_equip_type == 10823).ToList();
+            List<Sys_User_Equipment> defense = curEqList.Where(c => c.sue_equip_type == 10824).ToList();
+            List<Sys_User_Equipment> hit = curEqList.Where(c => c.sue_equip_type == 10825).ToList();
+            List<Sys_User_Equipment> dodge = curEqList.Where(c => c.sue_equip_type == 10826).ToList();
+            List<Sys_User_Equipment> critical = curEqList.Where(c => c.sue_equip_type == 10827).ToList();
+            List<Sys_User_Equipment> toughness = curEqList.Where(c => c.sue_equip_type == 10828).ToList();
 
-            SetButton(TopButtonMessages[0], GameLanguage.UpanishadTypeText[10821] + "*" + runningImpetus.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[1], GameLanguage.UpanishadTypeText[10822] + "*" + armament.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[2], GameLanguage.UpanishadTypeText[10823] + "*" + armor.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[3], GameLanguage.UpanishadTypeText[10824] + "*" + spacecraft.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[4], GameLanguage.UpanishadTypeText[10825] + "*" + support.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[5], GameLanguage.UpanishadTypeText[10826] + "*" + lifeSupport.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[6], GameLanguage.UpanishadTypeText[10827] + "*" + powerSystem.Count, "SortByUpanishadType");
-            SetButton(TopButtonMessages[7], GameLanguage.UpanishadTypeText[10828] + "*" + commandAndCommunication.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[0], GameLanguage.UpanishadTypeText[10821] + "*" + hp.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[1], GameLanguage.UpanishadTypeText[10822] + "*" + attack.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[2], GameLanguage.UpanishadTypeText[10823] + "*" + spirit.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[3], GameLanguage.UpanishadTypeText[10824] + "*" + defense.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[4], GameLanguage.UpanishadTypeText[10825] + "*" + hit.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[5], GameLanguage.UpanishadTypeText[10826] + "*" + dodge.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[6], GameLanguage.UpanishadTypeText[10827] + "*" + critical.Count, "SortByUpanishadType");
+            SetButton(TopButtonMessages[7], GameLanguage.UpanishadTypeText[10828] + "*" + toughness.Count, "SortByUpanishadType");
 
             List<Sys_User_Equipment> qualityWhite = curEqList.Where(c => c.sue_quality == 10502).ToList();
             List<Sys_User_Equipment> qualityGreen = curEqList.Where(c => c.sue_quality == 10503).ToList();
