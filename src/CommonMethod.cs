@@ -142,10 +142,10 @@ public static class CommonMethod
         switch ((GameItemType)gameItemType)
         {
             case GameItemType.Equipment:
-                num = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type < 10820);
+                num = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type < (int)EquipType.TypeLine);
                 break;
             case GameItemType.Internal:
-                num = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type > 10820);
+                num = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type > (int)EquipType.TypeLine);
                 break;
             case GameItemType.Baby:
                 num = role.Sys_User_Babys.Count(c => c.sub_equip_pos == 0);
