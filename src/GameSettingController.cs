@@ -161,7 +161,7 @@ public class GameSettingController : MonoBehaviour {
         {
             if ((sell_quality & 1) == 1)
             {
-                qualities.Add((Quality)(10502+ i));
+                qualities.Add(Quality.Fourth + i);
             }
             sell_quality >>= 1;
             i++;
