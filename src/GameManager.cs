@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// 第一次进入游戏要自动打开的窗口
     /// </summary>
-    private List<int> FirstEnterOpenWindows = new List<int> { 204, 203, 407 };
+    private List<int> FirstEnterOpenWindows = new List<int> { (int)WindowsType.Reward, (int)WindowsType.Activity, (int)WindowsType.OutLineFightInfo };
     /// <summary>
     /// 玩家经验图标
     /// </summary>
@@ -243,9 +243,9 @@ public class GameManager : MonoBehaviour
     {
         //进入查看的宝宝数据
         MyBabyController.OtherPlayerInfo = mRoleData;
-        // The viewed player's data must be stored before window 302 opens so that the window can
+        // The viewed player's data must be stored before the MyBaby window opens so that the window can
         // read it.
-        WindowsManager.SetWindow(302, true);
+        WindowsManager.SetWindow((int)WindowsType.MyBaby, true);
     }
 
     void Start()
@@ -275,8 +275,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void FirstEnterGame()
     {
-        // Each call opens the next queued window (204, then 203, then 407); the call after the
-        // queue empties closes window 303 and ends first-entry mode.
+        // Each call opens the next queued window (Reward, then Activity, then OutLineFightInfo); the call after the
+        // queue empties closes the Venture window and ends first-entry mode.
         if (isFirstEnterGame)
         {
             if (FirstEnterOpenWindows.Count > 0)
@@ -286,7 +286,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                WindowsManager.SetWindow(303, false);
+                WindowsManager.SetWindow((int)WindowsType.Venture, false);
                 isFirstEnterGame = false;
             }
         }
@@ -554,8 +554,8 @@ public class GameManager : MonoBehaviour
     public void OnClickCenterButtons()
     {
         int currWindowType = GetCurrButtonWindowType();
-        // Windows 206, 204 and 203 open through SetWindow; all the others go through OpenWindow.
-        if (currWindowType != 206 && currWindowType != 204 && currWindowType != 203)
+        // Help, Reward and Activity open through SetWindow; all the others go through OpenWindow.
+        if (currWindowType != (int)WindowsType.Help && currWindowType != (int)WindowsType.Reward && currWindowType != (int)WindowsType.Activity)
         {
             WindowsManager.OpenWindow(currWindowType);
         }
