@@ -207,11 +207,11 @@ public class GameManager : MonoBehaviour
         mUD = new UserData(GameRoleData.RoleData.roleInfo);
 
         //注册函数用于接受推送
-        Env.TheU3DClient.RegisterInvokeInstance((SwitchAction)null, this, "ShowMessage", typeof(string));
+        Env.TheU3DClient.RegisterInvokeInstance(null, this, "ShowMessage", typeof(string));
         // These registrations bind the server push commands (500, 501, 71) to the methods named
         // here by string; renaming a method breaks the binding.
-        Env.TheU3DClient.RegisterInvokeInstance((SwitchAction)null, this, "ShowItemList", typeof(List<ItemValue>));
-        Env.TheU3DClient.RegisterInvokeInstance((SwitchAction)null, this, "UserView", typeof(RoleData));
+        Env.TheU3DClient.RegisterInvokeInstance(null, this, "ShowItemList", typeof(List<ItemValue>));
+        Env.TheU3DClient.RegisterInvokeInstance(null, this, "UserView", typeof(RoleData));
     }
     /// <summary>
     /// 接受飘字函数推送
