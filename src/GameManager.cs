@@ -302,8 +302,8 @@ public class GameManager : MonoBehaviour
         {
             // Run must be called every frame to pump the client; the returned status drives the
             // reconnect flow below.
-            ClientStatus temp = Env.TheU3DClient.Run();
-            switch (temp)
+            ClientStatus status = Env.TheU3DClient.Run();
+            switch (status)
             {
                 case ClientStatus.Connection://连接
                     {
