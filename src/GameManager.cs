@@ -652,8 +652,8 @@ public class GameManager : MonoBehaviour
     /// <returns></returns>
     public static int GetCurrButtonWindowType(GameObject Btn = null)
     {
-        GameObject animeGo = Btn == null ? UIEventTrigger.current.gameObject : Btn;
-        string btnName = animeGo.name;
+        GameObject button = Btn == null ? UIEventTrigger.current.gameObject : Btn;
+        string btnName = button.name;
         // Button names must start with digits followed by "_"; a name without an underscore makes
         // Substring throw.
         string windowTypeStr = btnName.Substring(0, btnName.IndexOf("_"));
