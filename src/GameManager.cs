@@ -72,9 +72,6 @@ public class GameManager : MonoBehaviour
     /// 玩家经验图标
     /// </summary>
     public UISprite ExpProgress;
-    /// <summary>
-    /// Each Add... method subscribes the delegate when Add is true and unsubscribes it otherwise.
-    /// </summary>
     public List<FighterGroup> fighterGroup;
     /// <summary>
     /// 战斗数据
