@@ -41,20 +41,20 @@ public class GameCountController : MonoBehaviour {
     [MethodType(MethodTypeEnum.Notification)]
     public void GetFightStatistics(FightStatistics fightStatistics)
     {
-        UILabel labelAttack = transform.FindChild("LabelBattleNum").GetComponent<UILabel>();
-        labelAttack.text = fightStatistics.FightCountPerHour + "/小时";
+        UILabel labelBattleNum = transform.FindChild("LabelBattleNum").GetComponent<UILabel>();
+        labelBattleNum.text = fightStatistics.FightCountPerHour + "/小时";
 
         UILabel labelHead = transform.FindChild("LabelHeadExperience").GetComponent<UILabel>();
         labelHead.text = fightStatistics.UserExpPerHour + "/小时";
         
-        UILabel LimitDaili = transform.FindChild("LabelWinning").GetComponent<UILabel>();
-        LimitDaili.text = fightStatistics.WinOdds + "%";
+        UILabel labelWinning = transform.FindChild("LabelWinning").GetComponent<UILabel>();
+        labelWinning.text = fightStatistics.WinOdds + "%";
         
-        UILabel labelAddNumber = transform.FindChild("LabelEqiup").GetComponent<UILabel>();
-        labelAddNumber.text = fightStatistics.DropEquipmentPerHour + "/小时";
+        UILabel labelEquip = transform.FindChild("LabelEqiup").GetComponent<UILabel>();
+        labelEquip.text = fightStatistics.DropEquipmentPerHour + "/小时";
 
-        UILabel LabelPan = transform.FindChild("LabelGoldGet").GetComponent<UILabel>();
-        LabelPan.text = fightStatistics.CoinPerHour + "/小时";
+        UILabel labelGoldGet = transform.FindChild("LabelGoldGet").GetComponent<UILabel>();
+        labelGoldGet.text = fightStatistics.CoinPerHour + "/小时";
 
         UILabel LabelBattleTime = transform.FindChild("LabelBattleTime").GetComponent<UILabel>();
         LabelBattleTime.text = fightStatistics.PerFightUseSeconds + "秒/场";
@@ -73,7 +73,7 @@ public class GameCountController : MonoBehaviour {
         if (Base_User_Level_Up != null)
         {
             //提升到下一级所需经验
-            UILabel LabelISx = transform.FindChild("LabelExperience").GetComponent<UILabel>();
+            UILabel labelExperience = transform.FindChild("LabelExperience").GetComponent<UILabel>();
             // Exp still needed for the next level; above 10000 it is shown in units of 万 with
             // integer division, e.g. 25300 shows 2万.
             int Count = Base_User_Level_Up.bulu_level_up_exp - Exp;
@@ -81,11 +81,11 @@ public class GameCountController : MonoBehaviour {
             if (Count > 10000)
             {
                 Count = Count / 10000;
-                LabelISx.text = Count.ToString() + "万";
+                labelExperience.text = Count.ToString() + "万";
             }
             else
             {
-                LabelISx.text = Count.ToString();
+                labelExperience.text = Count.ToString();
             }
 
 
@@ -96,8 +96,8 @@ public class GameCountController : MonoBehaviour {
             {
                 float time = ((float)(Base_User_Level_Up.bulu_level_up_exp - Exp) / (float)fightStatistics.UserExpPerHour);
                 time = float.Parse(time.ToString("#00.0"));
-                UILabel labelBattleTime = transform.FindChild("LabelTime").GetComponent<UILabel>();
-                labelBattleTime.text = time.ToString();
+                UILabel labelTime = transform.FindChild("LabelTime").GetComponent<UILabel>();
+                labelTime.text = time.ToString();
             }
         }
 
