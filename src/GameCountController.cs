@@ -76,16 +76,16 @@ public class GameCountController : MonoBehaviour {
             UILabel labelExperience = transform.FindChild("LabelExperience").GetComponent<UILabel>();
             // Exp still needed for the next level; above 10000 it is shown in units of 万 with
             // integer division, e.g. 25300 shows 2万.
-            int Count = Base_User_Level_Up.bulu_level_up_exp - Exp;
+            int expNeeded = Base_User_Level_Up.bulu_level_up_exp - Exp;
 
-            if (Count > 10000)
+            if (expNeeded > 10000)
             {
-                Count = Count / 10000;
-                labelExperience.text = Count.ToString() + "万";
+                expNeeded = expNeeded / 10000;
+                labelExperience.text = expNeeded.ToString() + "万";
             }
             else
             {
-                labelExperience.text = Count.ToString();
+                labelExperience.text = expNeeded.ToString();
             }
 
 
