@@ -23,7 +23,7 @@ public static class Config
         public const int HelpFightPanel = (int)WindowsType.HelpFight;
         public const int WarehousePanel = (int)WindowsType.Warehouse;
         public const int ChatPanel = (int)WindowsType.Chat;
-        public const int WorldMaPanel = (int)WindowsType.WorldMap;
+        public const int WorldMapPanel = (int)WindowsType.WorldMap;
         public const int BabyLevelUpPanel = (int)WindowsType.BabyLevelUp;
         public const int BabyQualityUpPanel = (int)WindowsType.BabyQualityUp;
         public const int BabyCultureUpPanel = (int)WindowsType.BabyCulture;

@@ -260,7 +260,7 @@ public class WindowsManager{
 	}
 
 	private static GameObject worldMapPanel;
-	public static GameObject WorldMaPanel{
+	public static GameObject WorldMapPanel{
 		get{ 
 			if(worldMapPanel == null){
 				worldMapPanel = CommonMethod.CreatePrefab("Prefabs/WorldMapPanel","UI Root/WindowCamera",string.Empty).gameObject;
@@ -463,8 +463,8 @@ public class WindowsManager{
 		case Config.WindowsTypes.ChatPanel:
 			ChatPanel.SetActive(active);
 			break;
-		case Config.WindowsTypes.WorldMaPanel:
-			WorldMaPanel.SetActive(active);
+		case Config.WindowsTypes.WorldMapPanel:
+			WorldMapPanel.SetActive(active);
 			break;
 		case Config.WindowsTypes.BabyLevelUpPanel:
 			BabyLevelUpPanel.SetActive(active);
