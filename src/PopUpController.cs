@@ -67,10 +67,10 @@ public class PopUpController : MonoBehaviour {
   private void GetTitleContent(string str) {
     // Text is "body#title". Without a '#' part the title defaults to "提示". Empty segments are
     // dropped, so a leading '#' makes the title the body.
-    string[] array = str.Split(new char[] { '#' }, System.StringSplitOptions.RemoveEmptyEntries);
-    PopUpLabel.text = array[0];
-    if (array.Length > 1) {
-      PopUpTitle.text = array[1];
+    string[] parts = str.Split(new char[] { '#' }, System.StringSplitOptions.RemoveEmptyEntries);
+    PopUpLabel.text = parts[0];
+    if (parts.Length > 1) {
+      PopUpTitle.text = parts[1];
     }
     else {
       PopUpTitle.text = "提示";
