@@ -529,12 +529,12 @@ public class WindowsManager{
 					if(NewPlayerGuide[type].NextKey > 0){
 						// When a follow-up step exists, an arrow is placed on the popup's OK
 						// button, and the button is wired to GameManager.OnClickPlayerGuideButton.
-						Transform tran = CommonMethod.CreatePrefab("Prefabs/GuideArrow","UI Root/PopUpCamera/PopUp/OK","GuideArrow_"+type);
-						Transform[] trans = tran.GetComponentsInChildren<Transform>();
-						foreach(Transform t in trans){
+						Transform arrow = CommonMethod.CreatePrefab("Prefabs/GuideArrow","UI Root/PopUpCamera/PopUp/OK","GuideArrow_"+type);
+						Transform[] arrowParts = arrow.GetComponentsInChildren<Transform>();
+						foreach(Transform t in arrowParts){
 							// The arrow and all its children take the parent's layer, so they
 							// render through the same camera as the button they point at.
-							t.gameObject.layer = tran.parent.gameObject.layer;
+							t.gameObject.layer = arrow.parent.gameObject.layer;
 						}
 						if(PopUpPanel.transform.FindChild("OK").GetComponent<UIButton>() == null){
 							PopUpPanel.transform.FindChild("OK").gameObject.AddComponent<UIButton>();
@@ -562,16 +562,16 @@ public class WindowsManager{
 					if(!NewPlayerGuide[type].ArrowisCreated){
 						// The arrow is parented to the target control found at GuideArrowPath, so
 						// that control must exist when this step runs.
-						Transform tran = CommonMethod.CreatePrefab("Prefabs/GuideArrow",NewPlayerGuide[type].GuideArrowPath,"GuideArrow_"+type);
-						Transform[] trans = tran.GetComponentsInChildren<Transform>();
-						foreach(Transform t in trans){
-							t.gameObject.layer = tran.parent.gameObject.layer;
+						Transform arrow = CommonMethod.CreatePrefab("Prefabs/GuideArrow",NewPlayerGuide[type].GuideArrowPath,"GuideArrow_"+type);
+						Transform[] arrowParts = arrow.GetComponentsInChildren<Transform>();
+						foreach(Transform t in arrowParts){
+							t.gameObject.layer = arrow.parent.gameObject.layer;
 						}
 						
 						// The target gets a UIButton if it lacks one, so the click can advance the
 						// guide.
-						if(tran.parent.GetComponent<UIButton>() == null){
-							tran.parent.gameObject.AddComponent<UIButton>();
+						if(arrow.parent.GetComponent<UIButton>() == null){
+							arrow.parent.gameObject.AddComponent<UIButton>();
 						}
 						EventDelegate ed = new EventDelegate(){
 							target = GameManager.mInstance,
@@ -580,8 +580,8 @@ public class WindowsManager{
 						// The click handler is added only if the same target and method are not
 						// already registered, which keeps repeated calls from firing it several
 						// times.
-						if(!tran.parent.GetComponent<UIButton>().onClick.Exists(c=>(c.target == ed.target && c.methodName == ed.methodName))){
-							tran.parent.GetComponent<UIButton>().onClick.Add(ed);
+						if(!arrow.parent.GetComponent<UIButton>().onClick.Exists(c=>(c.target == ed.target && c.methodName == ed.methodName))){
+							arrow.parent.GetComponent<UIButton>().onClick.Add(ed);
 						}
 						NewPlayerGuide[type].ArrowisCreated = true;
 					}
