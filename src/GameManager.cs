@@ -619,14 +619,14 @@ public class GameManager : MonoBehaviour
         }
 
         //清除委托
-       var uiButton =  UIButton.current.onClick.Find(c =>
+       var handler =  UIButton.current.onClick.Find(c =>
         {
             MonoBehaviour mono = GameManager.mInstance;
             c.target = mono;
             return mono;
         });
 
-        if (uiButton != null) UIButton.current.onClick.Remove(uiButton);
+        if (handler != null) UIButton.current.onClick.Remove(handler);
 
         if (!string.IsNullOrEmpty(child_Win))
         {
