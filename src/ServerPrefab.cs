@@ -130,8 +130,7 @@ public class ServerPrefab : MonoBehaviour
         PlayerPrefs.SetInt("serverid_gj", ServerInfo.ServerId);
         PlayerPrefs.SetString("servername_gj", ServerInfo.ServerName);
         string loginOpt = "login";
-        string currentPkg = "";
-        currentPkg = AndroidJavaUtil.CurrentPkgName;
+        string currentPkg = AndroidJavaUtil.CurrentPkgName;
         // Only that one package name uses the plain account login; every other build goes through
         // the SDK login.
         if (currentPkg != "com.jalrivo.hzw.mb")
