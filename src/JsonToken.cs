@@ -16,7 +16,7 @@ public enum JsonToken {
     /// Int, Long and Double are separate tokens, so a reader keeps the width of a number instead of
     /// widening everything to double.
     /// </summary>
-    Int,//int
+    Int,
     Long,
     Double,
     String,

@@ -6,12 +6,12 @@ using System;
 public enum JsonType {
     None,
 
-    Object,//is'Object'
+    Object,
     Array,
 
     String,
 
-    Int,//is'Int'
+    Int,
     Long,
     Double,
 
