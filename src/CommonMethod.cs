@@ -138,26 +138,26 @@ public static class CommonMethod
     public static bool HaveEnoughPack(int gameItemType, int count, bool showTip = true)
     {
         RoleData role = GameRoleData.RoleData.roleInfo;
-        int num;
+        int used;
         switch ((GameItemType)gameItemType)
         {
             case GameItemType.Equipment:
-                num = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type < (int)EquipType.TypeLine);
+                used = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type < (int)EquipType.TypeLine);
                 break;
             case GameItemType.Internal:
-                num = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type > (int)EquipType.TypeLine);
+                used = role.Sys_User_Equipments.Count(c => c.sub_id == 0 && c.sue_equip_type > (int)EquipType.TypeLine);
                 break;
             case GameItemType.Baby:
-                num = role.Sys_User_Babys.Count(c => c.sub_equip_pos == 0);
+                used = role.Sys_User_Babys.Count(c => c.sub_equip_pos == 0);
                 break;
             case GameItemType.Item:
-                num = role.Sys_User_Items.Count(c => c.sui_num > 0);
+                used = role.Sys_User_Items.Count(c => c.sui_num > 0);
                 break;
             default:
                 return true;
         }
         Sys_User_Pack pack = role.Sys_User_Packs.FirstOrDefault(c => c.sup_type == gameItemType);
-        if (count <= 0 || num + count <= (pack == null ? 0 : pack.sup_num))
+        if (count <= 0 || used + count <= (pack == null ? 0 : pack.sup_num))
         {
             return true;
         }
