@@ -67,14 +67,11 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// 第一次进入游戏要自动打开的窗口
     /// </summary>
-    private List<int> FirstEnterOpenWindows = new List<int> { 204, 203, 407 };
+    private List<int> FirstEnterOpenWindows = new List<int> { (int)WindowsType.Reward, (int)WindowsType.Activity, (int)WindowsType.OutLineFightInfo };
     /// <summary>
     /// 玩家经验图标
     /// </summary>
     public UISprite ExpProgress;
-    /// <summary>
-    /// Each Add... method subscribes the delegate when Add is true and unsubscribes it otherwise.
-    /// </summary>
     public List<FighterGroup> fighterGroup;
     /// <summary>
     /// 战斗数据
@@ -207,11 +204,11 @@ public class GameManager : MonoBehaviour
         mUD = new UserData(GameRoleData.RoleData.roleInfo);
 
         //注册函数用于接受推送
-        Env.TheU3DClient.RegisterInvokeInstance((SwitchAction)null, this, "ShowMessage", typeof(string));
+        Env.TheU3DClient.RegisterInvokeInstance(null, this, "ShowMessage", typeof(string));
         // These registrations bind the server push commands (500, 501, 71) to the methods named
         // here by string; renaming a method breaks the binding.
-        Env.TheU3DClient.RegisterInvokeInstance((SwitchAction)null, this, "ShowItemList", typeof(List<ItemValue>));
-        Env.TheU3DClient.RegisterInvokeInstance((SwitchAction)null, this, "UserView", typeof(RoleData));
+        Env.TheU3DClient.RegisterInvokeInstance(null, this, "ShowItemList", typeof(List<ItemValue>));
+        Env.TheU3DClient.RegisterInvokeInstance(null, this, "UserView", typeof(RoleData));
     }
     /// <summary>
     /// 接受飘字函数推送
@@ -243,9 +240,9 @@ public class GameManager : MonoBehaviour
     {
         //进入查看的宝宝数据
         MyBabyController.OtherPlayerInfo = mRoleData;
-        // The viewed player's data must be stored before window 302 opens so that the window can
+        // The viewed player's data must be stored before the MyBaby window opens so that the window can
         // read it.
-        WindowsManager.SetWindow(302, true);
+        WindowsManager.SetWindow((int)WindowsType.MyBaby, true);
     }
 
     void Start()
@@ -275,8 +272,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void FirstEnterGame()
     {
-        // Each call opens the next queued window (204, then 203, then 407); the call after the
-        // queue empties closes window 303 and ends first-entry mode.
+        // Each call opens the next queued window (Reward, then Activity, then OutLineFightInfo); the call after the
+        // queue empties closes the Venture window and ends first-entry mode.
         if (isFirstEnterGame)
         {
             if (FirstEnterOpenWindows.Count > 0)
@@ -286,7 +283,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                WindowsManager.SetWindow(303, false);
+                WindowsManager.SetWindow((int)WindowsType.Venture, false);
                 isFirstEnterGame = false;
             }
         }
@@ -302,8 +299,8 @@ public class GameManager : MonoBehaviour
         {
             // Run must be called every frame to pump the client; the returned status drives the
             // reconnect flow below.
-            ClientStatus temp = Env.TheU3DClient.Run();
-            switch (temp)
+            ClientStatus status = Env.TheU3DClient.Run();
+            switch (status)
             {
                 case ClientStatus.Connection://连接
                     {
@@ -554,8 +551,8 @@ public class GameManager : MonoBehaviour
     public void OnClickCenterButtons()
     {
         int currWindowType = GetCurrButtonWindowType();
-        // Windows 206, 204 and 203 open through SetWindow; all the others go through OpenWindow.
-        if (currWindowType != 206 && currWindowType != 204 && currWindowType != 203)
+        // Help, Reward and Activity open through SetWindow; all the others go through OpenWindow.
+        if (currWindowType != (int)WindowsType.Help && currWindowType != (int)WindowsType.Reward && currWindowType != (int)WindowsType.Activity)
         {
             WindowsManager.OpenWindow(currWindowType);
         }
@@ -622,14 +619,14 @@ public class GameManager : MonoBehaviour
         }
 
         //清除委托
-       var uiButton =  UIButton.current.onClick.Find(c =>
+       var handler =  UIButton.current.onClick.Find(c =>
         {
             MonoBehaviour mono = GameManager.mInstance;
             c.target = mono;
             return mono;
         });
 
-        if (uiButton != null) UIButton.current.onClick.Remove(uiButton);
+        if (handler != null) UIButton.current.onClick.Remove(handler);
 
         if (!string.IsNullOrEmpty(child_Win))
         {
@@ -652,8 +649,8 @@ public class GameManager : MonoBehaviour
     /// <returns></returns>
     public static int GetCurrButtonWindowType(GameObject Btn = null)
     {
-        GameObject animeGo = Btn == null ? UIEventTrigger.current.gameObject : Btn;
-        string btnName = animeGo.name;
+        GameObject button = Btn == null ? UIEventTrigger.current.gameObject : Btn;
+        string btnName = button.name;
         // Button names must start with digits followed by "_"; a name without an underscore makes
         // Substring throw.
         string windowTypeStr = btnName.Substring(0, btnName.IndexOf("_"));
