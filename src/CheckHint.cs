@@ -77,17 +77,17 @@ public class CheckHint : MonoBehaviour
 
     private void CheckGetBaby()
     {
-        bool flag = false;
+        bool hasFreeEnlist = false;
         // The free draw is available once its free time is at or before server time.
         if (GameRoleData.RoleData.roleInfo.Sys_User_Baby_Store.subs_thousand_free_time <= GameRoleData.RoleData.ServerTime)
         {
-            flag = true;
+            hasFreeEnlist = true;
         }
-        GetBabyHint.transform.localScale = flag ? Vector3.one : Vector3.zero;
+        GetBabyHint.transform.localScale = hasFreeEnlist ? Vector3.one : Vector3.zero;
     }
     private void CheckEmail()
     {
-        bool flag = false;
+        bool hasPendingMail = false;
         if (GameRoleData.RoleData.roleInfo.Sys_User_Emails.Exists(delegate(Sys_User_Email c)
         {
             // A mail counts if it is unread, or if it carries at least one reward item that has
@@ -95,20 +95,20 @@ public class CheckHint : MonoBehaviour
             return c.suem_is_read == 0 || (FightGlobal.ByteToObject<List<ItemValue>>(c.suem_reward).Count > 0 && c.suem_is_get_reward == 0);
         }))
         {
-            flag = true;
+            hasPendingMail = true;
         }
-        EmailHint.transform.localScale = flag ? Vector3.one : Vector3.zero;
+        EmailHint.transform.localScale = hasPendingMail ? Vector3.one : Vector3.zero;
     }
     private void CheckWareHouse()
     {
-        bool flag = false;
+        bool isPackFull = false;
         // The badge appears if any one of the four packs is lacking, not only when all of them
         // are.
         if (!CommonMethod.HaveEnoughPack(10902, 1, false) || !CommonMethod.HaveEnoughPack(10903, 1, false) || !CommonMethod.HaveEnoughPack(10901, 1, false) || !CommonMethod.HaveEnoughPack(10904, 1, false))
         {
-            flag = true;
+            isPackFull = true;
         }
-        WareHouseHint.transform.localScale = flag ? Vector3.one : Vector3.zero;
+        WareHouseHint.transform.localScale = isPackFull ? Vector3.one : Vector3.zero;
     }
     public static void CheckMyBabyHint()
     {
@@ -182,13 +182,13 @@ public class CheckHint : MonoBehaviour
 
     private void CheckRewardHint()
     {
-        bool flag = GameRoleData.RoleData.roleInfo.Sys_User_Tasks.Exists((c)=>c.sut_is_over==1 && c.sut_is_get_reward==0);
-        RewardHint.transform.localScale = flag ? Vector3.one : Vector3.zero;
+        bool hasTaskReward = GameRoleData.RoleData.roleInfo.Sys_User_Tasks.Exists((c)=>c.sut_is_over==1 && c.sut_is_get_reward==0);
+        RewardHint.transform.localScale = hasTaskReward ? Vector3.one : Vector3.zero;
     }
 
     private void CheckActivityHint()
     {
-        bool flag = GameRoleData.RoleData.roleInfo.Sys_User_Activitys.Exists((c) => c.sua_is_over == 1 && c.sua_is_get_reward == 0);
-        ActivityHint.transform.localScale = flag ? Vector3.one : Vector3.zero;
+        bool hasActivityReward = GameRoleData.RoleData.roleInfo.Sys_User_Activitys.Exists((c) => c.sua_is_over == 1 && c.sua_is_get_reward == 0);
+        ActivityHint.transform.localScale = hasActivityReward ? Vector3.one : Vector3.zero;
     }
 }
