@@ -104,7 +104,7 @@ public class CheckHint : MonoBehaviour
         bool isPackFull = false;
         // The badge appears if any one of the four packs is lacking, not only when all of them
         // are.
-        if (!CommonMethod.HaveEnoughPack(10902, 1, false) || !CommonMethod.HaveEnoughPack(10903, 1, false) || !CommonMethod.HaveEnoughPack(10901, 1, false) || !CommonMethod.HaveEnoughPack(10904, 1, false))
+        if (!CommonMethod.HaveEnoughPack((int)GameItemType.Equipment, 1, false) || !CommonMethod.HaveEnoughPack((int)GameItemType.Baby, 1, false) || !CommonMethod.HaveEnoughPack((int)GameItemType.Item, 1, false) || !CommonMethod.HaveEnoughPack((int)GameItemType.Internal, 1, false))
         {
             isPackFull = true;
         }
