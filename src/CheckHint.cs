@@ -129,8 +129,8 @@ public class CheckHint : MonoBehaviour
             //未穿戴装备按FC排序
             mSysUserEquipments = mSysUserEquipments.OrderByDescending(c => c.sue_FC).ToList();
 
-            var mSys_User_Baby_s = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where((c)=>c.sub_equip_pos>0).ToList();
-            foreach(var user_baby in mSys_User_Baby_s)
+            var placedBabys = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where((c)=>c.sub_equip_pos>0).ToList();
+            foreach(var user_baby in placedBabys)
             {
                 List<BabyEquipState> mBabyEquipStates = FightGlobal.ByteToObject<List<BabyEquipState>>(user_baby.sub_equipment);
                foreach(var babyEquipment in mBabyEquipStates)
@@ -154,8 +154,8 @@ public class CheckHint : MonoBehaviour
                            if (same_type_equipment.sub_id != 0)
                            {
                                var sue_id = same_type_equipment.sue_id;
-                               var Hint = BabyHintList.FirstOrDefault(c => c.sue_id == sue_id);
-                               BabyHintList.Remove(Hint);
+                               var hint = BabyHintList.FirstOrDefault(c => c.sue_id == sue_id);
+                               BabyHintList.Remove(hint);
                            }
                            else if (same_type_equipment.sue_FC > my_equipment_fc && !BabyHintList.Exists(c => c.sub_id == user_baby.sub_id && c.sue_id == same_type_equipment.sue_id))
                            {
