@@ -125,10 +125,10 @@ public class BabyQualityUpController : MonoBehaviour
         
         currBabyObject.UserBaby = mUserBaby;
         // Each shown total is the base stat plus its extra part.
-        LabelHP.text = GameLanguage.AttributeText[10101] + ": " + (mUserBaby.sub_HP + mUserBaby.sub_extra_HP);
-        LabelATC.text = GameLanguage.AttributeText[10102] + ": " + (mUserBaby.sub_ATC + mUserBaby.sub_extra_ATC);
-        LabelDEF.text = GameLanguage.AttributeText[10104] + ": " + (mUserBaby.sub_DEF + mUserBaby.sub_extra_DEF);
-        LabelINP.text = GameLanguage.AttributeText[10103] + ": " + (mUserBaby.sub_INP + mUserBaby.sub_extra_INP);
+        LabelHP.text = GameLanguage.AttributeText[(int)AttributeType.HP] + ": " + (mUserBaby.sub_HP + mUserBaby.sub_extra_HP);
+        LabelATC.text = GameLanguage.AttributeText[(int)AttributeType.ATC] + ": " + (mUserBaby.sub_ATC + mUserBaby.sub_extra_ATC);
+        LabelDEF.text = GameLanguage.AttributeText[(int)AttributeType.DEF] + ": " + (mUserBaby.sub_DEF + mUserBaby.sub_extra_DEF);
+        LabelINP.text = GameLanguage.AttributeText[(int)AttributeType.INP] + ": " + (mUserBaby.sub_INP + mUserBaby.sub_extra_INP);
 
         Base_Baby_Growth currbabygrowth = Client.GameBaseData.BaseDatas.Base_Baby_Growths.FirstOrDefault(c => c.bb_id == mUserBaby.bb_id &&
                                                                                                         c.bbg_quality == mUserBaby.sub_quality &&   

@@ -219,10 +219,10 @@ public class MyBabyController : MonoBehaviour
 
         //宝宝属性界面>>>>>>>>
 
-        LabelBabyHP.text = GameLanguage.AttributeText[10101] + ":" + babyData.fightAttribute.base_attribute.ba_HP;
-        LabelBabyATC.text = GameLanguage.AttributeText[10102] + ":" + babyData.fightAttribute.base_attribute.ba_ATC;
-        LabelBabyDEF.text = GameLanguage.AttributeText[10104] + ":" + babyData.fightAttribute.base_attribute.ba_DEF;
-        LabelBabyINP.text = GameLanguage.AttributeText[10103] + ":" + babyData.fightAttribute.base_attribute.ba_INP;
+        LabelBabyHP.text = GameLanguage.AttributeText[(int)AttributeType.HP] + ":" + babyData.fightAttribute.base_attribute.ba_HP;
+        LabelBabyATC.text = GameLanguage.AttributeText[(int)AttributeType.ATC] + ":" + babyData.fightAttribute.base_attribute.ba_ATC;
+        LabelBabyDEF.text = GameLanguage.AttributeText[(int)AttributeType.DEF] + ":" + babyData.fightAttribute.base_attribute.ba_DEF;
+        LabelBabyINP.text = GameLanguage.AttributeText[(int)AttributeType.INP] + ":" + babyData.fightAttribute.base_attribute.ba_INP;
 
         //宝宝战力信息
         if (OtherPlayerInfo == null)
@@ -578,42 +578,42 @@ public class MyBabyController : MonoBehaviour
         // stored values.
         if (tempHP != 0 && deltaHP != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaHP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10101] + ":" + getValue(deltaHP));
+            WindowsManager.ShowMessage.Show((deltaHP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.HP] + ":" + getValue(deltaHP));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempATC != 0 && deltaATC != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaATC > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10102] + ":" + getValue(deltaATC));
+            WindowsManager.ShowMessage.Show((deltaATC > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.ATC] + ":" + getValue(deltaATC));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempDEF != 0 && deltaDEF != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaDEF > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10104] + ":" + getValue(deltaDEF));
+            WindowsManager.ShowMessage.Show((deltaDEF > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.DEF] + ":" + getValue(deltaDEF));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempINP != 0 && deltaINP != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaINP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10103] + ":" + getValue(deltaINP));
+            WindowsManager.ShowMessage.Show((deltaINP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.INP] + ":" + getValue(deltaINP));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempHIT != 0 && deltaHIT != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaHIT > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10105] + ":" + getValue(deltaHIT));
+            WindowsManager.ShowMessage.Show((deltaHIT > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.HIT] + ":" + getValue(deltaHIT));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempCRI != 0 && deltaCRI != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaCRI > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10107] + ":" + getValue(deltaCRI));
+            WindowsManager.ShowMessage.Show((deltaCRI > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.CRI] + ":" + getValue(deltaCRI));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempTGN != 0 && deltaTGN != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaTGN > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10108] + ":" + getValue(deltaTGN));
+            WindowsManager.ShowMessage.Show((deltaTGN > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.TGN] + ":" + getValue(deltaTGN));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempAGL != 0 && deltaAGL != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaAGL > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10106] + ":" + getValue(deltaAGL));
+            WindowsManager.ShowMessage.Show((deltaAGL > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.AGL] + ":" + getValue(deltaAGL));
             yield return new WaitForSeconds(deltaTime);
         }
 
