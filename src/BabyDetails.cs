@@ -167,7 +167,7 @@ public class BabyDetails : MonoBehaviour
     {
         // The static field is set before the window opens so the window can read it.
         BabyLevelUpController.mUserBaby = mUserBaby;
-        WindowsManager.SetWindow(402, true);
+        WindowsManager.SetWindow((int)WindowsType.BabyLevelUp, true);
     }
 
     /// <summary>
@@ -176,7 +176,7 @@ public class BabyDetails : MonoBehaviour
     void OnClickQualityUp()
     {
         BabyQualityUpController.mUserBaby = mUserBaby;
-        WindowsManager.SetWindow(403, true);
+        WindowsManager.SetWindow((int)WindowsType.BabyQualityUp, true);
     }
 
     /// <summary>

@@ -455,11 +455,11 @@ public class MyBabyController : MonoBehaviour
         if (userEquipment == null)//未穿戴装备
         {
             // Hands the baby and slot type to the selection window through static fields, which
-            // are read after window 409 opens.
+            // are read after the SelectEquipment window opens.
             SelectEquipmentController.mUserBaby = userBaby;
             SelectEquipmentController.mUserEquipment = userEquipment;
             SelectEquipmentController.nEquipmentType = int.Parse(go.name);
-            WindowsManager.SetWindow(409);
+            WindowsManager.SetWindow((int)WindowsType.SelectEquipment);
         }
         else
         {
@@ -484,7 +484,7 @@ public class MyBabyController : MonoBehaviour
             return;
         }
         BabyCultureController.mUserBaby = BabyDatas[CurrBabyIndex];
-        WindowsManager.SetWindow(404);
+        WindowsManager.SetWindow((int)WindowsType.BabyCulture);
     }
 
     /// <summary>
@@ -525,7 +525,7 @@ public class MyBabyController : MonoBehaviour
             return;
         }
         BabyLevelUpController.mUserBaby = BabyDatas[CurrBabyIndex];
-        WindowsManager.SetWindow(402);
+        WindowsManager.SetWindow((int)WindowsType.BabyLevelUp);
     }
 
     /// <summary>
@@ -538,13 +538,13 @@ public class MyBabyController : MonoBehaviour
             return;
         }
         BabyQualityUpController.mUserBaby = BabyDatas[CurrBabyIndex];
-        WindowsManager.SetWindow(403);
+        WindowsManager.SetWindow((int)WindowsType.BabyQualityUp);
     }
 
     public void OpenSelectBabyPanel(int pos)
     {
         SelectBabyController.current_pos = pos;
-        WindowsManager.SetWindow(408);
+        WindowsManager.SetWindow((int)WindowsType.SelectBaby);
     }
 
     /// <summary>
