@@ -240,14 +240,14 @@ public class BabyQualityUpController : MonoBehaviour
                 t.GetComponent<Item>().mItemValue = mItemValue;
                 int itemNumber = 0;
 
-                if (bmc[i].bmc_material_type == 10901)//Item
+                if (bmc[i].bmc_material_type == (int)GameItemType.Item)//Item
                 {
                     Sys_User_Item userItem =
                    Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == bmc[i].bmc_material_id);// 道具;
                     itemNumber = (userItem == null ? 0 : userItem.sui_num);
                     t.FindChild("Label").GetComponent<UILabel>().text = "(" + itemNumber + "/" + bmc[i].bmc_material_num + ")";
                 }
-                else if (bmc[i].bmc_material_type == 10903)//Baby
+                else if (bmc[i].bmc_material_type == (int)GameItemType.Baby)//Baby
                 {
                     // Another crew member counts as material only if it has the same bb_id,
                     // sub_equip_pos 0, and is not the one being upgraded.

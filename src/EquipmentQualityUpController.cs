@@ -187,7 +187,7 @@ public class EquipmentQualityUpController : MonoBehaviour
             labeltext += Item.GetItemName(itemValue) + ":" + base_material_cost[i].bmc_material_num + "(当前拥有";
             // Types other than the three checked here are never compared with what the player
             // owns, so they never clear enoughMaterial.
-            if (base_material_cost[i].bmc_material_type == 10302)//金接币
+            if (base_material_cost[i].bmc_material_type == (int)ShareModel.DataType.Coin)//金接币
             {
                 labeltext += Client.GameRoleData.RoleData.PlayerMoney + ")";
                 if (base_material_cost[i].bmc_material_num > Client.GameRoleData.RoleData.PlayerMoney)
@@ -195,7 +195,7 @@ public class EquipmentQualityUpController : MonoBehaviour
                     enoughMaterial = false;
                 }
             }
-            else if (base_material_cost[i].bmc_material_type == 10303)//元宝
+            else if (base_material_cost[i].bmc_material_type == (int)ShareModel.DataType.Gold)//元宝
             {
                 labeltext += Client.GameRoleData.RoleData.PlayerIngot + ")";
                 if (base_material_cost[i].bmc_material_num > Client.GameRoleData.RoleData.PlayerIngot)
@@ -203,7 +203,7 @@ public class EquipmentQualityUpController : MonoBehaviour
                     enoughMaterial = false;
                 }
             }
-            else if (base_material_cost[i].bmc_material_type == 10901)//Item
+            else if (base_material_cost[i].bmc_material_type == (int)ShareModel.GameItemType.Item)//Item
             {
                 Sys_User_Item userItem =
                     Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == base_material_cost[i].bmc_material_id);

@@ -121,7 +121,7 @@ public class ForgeController : MonoBehaviour
         if (forgeData.suf_cur_free_refresh > 0)
         {
             RefreshMoneyValue.text = "0";
-            CommonMethod.SetMoneyIcon(10303, RefreshMoneyIcon);
+            CommonMethod.SetMoneyIcon((int)DataType.Gold, RefreshMoneyIcon);
         }
         else
         {
@@ -136,7 +136,7 @@ public class ForgeController : MonoBehaviour
             else
             {
                 RefreshMoneyValue.text = "0";
-                CommonMethod.SetMoneyIcon(10303, RefreshMoneyIcon);
+                CommonMethod.SetMoneyIcon((int)DataType.Gold, RefreshMoneyIcon);
             }
         }
 
