@@ -51,10 +51,10 @@ public class BatchSellController : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        ((Transform)base.transform.FindChild("LabelTitle")).GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[0] : this.UpanishadStrings[0]);
-        ((Transform)base.transform.FindChild("LabelDesc")).GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[1] : this.UpanishadStrings[1]);
+        base.transform.FindChild("LabelTitle").GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[0] : this.UpanishadStrings[0]);
+        base.transform.FindChild("LabelDesc").GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[1] : this.UpanishadStrings[1]);
         string str = (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? "装备" : "奥义";
-        ((Component)BtnLabels[0].transform.parent).gameObject.SetActive(WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment);
+        BtnLabels[0].transform.parent.gameObject.SetActive(WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment);
         // Stays null unless Type is Equipment or Internal; the tier queries below need one of
         // those two.
         List<Sys_User_Equipment> source = null;
@@ -91,17 +91,17 @@ public class BatchSellController : MonoBehaviour
         this.BtnLabels[3].text = GameLanguage.QualityText[10505] + str + "*" + ((list5 == null) ? 0 : list5.Count);
         if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment)
         {
-            ((Transform)this.BtnLabels[0].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
-            ((Transform)this.BtnLabels[1].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
-            ((Transform)this.BtnLabels[2].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
-            ((Transform)this.BtnLabels[3].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[0].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[1].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[2].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[3].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
         }
         else
         {
-            ((Transform)this.BtnLabels[0].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
-            ((Transform)this.BtnLabels[1].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
-            ((Transform)this.BtnLabels[2].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
-            ((Transform)this.BtnLabels[3].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[0].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[1].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[2].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[3].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
         }
     }
 
