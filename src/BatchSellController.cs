@@ -111,27 +111,27 @@ public class BatchSellController : MonoBehaviour
     /// </summary>
     private void OnClickSell(GameObject go)
     {
-        Quality none = Quality.None;
+        Quality quality = Quality.None;
         if (go.name == "Btn0")
         {
-            none = Quality.Fourth;
+            quality = Quality.Fourth;
         }
         else if (go.name == "Btn1")
         {
-            none = Quality.Third;
+            quality = Quality.Third;
         }
         else if (go.name == "Btn2")
         {
-            none = Quality.Second;
+            quality = Quality.Second;
         }
         else if (go.name == "Btn3")
         {
-            none = Quality.First;
+            quality = Quality.First;
         }
         // Any other button name leaves None, and nothing is sent.
-        if (none != Quality.None)
+        if (quality != Quality.None)
         {
-            CommonMethod.SendMsg(GameServer.IService.ServerCommand.SellItemByQuality, new object[] { WarehouseTypeController.mInstance.Type, none }, true);
+            CommonMethod.SendMsg(GameServer.IService.ServerCommand.SellItemByQuality, new object[] { WarehouseTypeController.mInstance.Type, quality }, true);
         }
     }
 
