@@ -53,7 +53,7 @@ public class BatchSellController : MonoBehaviour
     {
         base.transform.FindChild("LabelTitle").GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[0] : this.UpanishadStrings[0]);
         base.transform.FindChild("LabelDesc").GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[1] : this.UpanishadStrings[1]);
-        string str = (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? "装备" : "奥义";
+        string kindName = (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? "装备" : "奥义";
         BtnLabels[0].transform.parent.gameObject.SetActive(WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment);
         // Stays null unless Type is Equipment or Internal; the tier queries below need one of
         // those two.
@@ -72,23 +72,23 @@ public class BatchSellController : MonoBehaviour
                       where c.sub_id == 0L && c.sue_equip_type > 10820
                       select c).ToList<Sys_User_Equipment>();
         }
-        List<Sys_User_Equipment> list2 = (from c in source
+        List<Sys_User_Equipment> fourthItems = (from c in source
                                           where c.sue_quality == 10502
                                           select c).ToList<Sys_User_Equipment>();
-        List<Sys_User_Equipment> list3 = (from c in source
+        List<Sys_User_Equipment> thirdItems = (from c in source
                                           where c.sue_quality == 10503
                                           select c).ToList<Sys_User_Equipment>();
-        List<Sys_User_Equipment> list4 = (from c in source
+        List<Sys_User_Equipment> secondItems = (from c in source
                                           where c.sue_quality == 10504
                                           select c).ToList<Sys_User_Equipment>();
-        List<Sys_User_Equipment> list5 = (from c in source
+        List<Sys_User_Equipment> firstItems = (from c in source
                                           where c.sue_quality == 10505
                                           select c).ToList<Sys_User_Equipment>();
-        Debug.Log(list2.Count + "," + list3.Count + "," + list4.Count + "," + list5.Count);
-        this.BtnLabels[0].text = GameLanguage.QualityText[10502] + str + "*" + ((list2 == null) ? 0 : list2.Count);
-        this.BtnLabels[1].text = GameLanguage.QualityText[10503] + str + "*" + ((list3 == null) ? 0 : list3.Count);
-        this.BtnLabels[2].text = GameLanguage.QualityText[10504] + str + "*" + ((list4 == null) ? 0 : list4.Count);
-        this.BtnLabels[3].text = GameLanguage.QualityText[10505] + str + "*" + ((list5 == null) ? 0 : list5.Count);
+        Debug.Log(fourthItems.Count + "," + thirdItems.Count + "," + secondItems.Count + "," + firstItems.Count);
+        this.BtnLabels[0].text = GameLanguage.QualityText[10502] + kindName + "*" + ((fourthItems == null) ? 0 : fourthItems.Count);
+        this.BtnLabels[1].text = GameLanguage.QualityText[10503] + kindName + "*" + ((thirdItems == null) ? 0 : thirdItems.Count);
+        this.BtnLabels[2].text = GameLanguage.QualityText[10504] + kindName + "*" + ((secondItems == null) ? 0 : secondItems.Count);
+        this.BtnLabels[3].text = GameLanguage.QualityText[10505] + kindName + "*" + ((firstItems == null) ? 0 : firstItems.Count);
         if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment)
         {
             this.BtnLabels[0].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
