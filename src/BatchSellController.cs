@@ -73,22 +73,22 @@ public class BatchSellController : MonoBehaviour
                       select c).ToList<Sys_User_Equipment>();
         }
         List<Sys_User_Equipment> fourthItems = (from c in source
-                                          where c.sue_quality == 10502
+                                          where c.sue_quality == (int)Quality.Fourth
                                           select c).ToList<Sys_User_Equipment>();
         List<Sys_User_Equipment> thirdItems = (from c in source
-                                          where c.sue_quality == 10503
+                                          where c.sue_quality == (int)Quality.Third
                                           select c).ToList<Sys_User_Equipment>();
         List<Sys_User_Equipment> secondItems = (from c in source
-                                          where c.sue_quality == 10504
+                                          where c.sue_quality == (int)Quality.Second
                                           select c).ToList<Sys_User_Equipment>();
         List<Sys_User_Equipment> firstItems = (from c in source
-                                          where c.sue_quality == 10505
+                                          where c.sue_quality == (int)Quality.First
                                           select c).ToList<Sys_User_Equipment>();
         Debug.Log(fourthItems.Count + "," + thirdItems.Count + "," + secondItems.Count + "," + firstItems.Count);
-        this.BtnLabels[0].text = GameLanguage.QualityText[10502] + kindName + "*" + ((fourthItems == null) ? 0 : fourthItems.Count);
-        this.BtnLabels[1].text = GameLanguage.QualityText[10503] + kindName + "*" + ((thirdItems == null) ? 0 : thirdItems.Count);
-        this.BtnLabels[2].text = GameLanguage.QualityText[10504] + kindName + "*" + ((secondItems == null) ? 0 : secondItems.Count);
-        this.BtnLabels[3].text = GameLanguage.QualityText[10505] + kindName + "*" + ((firstItems == null) ? 0 : firstItems.Count);
+        this.BtnLabels[0].text = GameLanguage.QualityText[(int)Quality.Fourth] + kindName + "*" + ((fourthItems == null) ? 0 : fourthItems.Count);
+        this.BtnLabels[1].text = GameLanguage.QualityText[(int)Quality.Third] + kindName + "*" + ((thirdItems == null) ? 0 : thirdItems.Count);
+        this.BtnLabels[2].text = GameLanguage.QualityText[(int)Quality.Second] + kindName + "*" + ((secondItems == null) ? 0 : secondItems.Count);
+        this.BtnLabels[3].text = GameLanguage.QualityText[(int)Quality.First] + kindName + "*" + ((firstItems == null) ? 0 : firstItems.Count);
         if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment)
         {
             this.BtnLabels[0].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
@@ -106,8 +106,7 @@ public class BatchSellController : MonoBehaviour
     }
 
     /// <summary>
-    /// Buttons map to tiers in reverse of label order. Btn0 shows the 10502 count and sends Fourth,
-    /// and Btn3 shows 10505 and sends First.
+    /// Each button sells the tier whose count its label shows: Btn0 Fourth, up to Btn3 First.
     /// </summary>
     private void OnClickSell(GameObject go)
     {
