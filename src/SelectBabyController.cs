@@ -60,8 +60,8 @@ public class SelectBabyController : MonoBehaviour
     void UpdateInfo()
     {
         List<Sys_User_Baby> items = new List<Sys_User_Baby>();
-        // 10501 means no quality filter: every unplaced companion is listed.
-        if (CurrQuality == 10501)
+        // Quality.None means no quality filter: every unplaced companion is listed.
+        if (CurrQuality == (int)Quality.None)
         {
             items = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0).OrderByDescending(c => c.sub_FC).ToList();
         }
