@@ -62,15 +62,15 @@ public class HelpFightDetailsController : MonoBehaviour
 
     private void UpdateInfo()
     {
-        var BaseDatas = Client.GameBaseData.BaseDatas.Base_Formations.OrderBy(c => c.su_level).ToList();
+        var formations = Client.GameBaseData.BaseDatas.Base_Formations.OrderBy(c => c.su_level).ToList();
         // The open support count comes from the highest type 2 row at or below the player level.
         // For example, with rows (10→1, 20→2, 30→3) at level 25, two slots are open.
-        var baseFormation = BaseDatas.Where(c => c.su_level <= Client.GameRoleData.RoleData.PlayerLevel && c.bf_type == 2).OrderByDescending(c => c.su_level).FirstOrDefault();
+        var baseFormation = formations.Where(c => c.su_level <= Client.GameRoleData.RoleData.PlayerLevel && c.bf_type == 2).OrderByDescending(c => c.su_level).FirstOrDefault();
         var count = baseFormation.bf_open_count;
 
         // Support uses positions 1 to 127. Sorting fills slot i with the i-th support by position,
         // not by the position number itself.
-        var u_Babys = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos > 0 && c.sub_equip_pos < 128).OrderBy(c => c.sub_equip_pos).ToList();
+        var helpBabys = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos > 0 && c.sub_equip_pos < 128).OrderBy(c => c.sub_equip_pos).ToList();
 
         for (var i = 0; i < BabyList.childCount; i++)
         {
@@ -81,39 +81,39 @@ public class HelpFightDetailsController : MonoBehaviour
             {
                 // Locked slot i shows the level of the row that opens i+1 slots. For example, slot
                 // 2 shows when the third slot unlocks.
-                var baseFormation1 = BaseDatas.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == 2);
+                var unlockFormation = formations.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == 2);
 
                 t.FindChild("Baby").GetComponent<BabyObject>().UserBaby = null;
                 t.FindChild("Locked").gameObject.SetActive(true);
-                t.FindChild("Locked/LabelValue").GetComponent<UILabel>().text = baseFormation1.su_level + "级解锁";
-                Debug.Log(baseFormation1.su_level);
+                t.FindChild("Locked/LabelValue").GetComponent<UILabel>().text = unlockFormation.su_level + "级解锁";
+                Debug.Log(unlockFormation.su_level);
             }
             else
             {
-                if (i >= u_Babys.Count)
+                if (i >= helpBabys.Count)
                 {
                     t.FindChild("Baby").GetComponent<BabyObject>().UserBaby = null;
                     t.FindChild("Locked").gameObject.SetActive(false);
                 }
                 else
                 {
-                    t.FindChild("Baby").GetComponent<BabyObject>().UserBaby = u_Babys[i];
+                    t.FindChild("Baby").GetComponent<BabyObject>().UserBaby = helpBabys[i];
                     t.FindChild("Locked").gameObject.SetActive(false);
                 }
             }
         }
 
-        var Base_Datas = Client.GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == 100401);
+        var helpAddData = Client.GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == 100401);
         // bd_value is a percentage. For example, 30 gives 0.3, so HP 1005 shows a bonus of
         // (int)301.5 = 301, truncated.
-        float num = Base_Datas.bd_value.Value / 100f;
-        LabelRate.text = Base_Datas.bd_value + "%";
-        LabelDesc.text = Base_Datas.bd_str_value;
+        float helpRate = helpAddData.bd_value.Value / 100f;
+        LabelRate.text = helpAddData.bd_value + "%";
+        LabelDesc.text = helpAddData.bd_str_value;
 
-        SetAttribute(Attribute0, AttributeType.HP, GameManager.mUD.help_attribute.ba_HP, (int)(GameManager.mUD.help_attribute.ba_HP * num));
-        SetAttribute(Attribute1, AttributeType.ATC, GameManager.mUD.help_attribute.ba_ATC, (int)(GameManager.mUD.help_attribute.ba_ATC * num));
-        SetAttribute(Attribute2, AttributeType.DEF, GameManager.mUD.help_attribute.ba_DEF, (int)(GameManager.mUD.help_attribute.ba_DEF * num));
-        SetAttribute(Attribute3, AttributeType.INP, GameManager.mUD.help_attribute.ba_INP, (int)(GameManager.mUD.help_attribute.ba_INP * num));
+        SetAttribute(Attribute0, AttributeType.HP, GameManager.mUD.help_attribute.ba_HP, (int)(GameManager.mUD.help_attribute.ba_HP * helpRate));
+        SetAttribute(Attribute1, AttributeType.ATC, GameManager.mUD.help_attribute.ba_ATC, (int)(GameManager.mUD.help_attribute.ba_ATC * helpRate));
+        SetAttribute(Attribute2, AttributeType.DEF, GameManager.mUD.help_attribute.ba_DEF, (int)(GameManager.mUD.help_attribute.ba_DEF * helpRate));
+        SetAttribute(Attribute3, AttributeType.INP, GameManager.mUD.help_attribute.ba_INP, (int)(GameManager.mUD.help_attribute.ba_INP * helpRate));
     }
 
     private void SetAttribute(UILabel mLabel, AttributeType mType, int Value, int AddValue)
@@ -125,8 +125,8 @@ public class HelpFightDetailsController : MonoBehaviour
 
     private void OnClickBaby(GameObject go)
     {
-        // potisn is a 1-based slot position. It stays -1 when no slot can be chosen.
-        var potisn = -1;
+        // position is a 1-based slot position. It stays -1 when no slot can be chosen.
+        var position = -1;
         if (go.transform.FindChild("Baby").GetComponent<BabyObject>().UserBaby == null)
         {
             // Clicking any empty slot targets the first unlocked empty slot, so supports stay
@@ -137,15 +137,15 @@ public class HelpFightDetailsController : MonoBehaviour
 
                 if (!t.FindChild("Locked").gameObject.activeSelf && t.FindChild("Baby").GetComponent<BabyObject>().UserBaby == null)
                 {
-                    potisn = i + 1;
+                    position = i + 1;
                     break;
                 }
             }
         }
-        else { potisn = int.Parse(go.name.Replace("Baby", string.Empty)) + 1; }
+        else { position = int.Parse(go.name.Replace("Baby", string.Empty)) + 1; }
 
-        if (potisn > 0)
-            MyBabyController.mInstance.OpenSelectBabyPanel(potisn);
+        if (position > 0)
+            MyBabyController.mInstance.OpenSelectBabyPanel(position);
     }
 
     private void OnClickClose()
