@@ -63,9 +63,9 @@ public class HelpFightDetailsController : MonoBehaviour
     private void UpdateInfo()
     {
         var formations = Client.GameBaseData.BaseDatas.Base_Formations.OrderBy(c => c.su_level).ToList();
-        // The open support count comes from the highest type 2 row at or below the player level.
+        // The open support count comes from the highest Help-type row at or below the player level.
         // For example, with rows (10→1, 20→2, 30→3) at level 25, two slots are open.
-        var baseFormation = formations.Where(c => c.su_level <= Client.GameRoleData.RoleData.PlayerLevel && c.bf_type == 2).OrderByDescending(c => c.su_level).FirstOrDefault();
+        var baseFormation = formations.Where(c => c.su_level <= Client.GameRoleData.RoleData.PlayerLevel && c.bf_type == (int)FormationType.Help).OrderByDescending(c => c.su_level).FirstOrDefault();
         var count = baseFormation.bf_open_count;
 
         // Support uses positions 1 to 127. Sorting fills slot i with the i-th support by position,
@@ -81,7 +81,7 @@ public class HelpFightDetailsController : MonoBehaviour
             {
                 // Locked slot i shows the level of the row that opens i+1 slots. For example, slot
                 // 2 shows when the third slot unlocks.
-                var unlockFormation = formations.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == 2);
+                var unlockFormation = formations.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == (int)FormationType.Help);
 
                 t.FindChild("Baby").GetComponent<BabyObject>().UserBaby = null;
                 t.FindChild("Locked").gameObject.SetActive(true);
