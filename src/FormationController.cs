@@ -44,8 +44,8 @@ public class FormationController : MonoBehaviour
             {
                 // Server entries replace local ones by sub_id; an entry with no local match is
                 // simply appended.
-                var b = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == baby.sub_id);
-                Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(b);
+                var oldBaby = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == baby.sub_id);
+                Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(oldBaby);
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Add(baby);
             }
             isChange = true;
@@ -64,16 +64,16 @@ public class FormationController : MonoBehaviour
     {
         // Main slots use positions 128 and up. Each BabyList child is named by its position, so
         // the name must parse as an int.
-        var SysUserBabys = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c =>  c.sub_equip_pos >= 128).ToList();
+        var fightBabys = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c =>  c.sub_equip_pos >= 128).ToList();
 
         for (var i = 0; i < BabyList.childCount; i++)
         {
             var t = BabyList.GetChild(i);
-            var mBaby = SysUserBabys.FirstOrDefault(c => c.sub_equip_pos == int.Parse(t.name));
+            var mBaby = fightBabys.FirstOrDefault(c => c.sub_equip_pos == int.Parse(t.name));
             t.GetComponent<FormationBabyObject>().babyObject.UserBaby = mBaby;
         }
 
-        CurrBabyCount = SysUserBabys.Count;
+        CurrBabyCount = fightBabys.Count;
 
         LabelBabyCount.text = CurrBabyCount + "/" + MyBabyController.MaxBabyCount;
         var mUD = new GameServer.Service.Fight.RoleDatas.UserData(Client.GameRoleData.RoleData.roleInfo);
@@ -82,9 +82,9 @@ public class FormationController : MonoBehaviour
         var mBase_Formations = Client.GameBaseData.BaseDatas.Base_Formations.OrderBy(c => c.su_level).ToList();
         // Shows the first formation level above the player's. For example, at level 20 with rows
         // at 15, 25 and 30 it shows 25. It shows nothing when no level is higher.
-        var b = mBase_Formations.Where(c => c.su_level > Client.GameRoleData.RoleData.PlayerLevel).OrderBy(c => c.su_level).FirstOrDefault();
+        var nextFormation = mBase_Formations.Where(c => c.su_level > Client.GameRoleData.RoleData.PlayerLevel).OrderBy(c => c.su_level).FirstOrDefault();
 
-        LabelDesc.text = (b != null) ? b.su_level + "级上阵人数+1" : string.Empty;
+        LabelDesc.text = (nextFormation != null) ? nextFormation.su_level + "级上阵人数+1" : string.Empty;
     }
 
     private void OnClickClose()

@@ -27,8 +27,8 @@ public class HelpFightDetailsController : MonoBehaviour
         {
             foreach (var baby in mSysUserBabys)
             {
-                var b = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == baby.sub_id);
-                Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(b);
+                var oldBaby = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == baby.sub_id);
+                Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(oldBaby);
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Add(baby);
             }
             isChange = true;
