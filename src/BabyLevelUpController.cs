@@ -41,10 +41,10 @@ public class BabyLevelUpController : MonoBehaviour
         {
             return;
         }
-        Sys_User_Baby old = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == mSysUserBaby.sub_id);
+        Sys_User_Baby oldBaby = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == mSysUserBaby.sub_id);
         // Compare with the cached copy before it is replaced, because the level gain decides which
         // message is shown.
-        int levelDelta = mSysUserBaby.sub_level - old.sub_level;
+        int levelDelta = mSysUserBaby.sub_level - oldBaby.sub_level;
         if (levelDelta > 0)
         {
             WindowsManager.ShowMessage.Show("船员升级!");
@@ -55,12 +55,12 @@ public class BabyLevelUpController : MonoBehaviour
         }
         // Swap the cached crew member and item stack for the server copies, matched by sub_id and
         // sui_id.
-        Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(old);
+        Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(oldBaby);
         Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Add(mSysUserBaby);
 
-        Sys_User_Item old2 =
+        Sys_User_Item oldItem =
          Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.sui_id == mSysUserItem.sui_id);
-        Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.Remove(old2);
+        Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.Remove(oldItem);
         Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.Add(mSysUserItem);
         mUserBaby = mSysUserBaby;
         UpdateInfo();
@@ -137,24 +137,24 @@ public class BabyLevelUpController : MonoBehaviour
 
         for (int i = 0; i < ItemList.childCount; i++)
         {
-            Transform go = ItemList.GetChild(i);
+            Transform slot = ItemList.GetChild(i);
 
             if (i < itemlist.Count)
             {
                 // The slot is named by bi_id, and OnClickLevelUp parses the selected toggle's name
                 // back into the item id.
-                go.name = itemlist[i].bi_id.ToString();
-                go.GetComponent<GoodsObject>().BaseGoods = itemlist[i];
+                slot.name = itemlist[i].bi_id.ToString();
+                slot.GetComponent<GoodsObject>().BaseGoods = itemlist[i];
                 Sys_User_Item userItem = Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == itemlist[i].bi_id);
 
-                go.FindChild("LabelName").GetComponent<UILabel>().text = Item.GetQualityColor(itemlist[i].bi_quality) + itemlist[i].bi_value + "经验";
-                go.FindChild("LabelCount").GetComponent<UILabel>().text = "剩余:" + (userItem == null ? 0 : userItem.sui_num);
+                slot.FindChild("LabelName").GetComponent<UILabel>().text = Item.GetQualityColor(itemlist[i].bi_quality) + itemlist[i].bi_value + "经验";
+                slot.FindChild("LabelCount").GetComponent<UILabel>().text = "剩余:" + (userItem == null ? 0 : userItem.sui_num);
 
             }
             else
             {
                 // Slots beyond the item count are cleared.
-                go.GetComponent<GoodsObject>().BaseGoods = null;
+                slot.GetComponent<GoodsObject>().BaseGoods = null;
             }
         }
     }
@@ -173,27 +173,27 @@ public class BabyLevelUpController : MonoBehaviour
         }
 
         // The button name carries the number of items to use, so "Btn10" means 10.
-        int num = int.Parse(go.name.Replace("Btn", string.Empty));
+        int useCount = int.Parse(go.name.Replace("Btn", string.Empty));
 
         // Stays 0 if no toggle is on. No stack then matches, the count is 0, and any positive
         // request is refused.
-        int ItemID = 0;
+        int itemId = 0;
         foreach (UIToggle t in ItemList.GetComponentsInChildren<UIToggle>())
         {
             if (t.value)
             {
-                ItemID = int.Parse(t.name);
+                itemId = int.Parse(t.name);
                 break;
             }
         }
-        Sys_User_Item userItem = Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == ItemID);
+        Sys_User_Item userItem = Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == itemId);
         int nCount = userItem == null ? 0 : userItem.sui_num;
-        if (nCount < num)
+        if (nCount < useCount)
         {
             WindowsManager.ShowMessage.Show("道具不足");
             return;
         }
-        CommonMethod.SendMsg(ServerCommand.BabyLevelUp, new object[] { (int)babyObject.UserBaby.sub_id, ItemID, num },true);
+        CommonMethod.SendMsg(ServerCommand.BabyLevelUp, new object[] { (int)babyObject.UserBaby.sub_id, itemId, useCount },true);
 
     }
 
