@@ -72,8 +72,8 @@ public class BabyCultureController : MonoBehaviour
         SavePanel.SetActive(false);
         CultureBtn.SetActive(true);
         //替换当前数据
-        Sys_User_Baby SysUserBabayOld = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == mSysUserBaby.sub_id);
-        Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(SysUserBabayOld);
+        Sys_User_Baby oldBaby = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == mSysUserBaby.sub_id);
+        Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Remove(oldBaby);
         Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.Add(mSysUserBaby);
         mUserBaby = mSysUserBaby;
         UpdateInfo();
@@ -174,13 +174,13 @@ public class BabyCultureController : MonoBehaviour
 
         // The button name carries the repeat count, so "Btn10" means 10 and each material cost is
         // multiplied by it.
-        int num = int.Parse(go.name.Replace("Btn", string.Empty));
+        int times = int.Parse(go.name.Replace("Btn", string.Empty));
         List<Base_Material_Cost> baseMaterialCost = Client.GameBaseData.BaseDatas.Base_Material_Costs.Where(c => c.bmc_material_group_id == culture.bmc_material_group_id).ToList();
         foreach (Base_Material_Cost c in baseMaterialCost)
         {
             if (c.bmc_material_type == (int)DataType.Coin || c.bmc_material_type == (int)DataType.Gold)
             {
-                if (!CommonMethod.HaveEnoughMoney(c.bmc_material_type, c.bmc_material_num * num))
+                if (!CommonMethod.HaveEnoughMoney(c.bmc_material_type, c.bmc_material_num * times))
                 {
                     return;
                 }
@@ -189,14 +189,14 @@ public class BabyCultureController : MonoBehaviour
             {
                 // Non-currency materials are checked against nItemNum, the held count of the
                 // CultureDan item.
-                if (nItemNum < c.bmc_material_num * num)
+                if (nItemNum < c.bmc_material_num * times)
                 {
                     WindowsManager.ShowMessage.Show("培养果实不足.");
                     return;
                 }
             }
         }
-        CommonMethod.SendMsg(ServerCommand.BabyCulture, new object[] { mUserBaby.sub_id, culture.bbc_id, num }, true);
+        CommonMethod.SendMsg(ServerCommand.BabyCulture, new object[] { mUserBaby.sub_id, culture.bbc_id, times }, true);
     }
     void OnClickSave()
     {
