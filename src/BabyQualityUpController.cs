@@ -159,7 +159,7 @@ public class BabyQualityUpController : MonoBehaviour
             int quality = nextbabygrowth.bbg_quality;
 
             // Preview copy in which only quality and star take the next step's values.
-            Sys_User_Baby sbb = new Sys_User_Baby()
+            Sys_User_Baby previewBaby = new Sys_User_Baby()
             {
                 sub_id = mUserBaby.sub_id,
                 su_user_id = mUserBaby.su_user_id,
@@ -188,7 +188,7 @@ public class BabyQualityUpController : MonoBehaviour
                 sub_equipment = mUserBaby.sub_equipment,
                 sub_is_lock = mUserBaby.sub_is_lock
             };
-            nextBabyObject.UserBaby = sbb;
+            nextBabyObject.UserBaby = previewBaby;
 
             Base_Baby_Level_Star base_Baby_Level_Star =
                 Client.GameBaseData.BaseDatas.Base_Baby_Level_Stars.Find(c => c.bb_base_quality == currBabyObject.BaseBaby.bb_quality && c.bb_new_quality == quality && c.bb_star == star);
