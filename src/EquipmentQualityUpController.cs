@@ -146,17 +146,17 @@ public class EquipmentQualityUpController : MonoBehaviour
       
         nextEquipment.UserEquipment = userEquipment;
 
-        ShareModel.Attribute attribute = new ShareModel.Attribute();
-        CommonMethod.GetAttribute(attribute, currBaseEquipmentAttribute.be_attribute_type, 
+        ShareModel.Attribute currAttribute = new ShareModel.Attribute();
+        CommonMethod.GetAttribute(currAttribute, currBaseEquipmentAttribute.be_attribute_type, 
             currBaseEquipmentAttribute.be_attribute_value);
 
-        ShareModel.Attribute attribute2 = new ShareModel.Attribute();
-        CommonMethod.GetAttribute(attribute2, nextBaseEquipmentAttribute.be_attribute_type,
+        ShareModel.Attribute nextAttribute = new ShareModel.Attribute();
+        CommonMethod.GetAttribute(nextAttribute, nextBaseEquipmentAttribute.be_attribute_type,
             nextBaseEquipmentAttribute.be_attribute_value); ;
 
         // The power gain is the FC difference between the two stars' attributes, added to the
         // stored sue_FC. For example, sue_FC 1000 with FC 120 now and 150 next shows 1030.
-        long addFc = CommonMethod.GetFC(attribute2) - CommonMethod.GetFC(attribute);
+        long addFc = CommonMethod.GetFC(nextAttribute) - CommonMethod.GetFC(currAttribute);
 
         LabelCurrAttribute.text = GameLanguage.AttributeText[currBaseEquipmentAttribute.be_attribute_type];
         LabelCurrAttribute.transform.FindChild("Value").GetComponent<UILabel>().text = currBaseEquipmentAttribute.be_attribute_value.ToString();
