@@ -163,7 +163,7 @@ public class EquipmentDetails:MonoBehaviour
         btnSell.FindChild("Label").GetComponent<UILabel>().text = showChange ? "更换" : "卖出";
         // The NGUI button message target switches together with the label, so the same button
         // calls OnClickChange or OnClickSell.
-        btnSell.GetComponent<UIButtonMessage>().functionName = showChange ? "OnClickChange" : "OnClickSell"; ;
+        btnSell.GetComponent<UIButtonMessage>().functionName = showChange ? "OnClickChange" : "OnClickSell";
         SellPrice.text = "出售价格:" + equipmentObject.BaseEquipment.be_sell_price + "贝里";
     }
     /// <summary>
@@ -179,7 +179,7 @@ public class EquipmentDetails:MonoBehaviour
         ExtraAttributes.SetActive(false);
         btnUp.FindChild("Label").GetComponent<UILabel>().text = "升级";
         btnSell.FindChild("Label").GetComponent<UILabel>().text = showChange ? "更换" : "领悟";
-        btnSell.GetComponent<UIButtonMessage>().functionName = showChange ? "OnClickChange" : "OnClickSell"; ;
+        btnSell.GetComponent<UIButtonMessage>().functionName = showChange ? "OnClickChange" : "OnClickSell";
         SellPrice.text = "领悟获得奥义:" + equipmentObject.BaseEquipment.be_sell_price;
     }
     void ShowVisitUpanishadInfo()

@@ -152,7 +152,7 @@ public class EquipmentQualityUpController : MonoBehaviour
 
         ShareModel.Attribute nextAttribute = new ShareModel.Attribute();
         CommonMethod.GetAttribute(nextAttribute, nextBaseEquipmentAttribute.be_attribute_type,
-            nextBaseEquipmentAttribute.be_attribute_value); ;
+            nextBaseEquipmentAttribute.be_attribute_value);
 
         // The power gain is the FC difference between the two stars' attributes, added to the
         // stored sue_FC. For example, sue_FC 1000 with FC 120 now and 150 next shows 1030.
