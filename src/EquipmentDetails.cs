@@ -149,13 +149,13 @@ public class EquipmentDetails:MonoBehaviour
         ExtraAttributes.SetActive(true);
         // Extra attributes are the role's entries sharing this item's group id, kept in list
         // order.
-        var hua = Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipment_Extra_Attributes.Where(c => c.suea_group_id == mUserEquipment.suea_group_id).ToList();
+        var extraAttributes = Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipment_Extra_Attributes.Where(c => c.suea_group_id == mUserEquipment.suea_group_id).ToList();
         for (int i = 0; i < LabelExtraAttributes.Count; i++)
         {
             // Labels beyond the matched count are cleared so text from a previously shown item
             // does not remain. Entries beyond the label count are not shown.
-            if (i < hua.Count)
-                LabelExtraAttributes[i].text = GameLanguage.AttributeText[hua[i].suea_attribute_type] + "+" + hua[i].suea_attribute_value;
+            if (i < extraAttributes.Count)
+                LabelExtraAttributes[i].text = GameLanguage.AttributeText[extraAttributes[i].suea_attribute_type] + "+" + extraAttributes[i].suea_attribute_value;
             else
                 LabelExtraAttributes[i].text = string.Empty;
         }
