@@ -260,17 +260,17 @@ public class MyBabyController : MonoBehaviour
         }
 
         //宝宝装备信息
-        List<string> dis = baseBaby.bb_equipment.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置集合
+        List<string> slotConfigs = baseBaby.bb_equipment.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置集合
         for (int i = 0; i < BabyEquipments.childCount; i++)//高级装备
         {
             bool isShowingHint = false;//是否显示可更换装备提示
             Transform equipment = BabyEquipments.GetChild(i);
-            List<string> disData = dis[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置信息
+            List<string> slotConfig = slotConfigs[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置信息
             // The slot object is renamed to its slot type id. Later lookups and OnClickEquipment
             // read that type back from the name.
-            equipment.name = disData[0];
-            int quality = int.Parse(disData[1]);
-            equipment.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.EquipmentPosText[int.Parse(disData[0])].Substring(0, 2);
+            equipment.name = slotConfig[0];
+            int quality = int.Parse(slotConfig[1]);
+            equipment.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.EquipmentPosText[int.Parse(slotConfig[0])].Substring(0, 2);
             Sys_User_Equipment sEquipment = null;//装备数据
             // A slot opens only when the baby's sub_quality has reached the quality set for that
             // slot.
@@ -292,16 +292,16 @@ public class MyBabyController : MonoBehaviour
             }
             equipment.FindChild("Equipment").GetComponent<EquipmentObject>().UserEquipment = sEquipment;
             equipment.FindChild("Hint").transform.localScale = isShowingHint ? Vector3.one : Vector3.zero;
-            dis.Remove(dis[0]);
+            slotConfigs.Remove(slotConfigs[0]);
         }
         for (int i = 0; i < BabyUpanishads.childCount; i++)//奥义
         {
             bool isShowingHint = false;//是否显示可更换装备提示
             Transform upanishad = BabyUpanishads.GetChild(i);
-            List<string> disData = dis[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-            upanishad.name = disData[0];
-            int quality = int.Parse(disData[1]);
-            upanishad.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.UpanishadTypeText[int.Parse(disData[0])].Substring(0, 2);
+            List<string> slotConfig = slotConfigs[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            upanishad.name = slotConfig[0];
+            int quality = int.Parse(slotConfig[1]);
+            upanishad.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.UpanishadTypeText[int.Parse(slotConfig[0])].Substring(0, 2);
             Sys_User_Equipment sUpanishad = null;
             if (quality <= userBaby.sub_quality)
             {
@@ -319,7 +319,7 @@ public class MyBabyController : MonoBehaviour
             }
             upanishad.FindChild("Equipment").GetComponent<EquipmentObject>().UserEquipment = sUpanishad;
             upanishad.FindChild("Hint").transform.localScale = isShowingHint ? Vector3.one : Vector3.zero;
-            dis.Remove(dis[0]);
+            slotConfigs.Remove(slotConfigs[0]);
         }
     }
 
@@ -332,8 +332,8 @@ public class MyBabyController : MonoBehaviour
         List<Base_Formation> baseDatas = Client.GameBaseData.BaseDatas.Base_Formations.OrderBy(c => c.su_level).ToList();
         // Open slot count comes from the highest formation row of this type whose level the player
         // has reached. With no such row, no slot is open.
-        Base_Formation bf = baseDatas.Where(c => c.su_level <= currPlayer.Sys_User.su_level && c.bf_type == (int)formationType).OrderByDescending(c => c.su_level).FirstOrDefault();
-        MaxBabyCount = (bf == null ? 0 : bf.bf_open_count);
+        Base_Formation openFormation = baseDatas.Where(c => c.su_level <= currPlayer.Sys_User.su_level && c.bf_type == (int)formationType).OrderByDescending(c => c.su_level).FirstOrDefault();
+        MaxBabyCount = (openFormation == null ? 0 : openFormation.bf_open_count);
         if (formationType == FormationType.Fight)
         {
             // sub_equip_pos values of 128 and above mark battle positions, and 1 to 127 mark
@@ -352,11 +352,11 @@ public class MyBabyController : MonoBehaviour
             {
                 // Looks up the row that opens slot i + 1 for its level label. Each locked slot
                 // index needs a matching row.
-                Base_Formation onlbf = baseDatas.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == (int)formationType);
+                Base_Formation unlockFormation = baseDatas.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == (int)formationType);
                 tfBaby.GetComponent<UIToggle>().enabled = false;
                 tfBaby.FindChild("Baby").GetComponent<BabyObject>().UserBaby = null;
                 tfBaby.FindChild("Locked").gameObject.SetActive(true);
-                tfBaby.FindChild("Locked/LabelValue").GetComponent<UILabel>().text = onlbf.su_level + "级解锁";
+                tfBaby.FindChild("Locked/LabelValue").GetComponent<UILabel>().text = unlockFormation.su_level + "级解锁";
                 tfBaby.FindChild("Select").gameObject.SetActive(false);
                 tfBaby.FindChild("Hint").transform.localScale = Vector3.zero;
             }
@@ -416,8 +416,8 @@ public class MyBabyController : MonoBehaviour
     /// <param name="go"></param>
     void OnClickBaby(GameObject go)
     {
-        BabyObject bo = go.transform.FindChild("Baby").GetComponent<BabyObject>();
-        if (OtherPlayerInfo == null && bo.UserBaby == null && go.transform.FindChild("Locked").gameObject.activeSelf == false)
+        BabyObject slotBaby = go.transform.FindChild("Baby").GetComponent<BabyObject>();
+        if (OtherPlayerInfo == null && slotBaby.UserBaby == null && go.transform.FindChild("Locked").gameObject.activeSelf == false)
         {
             OnClickFormation();
         }
