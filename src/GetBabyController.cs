@@ -110,37 +110,37 @@ public class GetBabyController : MonoBehaviour
         {
             // Option objects must be named "Enlist" plus the two-digit bbsp_id, e.g. id 2 gives
             // "Enlist02"; a missing child throws here.
-            Transform EnlistObject = EnlistParent.FindChild("Enlist" + p.bbsp_id.ToString("00"));
-            EnlistObject.GetComponent<global::EnlistObject>().BaseData = p;
+            Transform enlistOption = EnlistParent.FindChild("Enlist" + p.bbsp_id.ToString("00"));
+            enlistOption.GetComponent<EnlistObject>().BaseData = p;
         }
     }
 
     void UpdateBabyList(BabyStoreType nType) 
     {
-        Transform LinkObjectSPL = PreviewPanel.transform.FindChild("List");
+        Transform babyList = PreviewPanel.transform.FindChild("List");
         // Finds the first price row of the requested type and uses its pool type; if none matches,
         // FirstOrDefault returns null and this throws.
         BabyStoreType type = (BabyStoreType)Client.GameBaseData.BaseDatas.Base_Baby_Stroe_Prices.FirstOrDefault((Base_Baby_Stroe_Price c) => { return c.bbsp_type == (int)nType; }).bbs_type;
-        List<Base_Baby_Store> bbs = Client.GameBaseData.BaseDatas.Base_Baby_Stores.Where((Base_Baby_Store c) => { return c.bbs_type == (int)type; }).ToList();
+        List<Base_Baby_Store> poolEntries = Client.GameBaseData.BaseDatas.Base_Baby_Stores.Where((Base_Baby_Store c) => { return c.bbs_type == (int)type; }).ToList();
 
         int index = 0;
         // Children are reused by name and created only when missing, so the list grows to the
         // largest pool shown.
-        while (index < bbs.Count) 
+        while (index < poolEntries.Count) 
         {
-            Transform linkObject = LinkObjectSPL.FindChild("Baby" + index.ToString("00"));
-            if (linkObject == null) linkObject = CommonMethod.CreatePrefab(BabyPrefab, LinkObjectSPL, "Baby" + index.ToString("00"));
-            linkObject.GetComponent<BabyObject>().BaseBaby = Client.GameBaseData.BaseDatas.Base_Babys.FirstOrDefault((Base_Baby c) => { return c.bb_id == bbs[index].item_id; });
+            Transform linkObject = babyList.FindChild("Baby" + index.ToString("00"));
+            if (linkObject == null) linkObject = CommonMethod.CreatePrefab(BabyPrefab, babyList, "Baby" + index.ToString("00"));
+            linkObject.GetComponent<BabyObject>().BaseBaby = Client.GameBaseData.BaseDatas.Base_Babys.FirstOrDefault((Base_Baby c) => { return c.bb_id == poolEntries[index].item_id; });
             index++;
         }
         // Leftover children from a larger earlier pool are cleared by setting BaseBaby to null
         // rather than destroyed.
-        while (index < LinkObjectSPL.childCount)
+        while (index < babyList.childCount)
         {
-            LinkObjectSPL.FindChild("Baby" + index.ToString("00")).GetComponent<BabyObject>().BaseBaby = null;
+            babyList.FindChild("Baby" + index.ToString("00")).GetComponent<BabyObject>().BaseBaby = null;
             index++;
         }
-        LinkObjectSPL.GetComponent<UIGrid>().Reposition();
+        babyList.GetComponent<UIGrid>().Reposition();
         StartCoroutine(RePosition());
     }
 
