@@ -96,10 +96,10 @@ public class SmeltingController : WindowObject {
     public void UpdateItemList()
     {
 
-        var forgetransform = transform.FindChild("Background/Fushion");
-        forgetransform.gameObject.SetActive(nType == GameItemType.Equipment);
-        var bornTransform = transform.FindChild("Background/Exchange");
-        bornTransform.gameObject.SetActive(nType == GameItemType.Baby);
+        var fusionPanel = transform.FindChild("Background/Fushion");
+        fusionPanel.gameObject.SetActive(nType == GameItemType.Equipment);
+        var exchangePanel = transform.FindChild("Background/Exchange");
+        exchangePanel.gameObject.SetActive(nType == GameItemType.Baby);
 
         LabelZiseValue.text = GameRoleData.roleData.roleInfo.Sys_User_Fusion.suf_baby_fusion_purple_value.ToString();
         UpdateHunshiValue();
@@ -164,13 +164,13 @@ public class SmeltingController : WindowObject {
         }
         else if (nType == GameItemType.Baby)
         {
-            var roleBornList = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0 && c.sub_is_lock == 0).OrderBy(c => c.sub_quality).ToList();
+            var roleBabyList = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0 && c.sub_is_lock == 0).OrderBy(c => c.sub_quality).ToList();
             for (int i = 0; i < MaxNum; i++)
             {
 
-                if (i < roleBornList.Count)
+                if (i < roleBabyList.Count)
                 {
-                    list.Add(new ItemValue { nType = (int)GameItemType.Baby, nItemID = roleBornList[i].bb_id, nValue = 1, nUserID = roleBornList[i].sub_id });
+                    list.Add(new ItemValue { nType = (int)GameItemType.Baby, nItemID = roleBabyList[i].bb_id, nValue = 1, nUserID = roleBabyList[i].sub_id });
                 }
             }
 
