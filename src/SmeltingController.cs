@@ -105,7 +105,6 @@ public class SmeltingController : WindowObject {
         UpdateHunshiValue();
         int packCount = 0;
 
-        Vector3 vector = Vector3.one;
         switch (nType)
         {
             case GameItemType.Equipment:
@@ -131,7 +130,7 @@ public class SmeltingController : WindowObject {
             // slots, 2 selected and 3 owned, slots 2 and 3 show it and slots 4 and 5 do not.
             tran.FindChild("label").localScale = i >= ItemValueList.Count && i < packCount ? Vector3.one : Vector3.zero;
 
-            tran.FindChild("Item/Icon").localScale = vector;
+            tran.FindChild("Item/Icon").localScale = Vector3.one;
         }
     }
 
