@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Linq;
 using GameServer.BaseModel;
+using GameServer.ShareModel;
 
 public class Item : MonoBehaviour
 {
@@ -47,7 +48,7 @@ public class Item : MonoBehaviour
         }
         switch (mItemValue.nType)
         {
-            case 10901: //物品
+            case (int)GameItemType.Item: //物品
                 {
                     var baseItem = Client.GameBaseData.BaseDatas.Base_Items.FirstOrDefault(c => c.bi_id == mItemValue.nItemID);
                     if (baseItem != null)
@@ -60,8 +61,8 @@ public class Item : MonoBehaviour
                     }
                 }
                 break;
-            case 10902://装备
-            case 10904://专属装备
+            case (int)GameItemType.Equipment://装备
+            case (int)GameItemType.Internal://专属装备
                 {
                     var baseEquipment = Client.GameBaseData.BaseDatas.Base_Equipments.FirstOrDefault(c => c.be_id == mItemValue.nItemID);
                     // The user record is matched by nUserID. When nothing matches it stays null,
@@ -77,7 +78,7 @@ public class Item : MonoBehaviour
                     }
                 }
                 break;
-            case 10903://宝宝
+            case (int)GameItemType.Baby://宝宝
                 {
                     var baseBaby = Client.GameBaseData.BaseDatas.Base_Babys.FirstOrDefault(c => c.bb_id == mItemValue.nItemID);
                     var userBaby = Client.GameRoleData.RoleData.roleInfo.Sys_User_Babys.FirstOrDefault(c => c.sub_id == mItemValue.nUserID);
@@ -91,7 +92,7 @@ public class Item : MonoBehaviour
                     }
                 }
                 break;
-            case 10302:
+            case (int)DataType.Coin:
                 {
                     CommonMethod.SetSprite("Atlas/Common/UI/UI_1", "money", ItemIcon);
                     // With an amount label, the amount goes there and the name has no number.
@@ -118,7 +119,7 @@ public class Item : MonoBehaviour
                     ShowItemQualityBG(10501, background);
                     break;
                 }
-            case 10303:
+            case (int)DataType.Gold:
                 {
                     CommonMethod.SetSprite("Atlas/Common/UI/UI_1", "gold", ItemIcon);
                     if (ItemNum != null)
@@ -141,9 +142,9 @@ public class Item : MonoBehaviour
                     ShowItemQualityBG(10501, background);
                     break;
                 }
-            case 10309:
+            case (int)DataType.UserExp:
                 {
-                    CommonMethod.SetMoneyIcon(10309, ItemIcon);
+                    CommonMethod.SetMoneyIcon((int)DataType.UserExp, ItemIcon);
                     if (ItemNum != null)
                     {
                         ItemNum.text = CommonMethod.SwapNum(mItemValue.nValue);
@@ -163,9 +164,9 @@ public class Item : MonoBehaviour
                     ShowItemQualityBG(10501, background);
                     break;
                 }
-            case 10304:
+            case (int)DataType.Reputation:
                 {
-                    CommonMethod.SetMoneyIcon(10304, ItemIcon);
+                    CommonMethod.SetMoneyIcon((int)DataType.Reputation, ItemIcon);
                     if (ItemNum != null)
                     {
                         ItemNum.text = CommonMethod.SwapNum(mItemValue.nValue);
@@ -405,7 +406,7 @@ public class Item : MonoBehaviour
         string mItemName = string.Empty;
         switch (mItemValue.nType)
         {
-            case 10901:
+            case (int)GameItemType.Item:
                 {
                     var baseItem = Client.GameBaseData.BaseDatas.Base_Items.FirstOrDefault(c => c.bi_id == mItemValue.nItemID);
                     if (baseItem != null)
@@ -420,8 +421,8 @@ public class Item : MonoBehaviour
                     }
                 }
                 break;
-            case 10902:
-            case 10904:
+            case (int)GameItemType.Equipment:
+            case (int)GameItemType.Internal:
                 {
                     var baseEquipment = Client.GameBaseData.BaseDatas.Base_Equipments.FirstOrDefault(c => c.be_id == mItemValue.nItemID);
                     if (baseEquipment != null)
@@ -434,7 +435,7 @@ public class Item : MonoBehaviour
                     }
                 }
                 break;
-            case 10903:
+            case (int)GameItemType.Baby:
                 {
                     var baseBaby = Client.GameBaseData.BaseDatas.Base_Babys.FirstOrDefault(c => c.bb_id == mItemValue.nItemID);
                     if (baseBaby != null)
@@ -447,37 +448,37 @@ public class Item : MonoBehaviour
                     }
                 }
                 break;
-            case 10306:
+            case (int)DataType.FushionValue:
                 mItemName = "[21ee34]熔炼值" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10302:
+            case (int)DataType.Coin:
                 mItemName = "[21ee34]贝里" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10303:
+            case (int)DataType.Gold:
                 mItemName = "[21ee34]宝石" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10304:
+            case (int)DataType.Reputation:
                 mItemName = "[21ee34]声望" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10305:
+            case (int)DataType.UnionWeath:
                 mItemName = "[21ee34]贡献" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10309:
+            case (int)DataType.UserExp:
                 mItemName = "[21ee34]经验" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10310:
+            case (int)DataType.BabyExp:
                 mItemName = "[21ee34]船员经验" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10311:
+            case (int)DataType.LadderExp:
                 mItemName = "[21ee34]决斗经验" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10313:
+            case (int)DataType.BOSSFight:
                 mItemName = "[21ee34]BOSS挑战次数" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10314:
+            case (int)DataType.BabyFushionBlueValue:
                 mItemName = "[63e8f8]蓝色魂石" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
-            case 10315:
+            case (int)DataType.BabyFushionPurpleValue:
                 mItemName = "[fa66f8]紫色魂石" + (showNum ? "*" + mItemValue.nValue : string.Empty);
                 break;
 
