@@ -28,17 +28,17 @@ public class BabyCardObject : BabyObject
         labelDEF.text = info.ba_DEF.ToString();
         // Only the level-1 row of the skill is described; a companion with no such row gets an
         // empty description.
-        Base_Skill skilln = Client.GameBaseData.BaseDatas.Base_Skills.FirstOrDefault((Base_Skill c) => { return c.bs_id == BaseBaby.bs_id && c.bs_level == 1; });
-        if (skilln == null) { labelDESC.text = string.Empty; }
+        Base_Skill skill = Client.GameBaseData.BaseDatas.Base_Skills.FirstOrDefault((Base_Skill c) => { return c.bs_id == BaseBaby.bs_id && c.bs_level == 1; });
+        if (skill == null) { labelDESC.text = string.Empty; }
         else
         {
             string strProbability = string.Empty;
             // bs_odds is read as a percentage: 0-30, 31-70 and 71-100 map to three phrases; a
             // value outside 0-100 leaves the phrase empty but still prints the rest.
-            if (skilln.bs_odds >= 0 && skilln.bs_odds <= 30) { strProbability = "不易释放"; }
-            else if (skilln.bs_odds > 30 && skilln.bs_odds <= 70) { strProbability = "容易释放"; }
-            else if (skilln.bs_odds > 70 && skilln.bs_odds <= 100) { strProbability = "极易释放"; }
-            labelDESC.text = "技能:" + skilln.bs_name + "\n" + "施放:" + strProbability + "\n" + skilln.bs_desc;
+            if (skill.bs_odds >= 0 && skill.bs_odds <= 30) { strProbability = "不易释放"; }
+            else if (skill.bs_odds > 30 && skill.bs_odds <= 70) { strProbability = "容易释放"; }
+            else if (skill.bs_odds > 70 && skill.bs_odds <= 100) { strProbability = "极易释放"; }
+            labelDESC.text = "技能:" + skill.bs_name + "\n" + "施放:" + strProbability + "\n" + skill.bs_desc;
         }
 
         // Quality is applied on every enable, so reusing the card for another companion refreshes
