@@ -50,11 +50,11 @@ public class EnlistObject : MonoBehaviour
         {
             EndTime = Client.GameRoleData.RoleData.roleInfo.Sys_User_Baby_Store.subs_thousand_free_time;
             var count = Client.GameRoleData.RoleData.roleInfo.Sys_User_Baby_Store.subs_thousand;
-            UISprite s = transform.FindChild("SpriteCount").GetComponent<UISprite>();
+            UISprite countSprite = transform.FindChild("SpriteCount").GetComponent<UISprite>();
             // Sprite name is the number of draws left to the next multiple of ten: count 23 gives
             // (10 - 3) % 10 = 7, count 30 gives 0.
-            s.spriteName = ((10 - (count % 10)) % 10).ToString();
-            s.MakePixelPerfect();
+            countSprite.spriteName = ((10 - (count % 10)) % 10).ToString();
+            countSprite.MakePixelPerfect();
         }
     }
 
