@@ -185,13 +185,13 @@ public class SmeltingController : WindowObject {
             WindowsManager.ShowMessage.Show("请放入" + (nType == GameItemType.Equipment ? "装备" : "船员"));
             return;
         }
-        List<Int64> equipList = new List<Int64>();
+        List<Int64> userIds = new List<Int64>();
         foreach (var itemValue in ItemValueList)
         {
             // The server receives the owned-instance ids (nUserID), not the base item ids.
-            equipList.Add(itemValue.nUserID);
+            userIds.Add(itemValue.nUserID);
         }
-        CommonMethod.SendMsg(ServerCommand.Fusion, new object[] { equipList, nType }, true);
+        CommonMethod.SendMsg(ServerCommand.Fusion, new object[] { userIds, nType }, true);
     }
 
     void OnClickForge()
