@@ -99,17 +99,17 @@ public class StoreItemObject : MonoBehaviour
         // A count of zero or less greys the button and shows the sold-out text built from buyStr.
         if (UserItemStore.suis_buy_count > 0)
         {
-            UILabel us = BtnBuy.GetComponentInChildren<UILabel>();
-            us.text = buyStr;
+            UILabel buttonLabel = BtnBuy.GetComponentInChildren<UILabel>();
+            buttonLabel.text = buyStr;
             CommonMethod.SetSpriteColor(BtnBuy.GetComponentInChildren<UISprite>(), Color.white);
-            CommonMethod.SetLabelColor(us, "ffffff", UILabel.Effect.Outline, "7a4522");
+            CommonMethod.SetLabelColor(buttonLabel, "ffffff", UILabel.Effect.Outline, "7a4522");
         }
         else
         {
-            UILabel us = BtnBuy.GetComponentInChildren<UILabel>();
-            us.text = "已" + buyStr;
+            UILabel buttonLabel = BtnBuy.GetComponentInChildren<UILabel>();
+            buttonLabel.text = "已" + buyStr;
             CommonMethod.SetSpriteColor(BtnBuy.GetComponentInChildren<UISprite>(), Color.black);
-            CommonMethod.SetLabelColor(us, "ffffff", UILabel.Effect.None, "ffffff");
+            CommonMethod.SetLabelColor(buttonLabel, "ffffff", UILabel.Effect.None, "ffffff");
         }
     }
 
