@@ -94,10 +94,10 @@ public class BabyDetails : MonoBehaviour
                 tran.gameObject.SetActive(true);
 
                 FateState state;
-                String str = CommonMethod.JudgeBabyFate(Client.GameRoleData.RoleData.roleInfo, mUserBaby, fates[i], out state);
+                String fateText = CommonMethod.JudgeBabyFate(Client.GameRoleData.RoleData.roleInfo, mUserBaby, fates[i], out state);
                 // Both texts are rebuilt from the fate data before the colour prefixes are added,
                 // so repeated refreshes never stack the markup.
-                tran.FindChild("Value").GetComponent<UILabel>().text = fates[i].bf_name + ":" + str;
+                tran.FindChild("Value").GetComponent<UILabel>().text = fates[i].bf_name + ":" + fateText;
                 tran.FindChild("Add").GetComponent<UILabel>().text = GameLanguage.AttributeText[fates[i].bf_addition_type] + "+" + fates[i].bf_addition_value + "%";
 
                 if (state == FateState.Locked)
