@@ -94,10 +94,10 @@ public class BabyDetails : MonoBehaviour
                 tran.gameObject.SetActive(true);
 
                 FateState state;
-                String str = CommonMethod.JudgeBabyFate(Client.GameRoleData.RoleData.roleInfo, mUserBaby, fates[i], out state);
+                String fateText = CommonMethod.JudgeBabyFate(Client.GameRoleData.RoleData.roleInfo, mUserBaby, fates[i], out state);
                 // Both texts are rebuilt from the fate data before the colour prefixes are added,
                 // so repeated refreshes never stack the markup.
-                tran.FindChild("Value").GetComponent<UILabel>().text = fates[i].bf_name + ":" + str;
+                tran.FindChild("Value").GetComponent<UILabel>().text = fates[i].bf_name + ":" + fateText;
                 tran.FindChild("Add").GetComponent<UILabel>().text = GameLanguage.AttributeText[fates[i].bf_addition_type] + "+" + fates[i].bf_addition_value + "%";
 
                 if (state == FateState.Locked)
@@ -167,7 +167,7 @@ public class BabyDetails : MonoBehaviour
     {
         // The static field is set before the window opens so the window can read it.
         BabyLevelUpController.mUserBaby = mUserBaby;
-        WindowsManager.SetWindow(402, true);
+        WindowsManager.SetWindow((int)WindowsType.BabyLevelUp, true);
     }
 
     /// <summary>
@@ -176,7 +176,7 @@ public class BabyDetails : MonoBehaviour
     void OnClickQualityUp()
     {
         BabyQualityUpController.mUserBaby = mUserBaby;
-        WindowsManager.SetWindow(403, true);
+        WindowsManager.SetWindow((int)WindowsType.BabyQualityUp, true);
     }
 
     /// <summary>

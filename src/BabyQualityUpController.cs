@@ -125,10 +125,10 @@ public class BabyQualityUpController : MonoBehaviour
         
         currBabyObject.UserBaby = mUserBaby;
         // Each shown total is the base stat plus its extra part.
-        LabelHP.text = GameLanguage.AttributeText[10101] + ": " + (mUserBaby.sub_HP + mUserBaby.sub_extra_HP);
-        LabelATC.text = GameLanguage.AttributeText[10102] + ": " + (mUserBaby.sub_ATC + mUserBaby.sub_extra_ATC);
-        LabelDEF.text = GameLanguage.AttributeText[10104] + ": " + (mUserBaby.sub_DEF + mUserBaby.sub_extra_DEF);
-        LabelINP.text = GameLanguage.AttributeText[10103] + ": " + (mUserBaby.sub_INP + mUserBaby.sub_extra_INP);
+        LabelHP.text = GameLanguage.AttributeText[(int)AttributeType.HP] + ": " + (mUserBaby.sub_HP + mUserBaby.sub_extra_HP);
+        LabelATC.text = GameLanguage.AttributeText[(int)AttributeType.ATC] + ": " + (mUserBaby.sub_ATC + mUserBaby.sub_extra_ATC);
+        LabelDEF.text = GameLanguage.AttributeText[(int)AttributeType.DEF] + ": " + (mUserBaby.sub_DEF + mUserBaby.sub_extra_DEF);
+        LabelINP.text = GameLanguage.AttributeText[(int)AttributeType.INP] + ": " + (mUserBaby.sub_INP + mUserBaby.sub_extra_INP);
 
         Base_Baby_Growth currbabygrowth = Client.GameBaseData.BaseDatas.Base_Baby_Growths.FirstOrDefault(c => c.bb_id == mUserBaby.bb_id &&
                                                                                                         c.bbg_quality == mUserBaby.sub_quality &&   
@@ -159,7 +159,7 @@ public class BabyQualityUpController : MonoBehaviour
             int quality = nextbabygrowth.bbg_quality;
 
             // Preview copy in which only quality and star take the next step's values.
-            Sys_User_Baby sbb = new Sys_User_Baby()
+            Sys_User_Baby previewBaby = new Sys_User_Baby()
             {
                 sub_id = mUserBaby.sub_id,
                 su_user_id = mUserBaby.su_user_id,
@@ -188,7 +188,7 @@ public class BabyQualityUpController : MonoBehaviour
                 sub_equipment = mUserBaby.sub_equipment,
                 sub_is_lock = mUserBaby.sub_is_lock
             };
-            nextBabyObject.UserBaby = sbb;
+            nextBabyObject.UserBaby = previewBaby;
 
             Base_Baby_Level_Star base_Baby_Level_Star =
                 Client.GameBaseData.BaseDatas.Base_Baby_Level_Stars.Find(c => c.bb_base_quality == currBabyObject.BaseBaby.bb_quality && c.bb_new_quality == quality && c.bb_star == star);
@@ -240,14 +240,14 @@ public class BabyQualityUpController : MonoBehaviour
                 t.GetComponent<Item>().mItemValue = mItemValue;
                 int itemNumber = 0;
 
-                if (bmc[i].bmc_material_type == 10901)//Item
+                if (bmc[i].bmc_material_type == (int)GameItemType.Item)//Item
                 {
                     Sys_User_Item userItem =
                    Client.GameRoleData.RoleData.roleInfo.Sys_User_Items.FirstOrDefault(c => c.bi_id == bmc[i].bmc_material_id);// 道具;
                     itemNumber = (userItem == null ? 0 : userItem.sui_num);
                     t.FindChild("Label").GetComponent<UILabel>().text = "(" + itemNumber + "/" + bmc[i].bmc_material_num + ")";
                 }
-                else if (bmc[i].bmc_material_type == 10903)//Baby
+                else if (bmc[i].bmc_material_type == (int)GameItemType.Baby)//Baby
                 {
                     // Another crew member counts as material only if it has the same bb_id,
                     // sub_equip_pos 0, and is not the one being upgraded.

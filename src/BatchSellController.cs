@@ -51,10 +51,10 @@ public class BatchSellController : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        ((Transform)base.transform.FindChild("LabelTitle")).GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[0] : this.UpanishadStrings[0]);
-        ((Transform)base.transform.FindChild("LabelDesc")).GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[1] : this.UpanishadStrings[1]);
-        string str = (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? "装备" : "奥义";
-        ((Component)BtnLabels[0].transform.parent).gameObject.SetActive(WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment);
+        base.transform.FindChild("LabelTitle").GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[0] : this.UpanishadStrings[0]);
+        base.transform.FindChild("LabelDesc").GetComponent<UILabel>().text = ((WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? this.EquipmentStrings[1] : this.UpanishadStrings[1]);
+        string kindName = (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment) ? "装备" : "奥义";
+        BtnLabels[0].transform.parent.gameObject.SetActive(WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment);
         // Stays null unless Type is Equipment or Internal; the tier queries below need one of
         // those two.
         List<Sys_User_Equipment> source = null;
@@ -72,66 +72,65 @@ public class BatchSellController : MonoBehaviour
                       where c.sub_id == 0L && c.sue_equip_type > 10820
                       select c).ToList<Sys_User_Equipment>();
         }
-        List<Sys_User_Equipment> list2 = (from c in source
-                                          where c.sue_quality == 10502
+        List<Sys_User_Equipment> fourthItems = (from c in source
+                                          where c.sue_quality == (int)Quality.Fourth
                                           select c).ToList<Sys_User_Equipment>();
-        List<Sys_User_Equipment> list3 = (from c in source
-                                          where c.sue_quality == 10503
+        List<Sys_User_Equipment> thirdItems = (from c in source
+                                          where c.sue_quality == (int)Quality.Third
                                           select c).ToList<Sys_User_Equipment>();
-        List<Sys_User_Equipment> list4 = (from c in source
-                                          where c.sue_quality == 10504
+        List<Sys_User_Equipment> secondItems = (from c in source
+                                          where c.sue_quality == (int)Quality.Second
                                           select c).ToList<Sys_User_Equipment>();
-        List<Sys_User_Equipment> list5 = (from c in source
-                                          where c.sue_quality == 10505
+        List<Sys_User_Equipment> firstItems = (from c in source
+                                          where c.sue_quality == (int)Quality.First
                                           select c).ToList<Sys_User_Equipment>();
-        Debug.Log(list2.Count + "," + list3.Count + "," + list4.Count + "," + list5.Count);
-        this.BtnLabels[0].text = GameLanguage.QualityText[10502] + str + "*" + ((list2 == null) ? 0 : list2.Count);
-        this.BtnLabels[1].text = GameLanguage.QualityText[10503] + str + "*" + ((list3 == null) ? 0 : list3.Count);
-        this.BtnLabels[2].text = GameLanguage.QualityText[10504] + str + "*" + ((list4 == null) ? 0 : list4.Count);
-        this.BtnLabels[3].text = GameLanguage.QualityText[10505] + str + "*" + ((list5 == null) ? 0 : list5.Count);
+        Debug.Log(fourthItems.Count + "," + thirdItems.Count + "," + secondItems.Count + "," + firstItems.Count);
+        this.BtnLabels[0].text = GameLanguage.QualityText[(int)Quality.Fourth] + kindName + "*" + ((fourthItems == null) ? 0 : fourthItems.Count);
+        this.BtnLabels[1].text = GameLanguage.QualityText[(int)Quality.Third] + kindName + "*" + ((thirdItems == null) ? 0 : thirdItems.Count);
+        this.BtnLabels[2].text = GameLanguage.QualityText[(int)Quality.Second] + kindName + "*" + ((secondItems == null) ? 0 : secondItems.Count);
+        this.BtnLabels[3].text = GameLanguage.QualityText[(int)Quality.First] + kindName + "*" + ((firstItems == null) ? 0 : firstItems.Count);
         if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Equipment)
         {
-            ((Transform)this.BtnLabels[0].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
-            ((Transform)this.BtnLabels[1].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
-            ((Transform)this.BtnLabels[2].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
-            ((Transform)this.BtnLabels[3].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[0].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[1].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[2].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
+            this.BtnLabels[3].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "卖出";
         }
         else
         {
-            ((Transform)this.BtnLabels[0].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
-            ((Transform)this.BtnLabels[1].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
-            ((Transform)this.BtnLabels[2].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
-            ((Transform)this.BtnLabels[3].transform.parent.FindChild("GameObject/Label")).GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[0].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[1].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[2].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
+            this.BtnLabels[3].transform.parent.FindChild("GameObject/Label").GetComponent<UILabel>().text = "领悟";
         }
     }
 
     /// <summary>
-    /// Buttons map to tiers in reverse of label order. Btn0 shows the 10502 count and sends Fourth,
-    /// and Btn3 shows 10505 and sends First.
+    /// Each button sells the tier whose count its label shows: Btn0 Fourth, up to Btn3 First.
     /// </summary>
     private void OnClickSell(GameObject go)
     {
-        Quality none = Quality.None;
+        Quality quality = Quality.None;
         if (go.name == "Btn0")
         {
-            none = Quality.Fourth;
+            quality = Quality.Fourth;
         }
         else if (go.name == "Btn1")
         {
-            none = Quality.Third;
+            quality = Quality.Third;
         }
         else if (go.name == "Btn2")
         {
-            none = Quality.Second;
+            quality = Quality.Second;
         }
         else if (go.name == "Btn3")
         {
-            none = Quality.First;
+            quality = Quality.First;
         }
         // Any other button name leaves None, and nothing is sent.
-        if (none != Quality.None)
+        if (quality != Quality.None)
         {
-            CommonMethod.SendMsg(GameServer.IService.ServerCommand.SellItemByQuality, new object[] { WarehouseTypeController.mInstance.Type, none }, true);
+            CommonMethod.SendMsg(GameServer.IService.ServerCommand.SellItemByQuality, new object[] { WarehouseTypeController.mInstance.Type, quality }, true);
         }
     }
 

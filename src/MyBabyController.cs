@@ -219,10 +219,10 @@ public class MyBabyController : MonoBehaviour
 
         //宝宝属性界面>>>>>>>>
 
-        LabelBabyHP.text = GameLanguage.AttributeText[10101] + ":" + babyData.fightAttribute.base_attribute.ba_HP;
-        LabelBabyATC.text = GameLanguage.AttributeText[10102] + ":" + babyData.fightAttribute.base_attribute.ba_ATC;
-        LabelBabyDEF.text = GameLanguage.AttributeText[10104] + ":" + babyData.fightAttribute.base_attribute.ba_DEF;
-        LabelBabyINP.text = GameLanguage.AttributeText[10103] + ":" + babyData.fightAttribute.base_attribute.ba_INP;
+        LabelBabyHP.text = GameLanguage.AttributeText[(int)AttributeType.HP] + ":" + babyData.fightAttribute.base_attribute.ba_HP;
+        LabelBabyATC.text = GameLanguage.AttributeText[(int)AttributeType.ATC] + ":" + babyData.fightAttribute.base_attribute.ba_ATC;
+        LabelBabyDEF.text = GameLanguage.AttributeText[(int)AttributeType.DEF] + ":" + babyData.fightAttribute.base_attribute.ba_DEF;
+        LabelBabyINP.text = GameLanguage.AttributeText[(int)AttributeType.INP] + ":" + babyData.fightAttribute.base_attribute.ba_INP;
 
         //宝宝战力信息
         if (OtherPlayerInfo == null)
@@ -260,17 +260,17 @@ public class MyBabyController : MonoBehaviour
         }
 
         //宝宝装备信息
-        List<string> dis = baseBaby.bb_equipment.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置集合
+        List<string> slotConfigs = baseBaby.bb_equipment.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置集合
         for (int i = 0; i < BabyEquipments.childCount; i++)//高级装备
         {
             bool isShowingHint = false;//是否显示可更换装备提示
             Transform equipment = BabyEquipments.GetChild(i);
-            List<string> disData = dis[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置信息
+            List<string> slotConfig = slotConfigs[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();//装备配置信息
             // The slot object is renamed to its slot type id. Later lookups and OnClickEquipment
             // read that type back from the name.
-            equipment.name = disData[0];
-            int quality = int.Parse(disData[1]);
-            equipment.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.EquipmentPosText[int.Parse(disData[0])].Substring(0, 2);
+            equipment.name = slotConfig[0];
+            int quality = int.Parse(slotConfig[1]);
+            equipment.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.EquipmentPosText[int.Parse(slotConfig[0])].Substring(0, 2);
             Sys_User_Equipment sEquipment = null;//装备数据
             // A slot opens only when the baby's sub_quality has reached the quality set for that
             // slot.
@@ -292,16 +292,16 @@ public class MyBabyController : MonoBehaviour
             }
             equipment.FindChild("Equipment").GetComponent<EquipmentObject>().UserEquipment = sEquipment;
             equipment.FindChild("Hint").transform.localScale = isShowingHint ? Vector3.one : Vector3.zero;
-            dis.Remove(dis[0]);
+            slotConfigs.Remove(slotConfigs[0]);
         }
         for (int i = 0; i < BabyUpanishads.childCount; i++)//奥义
         {
             bool isShowingHint = false;//是否显示可更换装备提示
             Transform upanishad = BabyUpanishads.GetChild(i);
-            List<string> disData = dis[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-            upanishad.name = disData[0];
-            int quality = int.Parse(disData[1]);
-            upanishad.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.UpanishadTypeText[int.Parse(disData[0])].Substring(0, 2);
+            List<string> slotConfig = slotConfigs[0].Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            upanishad.name = slotConfig[0];
+            int quality = int.Parse(slotConfig[1]);
+            upanishad.FindChild("Type").GetComponent<UILabel>().text = GameLanguage.UpanishadTypeText[int.Parse(slotConfig[0])].Substring(0, 2);
             Sys_User_Equipment sUpanishad = null;
             if (quality <= userBaby.sub_quality)
             {
@@ -319,7 +319,7 @@ public class MyBabyController : MonoBehaviour
             }
             upanishad.FindChild("Equipment").GetComponent<EquipmentObject>().UserEquipment = sUpanishad;
             upanishad.FindChild("Hint").transform.localScale = isShowingHint ? Vector3.one : Vector3.zero;
-            dis.Remove(dis[0]);
+            slotConfigs.Remove(slotConfigs[0]);
         }
     }
 
@@ -332,8 +332,8 @@ public class MyBabyController : MonoBehaviour
         List<Base_Formation> baseDatas = Client.GameBaseData.BaseDatas.Base_Formations.OrderBy(c => c.su_level).ToList();
         // Open slot count comes from the highest formation row of this type whose level the player
         // has reached. With no such row, no slot is open.
-        Base_Formation bf = baseDatas.Where(c => c.su_level <= currPlayer.Sys_User.su_level && c.bf_type == (int)formationType).OrderByDescending(c => c.su_level).FirstOrDefault();
-        MaxBabyCount = (bf == null ? 0 : bf.bf_open_count);
+        Base_Formation openFormation = baseDatas.Where(c => c.su_level <= currPlayer.Sys_User.su_level && c.bf_type == (int)formationType).OrderByDescending(c => c.su_level).FirstOrDefault();
+        MaxBabyCount = (openFormation == null ? 0 : openFormation.bf_open_count);
         if (formationType == FormationType.Fight)
         {
             // sub_equip_pos values of 128 and above mark battle positions, and 1 to 127 mark
@@ -352,11 +352,11 @@ public class MyBabyController : MonoBehaviour
             {
                 // Looks up the row that opens slot i + 1 for its level label. Each locked slot
                 // index needs a matching row.
-                Base_Formation onlbf = baseDatas.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == (int)formationType);
+                Base_Formation unlockFormation = baseDatas.FirstOrDefault(c => c.bf_open_count == (i + 1) && c.bf_type == (int)formationType);
                 tfBaby.GetComponent<UIToggle>().enabled = false;
                 tfBaby.FindChild("Baby").GetComponent<BabyObject>().UserBaby = null;
                 tfBaby.FindChild("Locked").gameObject.SetActive(true);
-                tfBaby.FindChild("Locked/LabelValue").GetComponent<UILabel>().text = onlbf.su_level + "级解锁";
+                tfBaby.FindChild("Locked/LabelValue").GetComponent<UILabel>().text = unlockFormation.su_level + "级解锁";
                 tfBaby.FindChild("Select").gameObject.SetActive(false);
                 tfBaby.FindChild("Hint").transform.localScale = Vector3.zero;
             }
@@ -416,8 +416,8 @@ public class MyBabyController : MonoBehaviour
     /// <param name="go"></param>
     void OnClickBaby(GameObject go)
     {
-        BabyObject bo = go.transform.FindChild("Baby").GetComponent<BabyObject>();
-        if (OtherPlayerInfo == null && bo.UserBaby == null && go.transform.FindChild("Locked").gameObject.activeSelf == false)
+        BabyObject slotBaby = go.transform.FindChild("Baby").GetComponent<BabyObject>();
+        if (OtherPlayerInfo == null && slotBaby.UserBaby == null && go.transform.FindChild("Locked").gameObject.activeSelf == false)
         {
             OnClickFormation();
         }
@@ -455,11 +455,11 @@ public class MyBabyController : MonoBehaviour
         if (userEquipment == null)//未穿戴装备
         {
             // Hands the baby and slot type to the selection window through static fields, which
-            // are read after window 409 opens.
+            // are read after the SelectEquipment window opens.
             SelectEquipmentController.mUserBaby = userBaby;
             SelectEquipmentController.mUserEquipment = userEquipment;
             SelectEquipmentController.nEquipmentType = int.Parse(go.name);
-            WindowsManager.SetWindow(409);
+            WindowsManager.SetWindow((int)WindowsType.SelectEquipment);
         }
         else
         {
@@ -484,7 +484,7 @@ public class MyBabyController : MonoBehaviour
             return;
         }
         BabyCultureController.mUserBaby = BabyDatas[CurrBabyIndex];
-        WindowsManager.SetWindow(404);
+        WindowsManager.SetWindow((int)WindowsType.BabyCulture);
     }
 
     /// <summary>
@@ -525,7 +525,7 @@ public class MyBabyController : MonoBehaviour
             return;
         }
         BabyLevelUpController.mUserBaby = BabyDatas[CurrBabyIndex];
-        WindowsManager.SetWindow(402);
+        WindowsManager.SetWindow((int)WindowsType.BabyLevelUp);
     }
 
     /// <summary>
@@ -538,13 +538,13 @@ public class MyBabyController : MonoBehaviour
             return;
         }
         BabyQualityUpController.mUserBaby = BabyDatas[CurrBabyIndex];
-        WindowsManager.SetWindow(403);
+        WindowsManager.SetWindow((int)WindowsType.BabyQualityUp);
     }
 
     public void OpenSelectBabyPanel(int pos)
     {
         SelectBabyController.current_pos = pos;
-        WindowsManager.SetWindow(408);
+        WindowsManager.SetWindow((int)WindowsType.SelectBaby);
     }
 
     /// <summary>
@@ -578,42 +578,42 @@ public class MyBabyController : MonoBehaviour
         // stored values.
         if (tempHP != 0 && deltaHP != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaHP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10101] + ":" + getValue(deltaHP));
+            WindowsManager.ShowMessage.Show((deltaHP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.HP] + ":" + getValue(deltaHP));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempATC != 0 && deltaATC != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaATC > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10102] + ":" + getValue(deltaATC));
+            WindowsManager.ShowMessage.Show((deltaATC > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.ATC] + ":" + getValue(deltaATC));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempDEF != 0 && deltaDEF != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaDEF > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10104] + ":" + getValue(deltaDEF));
+            WindowsManager.ShowMessage.Show((deltaDEF > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.DEF] + ":" + getValue(deltaDEF));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempINP != 0 && deltaINP != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaINP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10103] + ":" + getValue(deltaINP));
+            WindowsManager.ShowMessage.Show((deltaINP > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.INP] + ":" + getValue(deltaINP));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempHIT != 0 && deltaHIT != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaHIT > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10105] + ":" + getValue(deltaHIT));
+            WindowsManager.ShowMessage.Show((deltaHIT > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.HIT] + ":" + getValue(deltaHIT));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempCRI != 0 && deltaCRI != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaCRI > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10107] + ":" + getValue(deltaCRI));
+            WindowsManager.ShowMessage.Show((deltaCRI > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.CRI] + ":" + getValue(deltaCRI));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempTGN != 0 && deltaTGN != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaTGN > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10108] + ":" + getValue(deltaTGN));
+            WindowsManager.ShowMessage.Show((deltaTGN > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.TGN] + ":" + getValue(deltaTGN));
             yield return new WaitForSeconds(deltaTime);
         }
         if (tempAGL != 0 && deltaAGL != 0 && Attribute_baby_id == babyData.sys_user_baby.sub_id)
         {
-            WindowsManager.ShowMessage.Show((deltaAGL > 0 ? addColor : minusColor) + GameLanguage.AttributeText[10106] + ":" + getValue(deltaAGL));
+            WindowsManager.ShowMessage.Show((deltaAGL > 0 ? addColor : minusColor) + GameLanguage.AttributeText[(int)AttributeType.AGL] + ":" + getValue(deltaAGL));
             yield return new WaitForSeconds(deltaTime);
         }
 

@@ -96,16 +96,15 @@ public class SmeltingController : WindowObject {
     public void UpdateItemList()
     {
 
-        var forgetransform = transform.FindChild("Background/Fushion");
-        forgetransform.gameObject.SetActive(nType == GameItemType.Equipment);
-        var bornTransform = transform.FindChild("Background/Exchange");
-        bornTransform.gameObject.SetActive(nType == GameItemType.Baby);
+        var fusionPanel = transform.FindChild("Background/Fushion");
+        fusionPanel.gameObject.SetActive(nType == GameItemType.Equipment);
+        var exchangePanel = transform.FindChild("Background/Exchange");
+        exchangePanel.gameObject.SetActive(nType == GameItemType.Baby);
 
         LabelZiseValue.text = GameRoleData.roleData.roleInfo.Sys_User_Fusion.suf_baby_fusion_purple_value.ToString();
         UpdateHunshiValue();
         int packCount = 0;
 
-        Vector3 vector = Vector3.one;
         switch (nType)
         {
             case GameItemType.Equipment:
@@ -131,7 +130,7 @@ public class SmeltingController : WindowObject {
             // slots, 2 selected and 3 owned, slots 2 and 3 show it and slots 4 and 5 do not.
             tran.FindChild("label").localScale = i >= ItemValueList.Count && i < packCount ? Vector3.one : Vector3.zero;
 
-            tran.FindChild("Item/Icon").localScale = vector;
+            tran.FindChild("Item/Icon").localScale = Vector3.one;
         }
     }
 
@@ -164,13 +163,13 @@ public class SmeltingController : WindowObject {
         }
         else if (nType == GameItemType.Baby)
         {
-            var roleBornList = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0 && c.sub_is_lock == 0).OrderBy(c => c.sub_quality).ToList();
+            var roleBabyList = GameRoleData.RoleData.roleInfo.Sys_User_Babys.Where(c => c.sub_equip_pos == 0 && c.sub_is_lock == 0).OrderBy(c => c.sub_quality).ToList();
             for (int i = 0; i < MaxNum; i++)
             {
 
-                if (i < roleBornList.Count)
+                if (i < roleBabyList.Count)
                 {
-                    list.Add(new ItemValue { nType = (int)GameItemType.Baby, nItemID = roleBornList[i].bb_id, nValue = 1, nUserID = roleBornList[i].sub_id });
+                    list.Add(new ItemValue { nType = (int)GameItemType.Baby, nItemID = roleBabyList[i].bb_id, nValue = 1, nUserID = roleBabyList[i].sub_id });
                 }
             }
 
@@ -186,13 +185,13 @@ public class SmeltingController : WindowObject {
             WindowsManager.ShowMessage.Show("请放入" + (nType == GameItemType.Equipment ? "装备" : "船员"));
             return;
         }
-        List<Int64> equipList = new List<Int64>();
+        List<Int64> userIds = new List<Int64>();
         foreach (var itemValue in ItemValueList)
         {
             // The server receives the owned-instance ids (nUserID), not the base item ids.
-            equipList.Add(itemValue.nUserID);
+            userIds.Add(itemValue.nUserID);
         }
-        CommonMethod.SendMsg(ServerCommand.Fusion, new object[] { equipList, nType }, true);
+        CommonMethod.SendMsg(ServerCommand.Fusion, new object[] { userIds, nType }, true);
     }
 
     void OnClickForge()
