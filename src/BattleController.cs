@@ -112,7 +112,7 @@ public class BattleController : MonoBehaviour
         }
     }
 
-    [CommandID(27)]
+    [CommandID((int)ServerCommand.FightHeartBeat)]
     [MethodType(MethodTypeEnum.Notification)]
     public void FightHeartBeat(List<FighterGroup> mFighterGroup, List<FightData> mFightData,List<ItemValue> itemValue,FightResult mFightResult)
     {

@@ -52,7 +52,7 @@ public class BattleCopyController : MonoBehaviour {
     /// Server notification after buying an extra boss fight; replaces the daily notes wholesale and
     /// refreshes the remaining-count label.
     /// </summary>
-    [CommandID(33)]
+    [CommandID((int)ServerCommand.BuyBossFightCount)]
     [MethodType(MethodTypeEnum.Notification)]
     public void BuyBossFightCount(Sys_User_Daily_Notes mSysUserDailyNotes)
     {

@@ -189,7 +189,7 @@ public class BattleCopyObject : MonoBehaviour
     /// Server reply to SetCopyFight, which every item gets; opens the battle window on success, and
     /// stores the remembered group only in the item whose background was clicked for this reply.
     /// </summary>
-    [CommandID(28)]
+    [CommandID((int)ServerCommand.SetCopyFight)]
     [MethodType(MethodTypeEnum.Notification)]
     public void SetCopyFight(bool success)
     {

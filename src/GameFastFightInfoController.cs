@@ -1,5 +1,6 @@
 using GameServer.ShareModel;
 using GameLib.GameService;
+using GameServer.IService;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -36,7 +37,7 @@ public class GameFastFightInfoController : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    [CommandID(30)]
+    [CommandID((int)ServerCommand.FastFight)]
     [MethodType(MethodTypeEnum.Notification)]
     public void FastFight(List<ItemValue> items)
     {
