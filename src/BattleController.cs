@@ -409,7 +409,7 @@ public class BattleController : MonoBehaviour
 
     void OnButtonBattleMapClick()
     {
-        WindowsManager.OpenWindow(401);
+        WindowsManager.OpenWindow((int)WindowsType.WorldMap);
     }
 
     void OnButtonBattleFastClick()
