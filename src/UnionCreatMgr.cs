@@ -3,6 +3,7 @@ using Client;
 using GameServer.BaseModel;
 using GameServer.Model;
 using GameServer.IService;
+using GameServer.ShareModel;
 
 public class UnionCreatMgr : MonoBehaviour {
 
@@ -14,7 +15,7 @@ public class UnionCreatMgr : MonoBehaviour {
     {
         // Creation cost comes from base data entry 100102; Find returns null if it is missing, and
         // the next line then throws.
-        baseData = GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == 100102);
+        baseData = GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == (int)BaseDataType.CreateUnion);
         labels[0].text = baseData.bd_value.Value.ToString();
     }
 
