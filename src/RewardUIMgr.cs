@@ -23,7 +23,7 @@ public class RewardUIMgr : MonoBehaviour, IRewardUIMgr {
     void IRewardUIMgr.RefreshMonthCardUI(int mLastDay, bool mValid) {
         // Assumes a recharge entry with br_type 0 exists; Find returns null otherwise and the next
         // line throws.
-        Base_Recharge mRecharge = GameBaseData.BaseDatas.Base_Recharges.Find(c => c.br_type == 0);
+        Base_Recharge mRecharge = GameBaseData.BaseDatas.Base_Recharges.Find(c => c.br_type == (int)RechargeType.MonthCard);
         labels[0].text = mRecharge.br_gold.ToString();
         labels[1].text = "(剩余" + mLastDay + "天)";
         // A zero or negative day count means no card, which takes precedence over the claim flag.
