@@ -55,7 +55,7 @@ public class UnionFacilityMgr : MonoBehaviour {
 
 	//刷新联盟热卖UI
 	public void RefreshUnionStoreUI(){
-		storeItemInfo = GameRoleData.RoleData.roleInfo.Sys_User_Item_Stores.FindAll(c=>c.bs_id == 4);
+		storeItemInfo = GameRoleData.RoleData.roleInfo.Sys_User_Item_Stores.FindAll(c=>c.bs_id == (int)Store.UnionStore);
 		// Integer division gives the zero-based index of the last page: 25 items give 2, shown as
 		// page 3; 20 items give 1, and no items give 0.
 		storeMaxPage = (storeItemInfo.Count - 1) / 10;
