@@ -30,16 +30,16 @@ public class ChatPanelController : MonoBehaviour
     void OnEnable()
     {
         ChatInput.value = string.Empty;
-        ChatManager.AddChatDelegate(ReseiveChat);
+        ChatManager.AddChatDelegate(ReceiveChat);
         StartCoroutine(UpdateInfo());
     }
 
     void OnDisable()
     {
-        ChatManager.AddChatDelegate(ReseiveChat, false);
+        ChatManager.AddChatDelegate(ReceiveChat, false);
     }
 
-    void ReseiveChat()
+    void ReceiveChat()
     {
         if (isUpdating) StopAllCoroutines();
         StartCoroutine(UpdateInfo());
