@@ -18,19 +18,19 @@ public class RankController : MonoBehaviour {
   }
 
   [MethodType(MethodTypeEnum.Coroutine), CommandID(ServerCommand.GetRanks)]
-  public void GetRanks(List<RankData> mRoleData) {
-    UpdateRankList(mRoleData);
+  public void GetRanks(List<RankData> ranks) {
+    UpdateRankList(ranks);
   }
 
-  private void UpdateRankList(List<RankData> mRoleData) {
-    if (mRoleData == null) {
-      mRoleData = new List<RankData>();
+  private void UpdateRankList(List<RankData> ranks) {
+    if (ranks == null) {
+      ranks = new List<RankData>();
     }
 
     int myRank = 0;
-    for (int i = 0; i < mRoleData.Count; i++) {
+    for (int i = 0; i < ranks.Count; i++) {
       // Only the first row matching the current user counts as my rank, and it is 1-based.
-      if (myRank <= 0 && mRoleData[i].su_user_id == GameRoleData.RoleData.roleInfo.Sys_User.su_user_id) {
+      if (myRank <= 0 && ranks[i].su_user_id == GameRoleData.RoleData.roleInfo.Sys_User.su_user_id) {
         myRank = i + 1;
       }
       // Rows are named Rank00, Rank01 and so on, and reused by that name. Indices of 100 or more
@@ -40,9 +40,9 @@ public class RankController : MonoBehaviour {
         row = CommonMethod.CreatePrefab(RankPrefab, RankList, "Rank" + i.ToString("00"));
       }
       row.GetComponent<RankObject>().RankValue = i + 1;
-      row.GetComponent<RankObject>().mRankData = mRoleData[i];
+      row.GetComponent<RankObject>().mRankData = ranks[i];
     }
-    for (int i = mRoleData.Count; i < RankList.childCount; i++) {
+    for (int i = ranks.Count; i < RankList.childCount; i++) {
       // Extra rows from a longer earlier list get null data, which hides them.
       RankList.FindChild("Rank" + i.ToString("00")).GetComponent<RankObject>().mRankData = null;
     }
@@ -52,7 +52,7 @@ public class RankController : MonoBehaviour {
     RankList.GetComponent<UIGrid>().Reposition();
     RankList.GetComponent<UIScrollView>().ResetPosition();
     // Scrolling is enabled only at 7 or more rows.
-    RankList.GetComponent<UIScrollView>().enabled = mRoleData.Count >= 7;
+    RankList.GetComponent<UIScrollView>().enabled = ranks.Count >= 7;
 
     MyRank.text = "我的排名    ";
     if (myRank > 0) {
