@@ -71,8 +71,8 @@ public class RankController : MonoBehaviour {
   }
 
   private void SetToggle(bool value) {
-    var collders = transform.FindChild("CheckBox").GetComponentsInChildren<BoxCollider>();
-    foreach (var collider in collders) {
+    var colliders = transform.FindChild("CheckBox").GetComponentsInChildren<BoxCollider>();
+    foreach (var collider in colliders) {
       collider.enabled = value;
     }
   }
