@@ -17,7 +17,7 @@ public class UnionBaseMgr : MonoBehaviour
     public UIInput[] inputs;
     List<Transform> memberItemList = new List<Transform>();
     List<Transform> applyItemList = new List<Transform>();
-    UserUnion clickSysUnion;
+    UserUnion clickedMember;
 
     #region 基础界面
     public void RefreshBaseUI(Sys_Union mSysUnion)
@@ -313,13 +313,13 @@ public class UnionBaseMgr : MonoBehaviour
         // unionMember has the same order and length as the list last passed to RefreshUnionMember.
         // A row missing from the list gives -1 and the indexer throws.
         int index = memberItemList.FindIndex(c => c == UIButton.current.transform.parent);
-        clickSysUnion = UnionInfoMgr.Instance.unionMember[index];
+        clickedMember = UnionInfoMgr.Instance.unionMember[index];
         gos[4].SetActive(true);
         // Leader sees transfer and kick (Btn1, Btn2) for everyone but themselves, and never sees
         // leave (Btn3). Other members get only leave, and only on their own row.
         if (UnionInfoMgr.Instance.sysUnion.su_leader_suu_id == GameRoleData.RoleData.roleInfo.Sys_User_Union.suu_id)
         {
-            if (clickSysUnion.sys_user_union.su_user_id == GameRoleData.RoleData.roleInfo.Sys_User.su_user_id)
+            if (clickedMember.sys_user_union.su_user_id == GameRoleData.RoleData.roleInfo.Sys_User.su_user_id)
             {
                 gos[4].transform.FindChild("Btn1").GetComponent<UIButton>().isEnabled = false;
                 gos[4].transform.FindChild("Btn2").GetComponent<UIButton>().isEnabled = false;
@@ -335,7 +335,7 @@ public class UnionBaseMgr : MonoBehaviour
         {
             gos[4].transform.FindChild("Btn1").GetComponent<UIButton>().isEnabled = false;
             gos[4].transform.FindChild("Btn2").GetComponent<UIButton>().isEnabled = false;
-            if (clickSysUnion.sys_user_union.su_user_id == GameRoleData.RoleData.roleInfo.Sys_User.su_user_id)
+            if (clickedMember.sys_user_union.su_user_id == GameRoleData.RoleData.roleInfo.Sys_User.su_user_id)
                 gos[4].transform.FindChild("Btn3").GetComponent<UIButton>().isEnabled = true;
             else
                 gos[4].transform.FindChild("Btn3").GetComponent<UIButton>().isEnabled = false;
@@ -349,7 +349,7 @@ public class UnionBaseMgr : MonoBehaviour
 
     public void TransferUnion()
     {
-        CommonMethod.SendMsg(ServerCommand.TransferUnion, new object[] { clickSysUnion.sys_user_union.suu_id }, true);
+        CommonMethod.SendMsg(ServerCommand.TransferUnion, new object[] { clickedMember.sys_user_union.suu_id }, true);
         gos[4].SetActive(false);
     }
 
@@ -360,7 +360,7 @@ public class UnionBaseMgr : MonoBehaviour
 
     public void TickOutMember()
     {
-        CommonMethod.SendMsg(ServerCommand.TickOutMember, new object[] { clickSysUnion.sys_user_union.su_user_id }, true);
+        CommonMethod.SendMsg(ServerCommand.TickOutMember, new object[] { clickedMember.sys_user_union.su_user_id }, true);
         gos[4].SetActive(false);
     }
 
