@@ -24,27 +24,27 @@ public class GameFastController : MonoBehaviour
 
     void OnEnable()
     {
-        int Curvip = Client.GameRoleData.RoleData.roleInfo.Sys_User.su_vip;
-        int Fastvip = Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fast_fight_count;
+        int vipLevel = Client.GameRoleData.RoleData.roleInfo.Sys_User.su_vip;
+        int fastFightCount = Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fast_fight_count;
 
 
         // Quick fights left = the VIP level's DailyFastFight minus quick fights used today, floored
         // at 0.
-        Base_Vip_Reward base_vip_reward = Client.GameBaseData.baseDatas.Base_Vip_Rewards.Where(c => c.bvr_type == (int)VipRewardType.DailyFastFight && c.vip_level == Curvip).OrderByDescending(x => x.vip_level).FirstOrDefault();
-        int FastvipCount = base_vip_reward.bvr_count - Fastvip;
-        if (FastvipCount < 0) FastvipCount = 0;
+        Base_Vip_Reward base_vip_reward = Client.GameBaseData.baseDatas.Base_Vip_Rewards.Where(c => c.bvr_type == (int)VipRewardType.DailyFastFight && c.vip_level == vipLevel).OrderByDescending(x => x.vip_level).FirstOrDefault();
+        int fastFightsLeft = base_vip_reward.bvr_count - fastFightCount;
+        if (fastFightsLeft < 0) fastFightsLeft = 0;
 
         UILabel labelVip = transform.FindChild("LabelVIP").GetComponent<UILabel>();
-        labelVip.text = "(您是VIP" + Curvip + ",今天剩余购买次数" + FastvipCount + "次)";
+        labelVip.text = "(您是VIP" + vipLevel + ",今天剩余购买次数" + fastFightsLeft + "次)";
 
         UILabel labelZhuanShiValue = transform.FindChild("LabelZhuanShiValue").GetComponent<UILabel>();
 
-        if (Fastvip < base_vip_reward.bvr_count)
+        if (fastFightCount < base_vip_reward.bvr_count)
         {
             canFight = true;
             // The price row matched is the one for the next quick fight, used today plus one.
-            Fastvip++;
-            Base_Price base_price = Client.GameBaseData.baseDatas.Base_Prices.Where(c => c.bp_type == (int)BasePriceType.FastFight && c.bp_count == Fastvip).OrderByDescending(x => x.bp_count).FirstOrDefault();
+            fastFightCount++;
+            Base_Price base_price = Client.GameBaseData.baseDatas.Base_Prices.Where(c => c.bp_type == (int)BasePriceType.FastFight && c.bp_count == fastFightCount).OrderByDescending(x => x.bp_count).FirstOrDefault();
             labelZhuanShiValue.text = base_price.bp_money.ToString();
             
         }
