@@ -61,12 +61,12 @@ public class GameFastFightInfoController : MonoBehaviour
     IEnumerator WaitingFightInfo()
     {
         yield return 0;
-        UILabel labelZhuanShiValue = transform.FindChild("ScrollView/LabelTip").GetComponent<UILabel>();
+        UILabel labelTip = transform.FindChild("ScrollView/LabelTip").GetComponent<UILabel>();
         string strDot = string.Empty;
 
         while (true)
         {
-            labelZhuanShiValue.text = "正在计算战斗结果" + strDot;
+            labelTip.text = "正在计算战斗结果" + strDot;
             strDot += ".";
             if (strDot.Length > 3)
             {
@@ -92,12 +92,12 @@ public class GameFastFightInfoController : MonoBehaviour
             strFastFightInfo += CommonMethod.GetFightItemInfo(Items);
             strFastFightInfo += "[-]";
 
-            UILabel labelZhuanShiValue = transform.FindChild("ScrollView/LabelTip").GetComponent<UILabel>();
+            UILabel labelTip = transform.FindChild("ScrollView/LabelTip").GetComponent<UILabel>();
 
-            labelZhuanShiValue.text = strFastFightInfo;
+            labelTip.text = strFastFightInfo;
             // A collider is added so the result label can receive input, for example for
             // scrolling.
-            NGUITools.AddWidgetCollider(labelZhuanShiValue.gameObject);
+            NGUITools.AddWidgetCollider(labelTip.gameObject);
         }
         Items = null;
     }
