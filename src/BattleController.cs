@@ -27,7 +27,7 @@ public class BattleController : MonoBehaviour
             transform.FindChild((mLeftRight == 0 ? "Left" : "Right") + "/LabelLV").GetComponent<UILabel>().text = mLevel.ToString();
     }
 
-    public void setLabelTitile(int mLeftRight, string name)
+    public void setLabelTitle(int mLeftRight, string name)
     {
         transform.FindChild((mLeftRight == 0 ? "Left" : "Right") + "/LabelTitile").GetComponent<UILabel>().text = name.ToString();
     }
@@ -146,7 +146,7 @@ public class BattleController : MonoBehaviour
                 foreach (FighterGroup fighterGroup in mFighterGroup)
                 {
                     this.setLabelLV(pos, fighterGroup.level);
-                    this.setLabelTitile(pos, fighterGroup.name);
+                    this.setLabelTitle(pos, fighterGroup.name);
                     foreach (Fighter fighter in fighterGroup.fighters)
                     {
                         // Keys join side and slot, such as "0" plus the fighter's pos; a duplicate
@@ -351,7 +351,7 @@ public class BattleController : MonoBehaviour
     void resetFightData()
     {
         setLabelLV(1, -1);
-        setLabelTitile(1, "???");
+        setLabelTitle(1, "???");
         // Slots are named Pos1 to Pos7 on each side; all must exist or FindChild returns null and
         // this throws.
         for (int i = 1; i <= 7; i++)
