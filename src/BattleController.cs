@@ -356,17 +356,17 @@ public class BattleController : MonoBehaviour
         // this throws.
         for (int i = 1; i <= 7; i++)
         {
-            Transform labelLVItem = transform.FindChild("Left/Pos" + i);
-            labelLVItem.gameObject.SetActive(false);
+            Transform leftSlot = transform.FindChild("Left/Pos" + i);
+            leftSlot.gameObject.SetActive(false);
 
             UISprite spriteBlood2 = transform.FindChild("Left/Pos" + i + "/SpriteBlood2").GetComponent<UISprite>();
             spriteBlood2.width = this.bloodWidth;
 
-            Transform labelLVItem2 = transform.FindChild("Right/Pos" + i);
+            Transform rightSlot = transform.FindChild("Right/Pos" + i);
             UISprite spriteBlood3 = transform.FindChild("Right/Pos" + i + "/SpriteBlood2").GetComponent<UISprite>();
             spriteBlood3.width = this.bloodWidth;
             
-            labelLVItem2.gameObject.SetActive(false);
+            rightSlot.gameObject.SetActive(false);
         }
     }
 
