@@ -322,17 +322,17 @@ public class BattleController : MonoBehaviour
         //播放伤血动画
         GameObject glabelBloodItem = labelBloodItem.gameObject;
         glabelBloodItem.SetActive(true);
-        Vector3 oneVector3 = new Vector3(-9.3f, 67.0f, 0);
-        float num = 3;
+        Vector3 risenPosition = new Vector3(-9.3f, 67.0f, 0);
+        float alpha = 3;
         float smoothTime = 0.1f;
         Vector3 velocity = Vector3.zero;
         // The label rises toward y 67 and fades by 0.05 a frame from 3; it leaves the loop within
         // half a unit, then jumps back to its resting spot for reuse.
-        while (labelBloodItem.localPosition.y < (oneVector3.y - 0.5f))
+        while (labelBloodItem.localPosition.y < (risenPosition.y - 0.5f))
         {
-            labelBloodItem.localPosition = Vector3.SmoothDamp(labelBloodItem.localPosition, oneVector3, ref velocity, smoothTime);
-            num = num - 0.05f;
-            labelBloodItem.GetComponent<UILabel>().alpha = num;
+            labelBloodItem.localPosition = Vector3.SmoothDamp(labelBloodItem.localPosition, risenPosition, ref velocity, smoothTime);
+            alpha = alpha - 0.05f;
+            labelBloodItem.GetComponent<UILabel>().alpha = alpha;
             yield return new WaitForEndOfFrame();
         }
         labelBloodItem.localPosition = new Vector3(-9.3f, 3.5f, 0);
