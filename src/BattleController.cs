@@ -212,7 +212,7 @@ public class BattleController : MonoBehaviour
         }
     }
 
-    IEnumerator BattlePlay(List<FightData> mFightData, FightResult mFightResult, Dictionary<string, int> bloodData, Dictionary<string, string> nameData, UITextList battleInfoLabel, List<GameServer.ShareModel.ItemValue> itemValues)
+    IEnumerator BattlePlay(List<FightData> mFightData, FightResult mFightResult, Dictionary<string, int> bloodData, Dictionary<string, string> nameData, UITextList battleInfoLabel, List<ItemValue> itemValues)
     {
         foreach (FightData fightData in mFightData)
         {
