@@ -27,7 +27,7 @@ public class BattleCopyController : MonoBehaviour {
 	public Transform CopyList;
 	public GameObject CopyPrefab;
     public UILabel labelNum;
-    private int nNum;    
+    private int bossFightsLeft;    
 	private int copyType;
 	/// <summary>
 	/// Setting the category rebuilds the list only once the controller is enabled, so a value set
@@ -109,12 +109,12 @@ public class BattleCopyController : MonoBehaviour {
 	/// </summary>
 	public void UpdateInfo(){
 		vipReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.BuyBossFight).FirstOrDefault();
-        Base_Vip_Reward AllCount = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
-        if (AllCount != null)
+        Base_Vip_Reward dailyReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
+        if (dailyReward != null)
         {
-            nNum = AllCount.bvr_count -
+            bossFightsLeft = dailyReward.bvr_count -
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fight_boss_count;
-            labelNum.text = nNum.ToString();
+            labelNum.text = bossFightsLeft.ToString();
         }
 	}
 	
