@@ -79,19 +79,19 @@ public class BattleCopyController : MonoBehaviour {
         // only shows the level notice; at 20 or above both toggle components are re-enabled.
         if (Client.GameRoleData.RoleData.PlayerLevel < 20)
         {
-            Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
-            tran1.GetComponent<UIToggle>().enabled = false;
-            tran1.GetComponent<ToggleController>().enabled = false;
+            Transform toggle3 = transform.parent.FindChild("CheckBox/Toggle3");
+            toggle3.GetComponent<UIToggle>().enabled = false;
+            toggle3.GetComponent<ToggleController>().enabled = false;
             // A UIButtonMessage is added on the first enable below level 20 and reused after.
-            if (tran1.GetComponent<UIButtonMessage>() == null)
-                tran1.gameObject.AddComponent<UIButtonMessage>();
-            tran1.GetComponent<UIButtonMessage>().target = gameObject;
-            tran1.GetComponent<UIButtonMessage>().functionName = "OnClickToggle3";
+            if (toggle3.GetComponent<UIButtonMessage>() == null)
+                toggle3.gameObject.AddComponent<UIButtonMessage>();
+            toggle3.GetComponent<UIButtonMessage>().target = gameObject;
+            toggle3.GetComponent<UIButtonMessage>().functionName = "OnClickToggle3";
         }
         else {
-            Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
-            tran1.GetComponent<UIToggle>().enabled = true;
-            tran1.GetComponent<ToggleController>().enabled = true;
+            Transform toggle3 = transform.parent.FindChild("CheckBox/Toggle3");
+            toggle3.GetComponent<UIToggle>().enabled = true;
+            toggle3.GetComponent<ToggleController>().enabled = true;
         }
 
         UpdateInfo();
