@@ -235,11 +235,11 @@ public class BattleCopyController : MonoBehaviour {
         Base_Price basePrice = Client.GameBaseData.BaseDatas.Base_Prices.Where(c => c.bp_type == (int)BasePriceType.BuyBossFight && c.bp_count == Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count + 1).FirstOrDefault();
 		// Purchases left = the BuyBossFight reward minus purchases made today, e.g. 5 - 2 =
 		// 3.
-		int boss_Count = vipReward.bvr_count - Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count;
-        if (boss_Count > 0 && basePrice != null)
+		int purchasesLeft = vipReward.bvr_count - Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count;
+        if (purchasesLeft > 0 && basePrice != null)
         {
             str += "[fe2a2a]" + basePrice.bp_money + (basePrice.bp_money_type == (int)DataType.Coin ? "贝里" : "宝石") + "[-]购买一次[fe2a2a]副本BOSS[-]挑战次数?";
-            str += "\n\n(您是VIP" + Client.GameRoleData.RoleData.PlayerVIP + ",今日剩余购买次数" + boss_Count + "次)";
+            str += "\n\n(您是VIP" + Client.GameRoleData.RoleData.PlayerVIP + ",今日剩余购买次数" + purchasesLeft + "次)";
 
             WindowsManager.PopUpPanel.Open(str, BuyCount, true);
         }
