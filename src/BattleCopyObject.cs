@@ -98,10 +98,10 @@ public class BattleCopyObject : MonoBehaviour
 
 
             //每张副本还可挑战次数
-            Sys_User_Copy_Group base_copy_group = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
+            Sys_User_Copy_Group userCopyGroup = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
             // Appends today's remaining fights, the daily limit minus fights used, e.g. 5 - 2
             // shows 3.
-            LabelCopyDescribe.text += (mData.bcg_limit_daily_fight_count - base_copy_group.sucg_daily_fight_count);
+            LabelCopyDescribe.text += (mData.bcg_limit_daily_fight_count - userCopyGroup.sucg_daily_fight_count);
         }
         else if (BattleCopyController.mInstance.nCopyType == 3)
         {
@@ -113,8 +113,8 @@ public class BattleCopyObject : MonoBehaviour
 
 
             //每张副本还可挑战次数
-            Sys_User_Copy_Group base_copy_group = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
-            LabelCopyDescribe.text += (mData.bcg_limit_daily_fight_count - base_copy_group.sucg_daily_fight_count);
+            Sys_User_Copy_Group userCopyGroup = Client.GameRoleData.RoleData.roleInfo.Sys_User_Copy_Groups.Where(c => c.bcg_id == mData.bcg_id).FirstOrDefault();
+            LabelCopyDescribe.text += (mData.bcg_limit_daily_fight_count - userCopyGroup.sucg_daily_fight_count);
         }
 
         // Marks the group the player is currently staying in.
