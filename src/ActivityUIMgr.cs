@@ -360,7 +360,7 @@ public class ActivityUIMgr : MonoBehaviour
 			{
 				Sys_Activity_Store tempStore = rewardQueue.Dequeue();
 
-				SetactStoreItemUI(tempStore, actStoreItemList[i]);
+				SetActStoreItemUI(tempStore, actStoreItemList[i]);
 			}
 			else
 			{
@@ -380,7 +380,7 @@ public class ActivityUIMgr : MonoBehaviour
 			newItem.localPosition = Vector3.zero;
 			actStoreItemList.Add(newItem);
 
-			SetactStoreItemUI(tempStore, newItem);
+			SetActStoreItemUI(tempStore, newItem);
 		}
 
 		grids[4].repositionNow = true;
@@ -610,7 +610,7 @@ public class ActivityUIMgr : MonoBehaviour
 		SetRewardBtn(mTempUser, mItemUI.FindChild("Btn0"), new EventDelegate(ClickSrItemBtn));
 	}
 
-	private void SetactStoreItemUI(Sys_Activity_Store mStore, Transform mItemUI)
+	private void SetActStoreItemUI(Sys_Activity_Store mStore, Transform mItemUI)
 	{
 		mItemUI.FindChild("Label0").GetComponent<UILabel>().text = mStore.sas_name;
 		string[] rewardArray = mStore.sas_items.Split(';');
@@ -1024,7 +1024,7 @@ public class ActivityUIMgr : MonoBehaviour
 
 	/// <summary>
 	/// Reply to the record request sent from OpenActivityUI. The store page is drawn only here,
-	/// after the per-user records arrive. SetactStoreItemUI looks up these records, so the store
+	/// after the per-user records arrive. SetActStoreItemUI looks up these records, so the store
 	/// cannot be drawn before them. A null list leaves the previous page showing.
 	/// </summary>
 	[CommandID((int)ServerCommand.GetActivityStoreRecord), MethodType(MethodTypeEnum.RspSuccess)]
