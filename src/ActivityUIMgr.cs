@@ -408,7 +408,7 @@ public class ActivityUIMgr : MonoBehaviour
 			{
 				Sys_Activity_Reward tempReward = rewardQueue.Dequeue();
 
-				SetIpRewardItemUI(tempReward, ipRewardItemList[i], i == 0 ? true : false);
+				SetIpRewardItemUI(tempReward, ipRewardItemList[i], i == 0);
 			}
 			else
 			{
