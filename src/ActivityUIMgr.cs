@@ -1014,9 +1014,9 @@ public class ActivityUIMgr : MonoBehaviour
 	/// open for another try.
 	/// </summary>
 	[CommandID((int)ServerCommand.InputInviteCode), MethodType(MethodTypeEnum.RspSuccess)]
-	public void InputInviteCode(bool mSucess)
+	public void InputInviteCode(bool mSuccess)
 	{
-		if (mSucess)
+		if (mSuccess)
 		{
 			gos[5].SetActive(false);
 		}
