@@ -352,13 +352,13 @@ public class ActivityUIMgr : MonoBehaviour
 		SetRemainingTime(mSysAct, labels[10]);
 
 		actStoreList = (from c in RoleData.roleInfo.Sys_Activity_Stores where c.sa_id == mSysAct.sa_id orderby c.sas_vip_limit select c).ToList();
-		var rewardQueue = new Queue<Sys_Activity_Store>(actStoreList);
+		var storeQueue = new Queue<Sys_Activity_Store>(actStoreList);
 
 		for (int i = 0; i < actStoreItemList.Count; i++)
 		{
-			if (rewardQueue.Count > 0)
+			if (storeQueue.Count > 0)
 			{
-				Sys_Activity_Store tempStore = rewardQueue.Dequeue();
+				Sys_Activity_Store tempStore = storeQueue.Dequeue();
 
 				SetActStoreItemUI(tempStore, actStoreItemList[i]);
 			}
@@ -370,9 +370,9 @@ public class ActivityUIMgr : MonoBehaviour
 			}
 		}
 
-		while (rewardQueue.Count > 0)
+		while (storeQueue.Count > 0)
 		{
-			Sys_Activity_Store tempStore = rewardQueue.Dequeue();
+			Sys_Activity_Store tempStore = storeQueue.Dequeue();
 
 			Transform newItem = Instantiate(items[3].transform) as Transform;
 			newItem.parent = grids[4].transform;
