@@ -67,10 +67,10 @@ public class OutLineFightInfoController : MonoBehaviour {
         tip += "\n战败：[21ee34]" + (fightCount - winCount) + "[-][-]";
         if (items != null)
             tip += CommonMethod.GetFightItemInfo(items);
-        UILabel lb = transform.FindChild("ScrollView/LabelTip").GetComponent<UILabel>();
-        lb.text = tip;
+        UILabel labelTip = transform.FindChild("ScrollView/LabelTip").GetComponent<UILabel>();
+        labelTip.text = tip;
         // The collider lets the label receive input inside the scroll view.
-        NGUITools.AddWidgetCollider(lb.gameObject);
+        NGUITools.AddWidgetCollider(labelTip.gameObject);
         
     }
 
