@@ -300,8 +300,8 @@ public class BattleController : MonoBehaviour
         UISprite spriteBlood2 = transform.FindChild((fightData.index == 1 ? "Left" : "Right") + "/" + hurtData.injuredPos.ToString() + "/SpriteBlood2").GetComponent<UISprite>();
         // The bar width is cur_hp over the starting hp, times bloodWidth; with starting 200,
         // cur_hp 50 and width 86 it is 21. Starting hp of zero gives an infinite or NaN ratio.
-        float fblood = float.Parse(iblood.ToString());
-        float fcur_hp = float.Parse(hurtData.cur_hp.ToString());
+        float fblood = iblood;
+        float fcur_hp = hurtData.cur_hp;
         spriteBlood2.width = (int)((fcur_hp / fblood) * this.bloodWidth);
 
         Transform labelBloodItem = transform.FindChild((fightData.index == 1 ? "Left" : "Right") + "/" + hurtData.injuredPos.ToString() + "/LabelBlood");
