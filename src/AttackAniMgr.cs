@@ -48,7 +48,7 @@ public class AttackAniMgr : MonoBehaviour {
             StartCoroutine(PlayAniEffect());
             // With framesPerSecond at 10 this waits 0.3 seconds; framesPerSecond must be above
             // zero for any of these waits.
-            yield return new WaitForSeconds(3.0f/(float)framesPerSecond);
+            yield return new WaitForSeconds(3.0f/framesPerSecond);
         }
         // frames must hold at least one entry; its first value is the delay in frames before the
         // move begins.
