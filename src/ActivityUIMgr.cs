@@ -352,15 +352,15 @@ public class ActivityUIMgr : MonoBehaviour
 		SetRemainingTime(mSysAct, labels[10]);
 
 		actStoreList = (from c in RoleData.roleInfo.Sys_Activity_Stores where c.sa_id == mSysAct.sa_id orderby c.sas_vip_limit select c).ToList();
-		var rewardQueue = new Queue<Sys_Activity_Store>(actStoreList);
+		var storeQueue = new Queue<Sys_Activity_Store>(actStoreList);
 
 		for (int i = 0; i < actStoreItemList.Count; i++)
 		{
-			if (rewardQueue.Count > 0)
+			if (storeQueue.Count > 0)
 			{
-				Sys_Activity_Store tempStore = rewardQueue.Dequeue();
+				Sys_Activity_Store tempStore = storeQueue.Dequeue();
 
-				SetactStoreItemUI(tempStore, actStoreItemList[i]);
+				SetActStoreItemUI(tempStore, actStoreItemList[i]);
 			}
 			else
 			{
@@ -370,9 +370,9 @@ public class ActivityUIMgr : MonoBehaviour
 			}
 		}
 
-		while (rewardQueue.Count > 0)
+		while (storeQueue.Count > 0)
 		{
-			Sys_Activity_Store tempStore = rewardQueue.Dequeue();
+			Sys_Activity_Store tempStore = storeQueue.Dequeue();
 
 			Transform newItem = Instantiate(items[3].transform) as Transform;
 			newItem.parent = grids[4].transform;
@@ -380,7 +380,7 @@ public class ActivityUIMgr : MonoBehaviour
 			newItem.localPosition = Vector3.zero;
 			actStoreItemList.Add(newItem);
 
-			SetactStoreItemUI(tempStore, newItem);
+			SetActStoreItemUI(tempStore, newItem);
 		}
 
 		grids[4].repositionNow = true;
@@ -408,7 +408,7 @@ public class ActivityUIMgr : MonoBehaviour
 			{
 				Sys_Activity_Reward tempReward = rewardQueue.Dequeue();
 
-				SetIpRewardItemUI(tempReward, ipRewardItemList[i], i == 0 ? true : false);
+				SetIpRewardItemUI(tempReward, ipRewardItemList[i], i == 0);
 			}
 			else
 			{
@@ -610,7 +610,7 @@ public class ActivityUIMgr : MonoBehaviour
 		SetRewardBtn(mTempUser, mItemUI.FindChild("Btn0"), new EventDelegate(ClickSrItemBtn));
 	}
 
-	private void SetactStoreItemUI(Sys_Activity_Store mStore, Transform mItemUI)
+	private void SetActStoreItemUI(Sys_Activity_Store mStore, Transform mItemUI)
 	{
 		mItemUI.FindChild("Label0").GetComponent<UILabel>().text = mStore.sas_name;
 		string[] rewardArray = mStore.sas_items.Split(';');
@@ -1014,9 +1014,9 @@ public class ActivityUIMgr : MonoBehaviour
 	/// open for another try.
 	/// </summary>
 	[CommandID((int)ServerCommand.InputInviteCode), MethodType(MethodTypeEnum.RspSuccess)]
-	public void InputInviteCode(bool mSucess)
+	public void InputInviteCode(bool mSuccess)
 	{
-		if (mSucess)
+		if (mSuccess)
 		{
 			gos[5].SetActive(false);
 		}
@@ -1024,7 +1024,7 @@ public class ActivityUIMgr : MonoBehaviour
 
 	/// <summary>
 	/// Reply to the record request sent from OpenActivityUI. The store page is drawn only here,
-	/// after the per-user records arrive. SetactStoreItemUI looks up these records, so the store
+	/// after the per-user records arrive. SetActStoreItemUI looks up these records, so the store
 	/// cannot be drawn before them. A null list leaves the previous page showing.
 	/// </summary>
 	[CommandID((int)ServerCommand.GetActivityStoreRecord), MethodType(MethodTypeEnum.RspSuccess)]

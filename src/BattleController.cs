@@ -27,7 +27,7 @@ public class BattleController : MonoBehaviour
             transform.FindChild((mLeftRight == 0 ? "Left" : "Right") + "/LabelLV").GetComponent<UILabel>().text = mLevel.ToString();
     }
 
-    public void setLabelTitile(int mLeftRight, string name)
+    public void setLabelTitle(int mLeftRight, string name)
     {
         transform.FindChild((mLeftRight == 0 ? "Left" : "Right") + "/LabelTitile").GetComponent<UILabel>().text = name.ToString();
     }
@@ -112,7 +112,7 @@ public class BattleController : MonoBehaviour
         }
     }
 
-    [CommandID(27)]
+    [CommandID((int)ServerCommand.FightHeartBeat)]
     [MethodType(MethodTypeEnum.Notification)]
     public void FightHeartBeat(List<FighterGroup> mFighterGroup, List<FightData> mFightData,List<ItemValue> itemValue,FightResult mFightResult)
     {
@@ -146,7 +146,7 @@ public class BattleController : MonoBehaviour
                 foreach (FighterGroup fighterGroup in mFighterGroup)
                 {
                     this.setLabelLV(pos, fighterGroup.level);
-                    this.setLabelTitile(pos, fighterGroup.name);
+                    this.setLabelTitle(pos, fighterGroup.name);
                     foreach (Fighter fighter in fighterGroup.fighters)
                     {
                         // Keys join side and slot, such as "0" plus the fighter's pos; a duplicate
@@ -212,7 +212,7 @@ public class BattleController : MonoBehaviour
         }
     }
 
-    IEnumerator BattlePlay(List<FightData> mFightData, FightResult mFightResult, Dictionary<string, int> bloodData, Dictionary<string, string> nameData, UITextList battleInfoLabel, List<GameServer.ShareModel.ItemValue> itemValues)
+    IEnumerator BattlePlay(List<FightData> mFightData, FightResult mFightResult, Dictionary<string, int> bloodData, Dictionary<string, string> nameData, UITextList battleInfoLabel, List<ItemValue> itemValues)
     {
         foreach (FightData fightData in mFightData)
         {
@@ -300,8 +300,8 @@ public class BattleController : MonoBehaviour
         UISprite spriteBlood2 = transform.FindChild((fightData.index == 1 ? "Left" : "Right") + "/" + hurtData.injuredPos.ToString() + "/SpriteBlood2").GetComponent<UISprite>();
         // The bar width is cur_hp over the starting hp, times bloodWidth; with starting 200,
         // cur_hp 50 and width 86 it is 21. Starting hp of zero gives an infinite or NaN ratio.
-        float fblood = float.Parse(iblood.ToString());
-        float fcur_hp = float.Parse(hurtData.cur_hp.ToString());
+        float fblood = iblood;
+        float fcur_hp = hurtData.cur_hp;
         spriteBlood2.width = (int)((fcur_hp / fblood) * this.bloodWidth);
 
         Transform labelBloodItem = transform.FindChild((fightData.index == 1 ? "Left" : "Right") + "/" + hurtData.injuredPos.ToString() + "/LabelBlood");
@@ -322,17 +322,17 @@ public class BattleController : MonoBehaviour
         //播放伤血动画
         GameObject glabelBloodItem = labelBloodItem.gameObject;
         glabelBloodItem.SetActive(true);
-        Vector3 oneVector3 = new Vector3(-9.3f, 67.0f, 0);
-        float num = 3;
+        Vector3 risenPosition = new Vector3(-9.3f, 67.0f, 0);
+        float alpha = 3;
         float smoothTime = 0.1f;
         Vector3 velocity = Vector3.zero;
         // The label rises toward y 67 and fades by 0.05 a frame from 3; it leaves the loop within
         // half a unit, then jumps back to its resting spot for reuse.
-        while (labelBloodItem.localPosition.y < (oneVector3.y - 0.5f))
+        while (labelBloodItem.localPosition.y < (risenPosition.y - 0.5f))
         {
-            labelBloodItem.localPosition = Vector3.SmoothDamp(labelBloodItem.localPosition, oneVector3, ref velocity, smoothTime);
-            num = num - 0.05f;
-            labelBloodItem.GetComponent<UILabel>().alpha = num;
+            labelBloodItem.localPosition = Vector3.SmoothDamp(labelBloodItem.localPosition, risenPosition, ref velocity, smoothTime);
+            alpha = alpha - 0.05f;
+            labelBloodItem.GetComponent<UILabel>().alpha = alpha;
             yield return new WaitForEndOfFrame();
         }
         labelBloodItem.localPosition = new Vector3(-9.3f, 3.5f, 0);
@@ -351,22 +351,22 @@ public class BattleController : MonoBehaviour
     void resetFightData()
     {
         setLabelLV(1, -1);
-        setLabelTitile(1, "???");
+        setLabelTitle(1, "???");
         // Slots are named Pos1 to Pos7 on each side; all must exist or FindChild returns null and
         // this throws.
         for (int i = 1; i <= 7; i++)
         {
-            Transform labelLVItem = transform.FindChild("Left/Pos" + i);
-            labelLVItem.gameObject.SetActive(false);
+            Transform leftSlot = transform.FindChild("Left/Pos" + i);
+            leftSlot.gameObject.SetActive(false);
 
             UISprite spriteBlood2 = transform.FindChild("Left/Pos" + i + "/SpriteBlood2").GetComponent<UISprite>();
             spriteBlood2.width = this.bloodWidth;
 
-            Transform labelLVItem2 = transform.FindChild("Right/Pos" + i);
+            Transform rightSlot = transform.FindChild("Right/Pos" + i);
             UISprite spriteBlood3 = transform.FindChild("Right/Pos" + i + "/SpriteBlood2").GetComponent<UISprite>();
             spriteBlood3.width = this.bloodWidth;
             
-            labelLVItem2.gameObject.SetActive(false);
+            rightSlot.gameObject.SetActive(false);
         }
     }
 
@@ -409,7 +409,7 @@ public class BattleController : MonoBehaviour
 
     void OnButtonBattleMapClick()
     {
-        WindowsManager.OpenWindow(401);
+        WindowsManager.OpenWindow((int)WindowsType.WorldMap);
     }
 
     void OnButtonBattleFastClick()

@@ -27,7 +27,7 @@ public class BattleCopyController : MonoBehaviour {
 	public Transform CopyList;
 	public GameObject CopyPrefab;
     public UILabel labelNum;
-    private int nNum;    
+    private int bossFightsLeft;    
 	private int copyType;
 	/// <summary>
 	/// Setting the category rebuilds the list only once the controller is enabled, so a value set
@@ -52,7 +52,7 @@ public class BattleCopyController : MonoBehaviour {
     /// Server notification after buying an extra boss fight; replaces the daily notes wholesale and
     /// refreshes the remaining-count label.
     /// </summary>
-    [CommandID(33)]
+    [CommandID((int)ServerCommand.BuyBossFightCount)]
     [MethodType(MethodTypeEnum.Notification)]
     public void BuyBossFightCount(Sys_User_Daily_Notes mSysUserDailyNotes)
     {
@@ -79,19 +79,19 @@ public class BattleCopyController : MonoBehaviour {
         // only shows the level notice; at 20 or above both toggle components are re-enabled.
         if (Client.GameRoleData.RoleData.PlayerLevel < 20)
         {
-            Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
-            tran1.GetComponent<UIToggle>().enabled = false;
-            tran1.GetComponent<ToggleController>().enabled = false;
+            Transform toggle3 = transform.parent.FindChild("CheckBox/Toggle3");
+            toggle3.GetComponent<UIToggle>().enabled = false;
+            toggle3.GetComponent<ToggleController>().enabled = false;
             // A UIButtonMessage is added on the first enable below level 20 and reused after.
-            if (tran1.GetComponent<UIButtonMessage>() == null)
-                tran1.gameObject.AddComponent<UIButtonMessage>();
-            tran1.GetComponent<UIButtonMessage>().target = gameObject;
-            tran1.GetComponent<UIButtonMessage>().functionName = "OnClickToggle3";
+            if (toggle3.GetComponent<UIButtonMessage>() == null)
+                toggle3.gameObject.AddComponent<UIButtonMessage>();
+            toggle3.GetComponent<UIButtonMessage>().target = gameObject;
+            toggle3.GetComponent<UIButtonMessage>().functionName = "OnClickToggle3";
         }
         else {
-            Transform tran1 = transform.parent.FindChild("CheckBox/Toggle3");
-            tran1.GetComponent<UIToggle>().enabled = true;
-            tran1.GetComponent<ToggleController>().enabled = true;
+            Transform toggle3 = transform.parent.FindChild("CheckBox/Toggle3");
+            toggle3.GetComponent<UIToggle>().enabled = true;
+            toggle3.GetComponent<ToggleController>().enabled = true;
         }
 
         UpdateInfo();
@@ -109,12 +109,12 @@ public class BattleCopyController : MonoBehaviour {
 	/// </summary>
 	public void UpdateInfo(){
 		vipReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.BuyBossFight).FirstOrDefault();
-        Base_Vip_Reward AllCount = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
-        if (AllCount != null)
+        Base_Vip_Reward dailyReward = Client.GameBaseData.BaseDatas.Base_Vip_Rewards.Where(c => c.vip_level == Client.GameRoleData.RoleData.PlayerVIP && c.bvr_type == (int)VipRewardType.DailyBossFight).FirstOrDefault();
+        if (dailyReward != null)
         {
-            nNum = AllCount.bvr_count -
+            bossFightsLeft = dailyReward.bvr_count -
                 Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_fight_boss_count;
-            labelNum.text = nNum.ToString();
+            labelNum.text = bossFightsLeft.ToString();
         }
 	}
 	
@@ -235,11 +235,11 @@ public class BattleCopyController : MonoBehaviour {
         Base_Price basePrice = Client.GameBaseData.BaseDatas.Base_Prices.Where(c => c.bp_type == (int)BasePriceType.BuyBossFight && c.bp_count == Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count + 1).FirstOrDefault();
 		// Purchases left = the BuyBossFight reward minus purchases made today, e.g. 5 - 2 =
 		// 3.
-		int boss_Count = vipReward.bvr_count - Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count;
-        if (boss_Count > 0 && basePrice != null)
+		int purchasesLeft = vipReward.bvr_count - Client.GameRoleData.RoleData.roleInfo.Sys_User_Daily_Notes.sudn_buy_fight_boss_count;
+        if (purchasesLeft > 0 && basePrice != null)
         {
             str += "[fe2a2a]" + basePrice.bp_money + (basePrice.bp_money_type == (int)DataType.Coin ? "贝里" : "宝石") + "[-]购买一次[fe2a2a]副本BOSS[-]挑战次数?";
-            str += "\n\n(您是VIP" + Client.GameRoleData.RoleData.PlayerVIP + ",今日剩余购买次数" + boss_Count + "次)";
+            str += "\n\n(您是VIP" + Client.GameRoleData.RoleData.PlayerVIP + ",今日剩余购买次数" + purchasesLeft + "次)";
 
             WindowsManager.PopUpPanel.Open(str, BuyCount, true);
         }
