@@ -63,13 +63,13 @@ public class BatchSellController : MonoBehaviour
             // Only items with sub_id 0 are counted. An item whose sue_equip_type is exactly 10820
             // fits neither list.
             source = (from c in GameRoleData.RoleData.roleInfo.Sys_User_Equipments
-                      where c.sub_id == 0L && c.sue_equip_type < 10820
+                      where c.sub_id == 0L && c.sue_equip_type < (int)EquipType.TypeLine
                       select c).ToList<Sys_User_Equipment>();
         }
         else if (WarehouseTypeController.mInstance.Type == GameServer.ShareModel.GameItemType.Internal)
         {
             source = (from c in GameRoleData.RoleData.roleInfo.Sys_User_Equipments
-                      where c.sub_id == 0L && c.sue_equip_type > 10820
+                      where c.sub_id == 0L && c.sue_equip_type > (int)EquipType.TypeLine
                       select c).ToList<Sys_User_Equipment>();
         }
         List<Sys_User_Equipment> fourthItems = (from c in source

@@ -77,7 +77,7 @@ public class EquipmentDetails:MonoBehaviour
         LabelFC.text = mUserEquipment.sue_FC.ToString();
         LabelDesc.text = equipmentObject.BaseEquipment.be_desc;
         // Type codes below 10820 get the equipment layout. All others get the 奥义 layout.
-        if (mUserEquipment.sue_equip_type < 10820)
+        if (mUserEquipment.sue_equip_type < (int)EquipType.TypeLine)
         {
             ShowEquipmentInfo(showChange);
         }
@@ -210,7 +210,7 @@ public class EquipmentDetails:MonoBehaviour
         if (mUserInternalItem == null)
         {
             // The same 10820 threshold picks the upgrade window.
-            if (mUserEquipment.sue_equip_type < 10820)
+            if (mUserEquipment.sue_equip_type < (int)EquipType.TypeLine)
             {
                 EquipmentQualityUpController.mUserEquipment = mUserEquipment;
                 EquipmentQualityUpController.ShowChangeButton = false;
@@ -242,7 +242,7 @@ public class EquipmentDetails:MonoBehaviour
         {
             // The item type sent follows the same 10820 split. The panel stays open until the
             // SellItem reply closes it.
-            if (mUserEquipment.sue_equip_type < 10820)
+            if (mUserEquipment.sue_equip_type < (int)EquipType.TypeLine)
                 CommonMethod.SendMsg(ServerCommand.SellItem, new object[] { mUserEquipment.sue_id, GameItemType.Equipment }, true);
             else
                 CommonMethod.SendMsg(ServerCommand.SellItem, new object[] { mUserEquipment.sue_id, GameItemType.Internal }, true);
@@ -269,7 +269,7 @@ public class EquipmentDetails:MonoBehaviour
     {
         // The reward wording follows the 10820 split and reads mUserEquipment, which is set only
         // in equipment mode.
-        WindowsManager.ShowMessage.Show("获得" + (mUserEquipment.sue_equip_type < 10820 ? "贝里" : "奥义") + value);
+        WindowsManager.ShowMessage.Show("获得" + (mUserEquipment.sue_equip_type < (int)EquipType.TypeLine ? "贝里" : "奥义") + value);
         gameObject.SetActive(false);
     }
     /// <summary>

@@ -208,7 +208,7 @@ public class Item : MonoBehaviour
             var quality = mUserEquipment == null ? mBaseEquipment.be_quality : mUserEquipment.sue_quality;
             // Below 10820 the level shown is the base level. From 10820 up, a level is shown only
             // with a user record, otherwise just the bare name.
-            if (mBaseEquipment.be_equip_type < 10820)
+            if (mBaseEquipment.be_equip_type < (int)EquipType.TypeLine)
             {
                 ItemName.text = (isShowNameColor ? GetQualityColor(quality) : string.Empty) + GetLevelString(mBaseEquipment.be_level, mBaseEquipment.be_name);
             }
@@ -226,7 +226,7 @@ public class Item : MonoBehaviour
         // For types below 10820 LabelType is not written, so it keeps its earlier text.
         if (LabelType != null)
         {
-            if (mBaseEquipment.be_equip_type >= 10820)
+            if (mBaseEquipment.be_equip_type >= (int)EquipType.TypeLine)
             {
                 // ShortUpanishadTypeText must hold an entry for every type of 10820 or above, or
                 // this lookup fails before the quality check.

@@ -279,7 +279,7 @@ public class MyBabyController : MonoBehaviour
                 equipment.FindChild("Locked").gameObject.SetActive(false);
                 // Gear types are below 10820 and skill types are above it, which keeps the two
                 // slot rows from showing each other's items.
-                sEquipment = currPlayer.Sys_User_Equipments.FirstOrDefault(c => c.sub_id == userBaby.sub_id && c.sue_equip_type < 10820 && c.sue_equip_type == int.Parse(equipment.name));
+                sEquipment = currPlayer.Sys_User_Equipments.FirstOrDefault(c => c.sub_id == userBaby.sub_id && c.sue_equip_type < (int)EquipType.TypeLine && c.sue_equip_type == int.Parse(equipment.name));
                 if (OtherPlayerInfo == null)
                 {
                     if (CheckHint.BabyHintList.Exists(c => c.sub_id == userBaby.sub_id && c.sue_equip_type == int.Parse(equipment.name)))
@@ -306,7 +306,7 @@ public class MyBabyController : MonoBehaviour
             if (quality <= userBaby.sub_quality)
             {
                 upanishad.FindChild("Locked").gameObject.SetActive(false);
-                sUpanishad = currPlayer.Sys_User_Equipments.FirstOrDefault(c => c.sub_id == userBaby.sub_id && c.sue_equip_type > 10820 && c.sue_equip_type == int.Parse(upanishad.name));
+                sUpanishad = currPlayer.Sys_User_Equipments.FirstOrDefault(c => c.sub_id == userBaby.sub_id && c.sue_equip_type > (int)EquipType.TypeLine && c.sue_equip_type == int.Parse(upanishad.name));
                 if (OtherPlayerInfo == null)
                 {
                     if (CheckHint.BabyHintList.Exists(c => c.sub_id == userBaby.sub_id && c.sue_equip_type == int.Parse(upanishad.name)))
@@ -463,7 +463,7 @@ public class MyBabyController : MonoBehaviour
         }
         else
         {
-            if (userEquipment.sue_equip_type < 10820)
+            if (userEquipment.sue_equip_type < (int)EquipType.TypeLine)
             {
                 ItemDetailsController.Open(userEquipment, true);
             }

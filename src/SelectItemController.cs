@@ -104,7 +104,7 @@ public class SelectItemController : MonoBehaviour
         Transform mParent = transform.FindChild("ItemList");
 
         // Sorted by quality, then level, both descending.
-        var mDatas = Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => c.sue_equip_type < 10820 && c.sub_id == 0).OrderByDescending(c => c.sue_quality).ThenByDescending(c => c.sue_level).ToList();
+        var mDatas = Client.GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => c.sue_equip_type < (int)EquipType.TypeLine && c.sub_id == 0).OrderByDescending(c => c.sue_quality).ThenByDescending(c => c.sue_level).ToList();
 
         int i = 0;
         for (; i < mDatas.Count; i++)

@@ -110,7 +110,7 @@ public class SmeltingController : WindowObject {
             case GameItemType.Equipment:
                 // Counts equipment with sub_id 0 and type below 10820, the same filter auto-add
                 // uses, so the hint labels match what auto-add can pick.
-                packCount = GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => c.sub_id == 0 && c.sue_equip_type < 10820).Count();
+                packCount = GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => c.sub_id == 0 && c.sue_equip_type < (int)EquipType.TypeLine).Count();
                 BtnForge.transform.FindChild("Label").GetComponent<UILabel>().text = "锻造";
                 break;
             case GameItemType.Baby:
@@ -151,7 +151,7 @@ public class SmeltingController : WindowObject {
         {
             // Lowest quality first, then lowest level, so auto-add picks the cheapest items up to
             // MaxNum.
-            var roleEquipList = GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => c.sub_id == 0 && c.sue_equip_type < 10820).OrderBy(c => c.sue_quality).ThenBy(c => c.sue_level).ToList();
+            var roleEquipList = GameRoleData.RoleData.roleInfo.Sys_User_Equipments.Where(c => c.sub_id == 0 && c.sue_equip_type < (int)EquipType.TypeLine).OrderBy(c => c.sue_quality).ThenBy(c => c.sue_level).ToList();
             for (int i = 0; i < MaxNum; i++)
             {
 

@@ -67,7 +67,7 @@ namespace Servers
         public int SellItemByQuality(GameItemType type, Quality quality)
         {
             return SellGear(Player.Role.Sys_User_Equipments.FindAll(c => c.sub_id == 0 && c.sue_quality == (int)quality && c.sue_level <= 1 && c.be_star <= 1
-                && (type == GameItemType.Equipment ? c.sue_equip_type < 10820 : c.sue_equip_type > 10820)));
+                && (type == GameItemType.Equipment ? c.sue_equip_type < (int)EquipType.TypeLine : c.sue_equip_type > (int)EquipType.TypeLine)));
         }
 
         public Sys_User_Pack BuyPackCount(GameItemType type)

@@ -119,7 +119,7 @@ namespace Servers
         // The next forge offer: the next equipment (not internal) with a star-0 attribute row, round.
         void NextOffer(Sys_User_Fusion f)
         {
-            List<Base_Equipment> all = world.Data.BaseData.Base_Equipments.FindAll(c => c.be_equip_type < 10820
+            List<Base_Equipment> all = world.Data.BaseData.Base_Equipments.FindAll(c => c.be_equip_type < (int)EquipType.TypeLine
                 && world.Data.BaseData.Base_Equipment_Attributes.Exists(a => a.be_id == c.be_id && a.be_star == 0 && a.be_quality == c.be_quality));
             f.suf_cur_be_id = all[(all.FindIndex(c => c.be_id == f.suf_cur_be_id) + 1) % all.Count].be_id;
         }
