@@ -125,7 +125,7 @@ public class ForgeController : MonoBehaviour
         }
         else
         {
-            var baseData = Client.GameBaseData.BaseDatas.Base_Datas.FirstOrDefault(c => c.bd_id == 100105);
+            var baseData = Client.GameBaseData.BaseDatas.Base_Datas.FirstOrDefault(c => c.bd_id == (int)BaseDataType.RefreshForge);
             if (baseData != null)
             {
                 CommonMethod.SetMoneyIcon(baseData.bd_type, RefreshMoneyIcon);

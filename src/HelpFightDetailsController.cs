@@ -103,7 +103,7 @@ public class HelpFightDetailsController : MonoBehaviour
             }
         }
 
-        var helpAddData = Client.GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == 100401);
+        var helpAddData = Client.GameBaseData.BaseDatas.Base_Datas.Find(c => c.bd_id == (int)BaseDataType.HelpAdds);
         // bd_value is a percentage. For example, 30 gives 0.3, so HP 1005 shows a bonus of
         // (int)301.5 = 301, truncated.
         float helpRate = helpAddData.bd_value.Value / 100f;

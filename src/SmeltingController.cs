@@ -213,7 +213,7 @@ public class SmeltingController : WindowObject {
     {
         // The help text comes from base data entry 100106; escaped "\n" sequences are turned into
         // real line breaks.
-        Base_Data baseData = GameBaseData.BaseDatas.Base_Datas.FirstOrDefault(c => c.bd_id == 100106);
+        Base_Data baseData = GameBaseData.BaseDatas.Base_Datas.FirstOrDefault(c => c.bd_id == (int)BaseDataType.FusionHelp);
         HelpPanel.transform.FindChild("Title").GetComponent<UILabel>().text = baseData.bd_desc;
         HelpPanel.transform.FindChild("ScrollView/Context").GetComponent<UILabel>().text = baseData.bd_str_value.Replace("\\n", "\n");
         // A collider is added so the scroll view can be dragged by the text.

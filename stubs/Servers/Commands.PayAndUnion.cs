@@ -103,7 +103,7 @@ namespace Servers
         // At the price of Base_Datas 100102.
         public bool CreateUnion(string unionName)
         {
-            Base_Data cost = world.Data.BaseData.Base_Datas.First(c => c.bd_id == 100102);
+            Base_Data cost = world.Data.BaseData.Base_Datas.First(c => c.bd_id == (int)BaseDataType.CreateUnion);
             if (Player.Role.Sys_User_Union != null || string.IsNullOrEmpty(unionName) || !Pay(cost.bd_type, cost.bd_value.Value, false))
                 return false;
             Unions.Of(world).Create(Player, unionName);

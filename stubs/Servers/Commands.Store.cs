@@ -107,7 +107,7 @@ namespace Servers
         public Sys_User_Fusion RefreshForgeEquipment()
         {
             Sys_User_Fusion f = Player.Role.Sys_User_Fusion;
-            Base_Data price = world.Data.BaseData.Base_Datas.FirstOrDefault(c => c.bd_id == 100105);
+            Base_Data price = world.Data.BaseData.Base_Datas.FirstOrDefault(c => c.bd_id == (int)BaseDataType.RefreshForge);
             if (f.suf_cur_free_refresh > 0)
                 f.suf_cur_free_refresh--;
             else if (price != null && !Pay(price.bd_type, price.bd_value ?? 0))
