@@ -257,7 +257,7 @@ public class LoginScript : MonoBehaviour
                 }
                 else
                 {
-                    lastServerName.text = lastServer.ServerName + (lastServer.ServerStatus == 4 ? "(维护)" : string.Empty);
+                    lastServerName.text = lastServer.ServerName + (lastServer.ServerStatus == ServerStateType.Weihu ? "(维护)" : string.Empty);
                 }
             }
 
