@@ -58,7 +58,7 @@ namespace Client
         void UpdateSysUserDailyNotes(Sys_User_Daily_Notes mSysUserDailyNotes);
         ////刷新任务信息
         [CommandID((int)GameServer.IService.ClientCommand.UpdateSysUserTask)]
-        void UpdateSysUserTask(Sys_User_Task mSysUserTaskList);
+        void UpdateSysUserTask(Sys_User_Task mSysUserTask);
         //刷新副本信息
         [CommandID((int)GameServer.IService.ClientCommand.UpdateSysUserCopyGroup)]
         void UpdateSysUserCopyGroup(List<Sys_User_Copy_Group> mSysUserCopyGroup);
