@@ -64,8 +64,8 @@ namespace Client {
     /// 领取月卡奖励
     /// </summary>
     [CommandID(ServerCommand.GetMonthCardReward), MethodType(MethodTypeEnum.Coroutine)]
-    public void GetMonthCardReward(bool mSucess) {
-      if (mSucess) {
+    public void GetMonthCardReward(bool mSuccess) {
+      if (mSuccess) {
         // After a successful claim, fresh month-card state is requested, which arrives through
         // GetMonthCard.
         CommonMethod.SendMsg(ServerCommand.GetMonthCard, new object[0], true);

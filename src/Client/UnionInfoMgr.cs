@@ -71,8 +71,8 @@ namespace Client{
 		//创建联盟
 		[CommandID((short)ServerCommand.CreateUnion)]
 		[MethodType(MethodTypeEnum.ReturnCommand)]
-		public void CreateUnion(bool sucess){
-			if (sucess) {
+		public void CreateUnion(bool success){
+			if (success) {
 				// Creation returns only a flag, so full union data is fetched through a separate
 				// enter request.
 				CommonMethod.SendMsg(ServerCommand.EnterUnion, new object[0], true);
@@ -116,8 +116,8 @@ namespace Client{
 		//联盟上香
 		[CommandID((short)ServerCommand.UnionIncense)]
 		[MethodType(MethodTypeEnum.ReturnCommand)]
-		public void UnionIncense(bool mSucess){
-			if (mSucess) {
+		public void UnionIncense(bool mSuccess){
+			if (mSuccess) {
 				// After a successful offering, the log is reloaded so the buttons become disabled
 				// for the rest of the day.
 				CommonMethod.SendMsg(ServerCommand.GetSysUnionIncense, new object[0], true);
