@@ -118,7 +118,7 @@ public class ChatManager : MonoBehaviour
             // starting from x 205.
             while (SysLabel.transform.localPosition.x+SysLabel.width > endPosX)
             {
-                SysLabel.transform.localPosition = new Vector3(SysLabel.transform.localPosition.x - Time.deltaTime * showSpeed, SysLabel.transform.localPosition.y, SysLabel.transform.localPosition.z); ;
+                SysLabel.transform.localPosition = new Vector3(SysLabel.transform.localPosition.x - Time.deltaTime * showSpeed, SysLabel.transform.localPosition.y, SysLabel.transform.localPosition.z);
                 yield return new WaitForEndOfFrame();
             }
             // Removed only after it has fully scrolled, so a message arriving meanwhile is still
